@@ -1,0 +1,74 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using SQLite4Unity3d;
+using System.IO;
+
+public class DataService
+{
+    private SQLiteConnection _connection;
+
+    public DataService(string DatabaseName)//Подключения к базе данных с указанным именем
+    {
+
+        var dbName = $"{Application.persistentDataPath}/{DatabaseName}";
+        // The bundled database is copied only when no file exists, so later runs keep saved
+        // progress.
+        if (!File.Exists(dbName))
+        {
+            Debug.Log("Database not in Persistent path");
+            var loadDb = new WWW("jar:file://" + Application.dataPath + "!/assets/" + DatabaseName); // this is the path to your StreamingAssets in android
+            // Blocks the calling thread until the read completes; the write below needs all the
+            // bytes.
+            while
+                (!loadDb.isDone)
+            {
+            }
+            // then save to Application.persistentDataPath
+            File.WriteAllBytes(dbName, loadDb.bytes);
+            Debug.Log("Database written");
+        }
+
+        var dbPath = dbName;
+        // Create makes an empty database if the file is still missing.
+        _connection = new SQLiteConnection(dbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create, false);
+    }
+
+    public IEnumerable<LevelsModel> GetLevel(int currentLevel) => _connection.Table<LevelsModel>()
+        .Where(x => x.id == currentLevel);
+
+    public LevelsModel UpdateLevelsModel(int value0, bool value1, int value2, int value3)
+    {
+        var x = new LevelsModel
+            { id = value0, open = value1, countStar = value2, currentResult = value3 };
+        // Replaces any row with the same primary key, so the given id is used rather than an
+        // auto-incremented one.
+        _connection.InsertOrReplace(x);
+        return x;
+    }
+
+    /// <summary>
+    /// The parameter is a profile row id.
+    /// </summary>
+    public IEnumerable<ProfileModel> GetCountMoney(int currentLevel) =>
+        _connection.Table<ProfileModel>().Where(x => x.id == currentLevel);
+
+    public ProfileModel UpdateProfileModel(int value0, int value1, bool value2)
+    {
+        var x = new ProfileModel()
+            { id = value0, last_open_level = value1, first_start = value2 };
+        _connection.InsertOrReplace(x);
+        return x;
+    }
+    
+    public IEnumerable<TestModel> GetInfo(int idd) =>
+        _connection.Table<TestModel>().Where(x => x.id == idd);
+
+    public TestModel UpdateTestModel(int value0, int value1, int value2)
+    {
+        var x = new TestModel()
+            { id = value0, was_clear_level = value1, quality = value2};
+        _connection.InsertOrReplace(x);
+        return x;
+    }
+}

@@ -1,0 +1,12 @@
+namespace GoogleMobileAds.Api
+{
+    public enum Gender
+    {
+        /// <summary>
+        /// Unknown is 0, so an unset Gender reads as Unknown.
+        /// </summary>
+        Unknown = 0,
+        Male = 1,
+        Female = 2
+    }
+}

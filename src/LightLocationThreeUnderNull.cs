@@ -1,0 +1,193 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Drives two lines of six cars each along the highway backdrop, in a repeating loop.
+/// </summary>
+public class LightLocationThreeUnderNull : MonoBehaviour
+{
+    //3-0Ночь Трасса
+    [SerializeField] private GameObject _car_1_Front;
+    Coroutine DriveCoroutineFront;
+    [SerializeField] private GameObject _car_1_Rear;
+    Coroutine DriveCoroutineRear;
+    [SerializeField] private GameObject _car_2_Rear;
+    [SerializeField] private GameObject _car_2_Front;
+    [SerializeField] private GameObject _car_3_Rear;
+    [SerializeField] private GameObject _car_3_Front;
+    [SerializeField] private GameObject _car_4_Rear;
+    [SerializeField] private GameObject _car_4_Front;
+    [SerializeField] private GameObject _car_5_Rear;
+    [SerializeField] private GameObject _car_5_Front;
+    [SerializeField] private GameObject _car_6_Rear;
+    [SerializeField] private GameObject _car_6_Front;
+
+
+    /// <summary>
+    /// Each delay counts from the previous car's start, not from enabling. The front cars start at
+    /// 2, 8, 18, 32, 50 and 72 s, and the rear cars at 4, 12, 24, 40, 60 and 84 s.
+    /// </summary>
+    [SerializeField] private float _car_1_Front_Time = 2f;
+    [SerializeField] private float _car_1_Rear_Time = 4f;
+    [SerializeField] private float _car_2_Front_Time = 6f;
+    [SerializeField] private float _car_2_Rear_Time = 8f;
+    [SerializeField] private float _car_3_Front_Time = 10f;
+    [SerializeField] private float _car_3_Rear_Time = 12f;
+    [SerializeField] private float _car_4_Front_Time = 14f;
+    [SerializeField] private float _car_4_Rear_Time = 16f;
+    [SerializeField] private float _car_5_Front_Time = 18f;
+    [SerializeField] private float _car_5_Rear_Time = 20f;
+    [SerializeField] private float _car_6_Front_Time = 22f;
+    [SerializeField] private float _car_6_Rear_Time = 24f;
+
+    void OnEnable()
+    {
+        if (gameObject.activeSelf)
+        {
+            // Only the backdrop is set here. The cars are not reset, so they keep whatever
+            // animator state they already have.
+            transform.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("TrickLevelMap/AllBlock/highway");
+            DriveCoroutineFront = StartCoroutine(Front());
+            DriveCoroutineRear = StartCoroutine(Rear());
+        }
+        else
+        {
+            if (DriveCoroutineFront != null)
+            {
+                StopCoroutine(DriveCoroutineFront);
+            }
+            if (DriveCoroutineRear != null)
+            {
+                StopCoroutine(DriveCoroutineRear);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Starts each front car by enabling its Animator, waits 15 s after the last one, then resets
+    /// them all and restarts the sequence.
+    /// </summary>
+    IEnumerator Front()
+    {
+        yield return new WaitForSeconds(_car_1_Front_Time);
+        // Each car object must carry an Animator, or this line throws and the sequence ends.
+        Animator active = _car_1_Front.GetComponent<Animator>();
+        active.enabled = true;
+        yield return new WaitForSeconds(_car_2_Front_Time);
+        Animator active_2 = _car_2_Front.GetComponent<Animator>();
+        active_2.enabled = true;
+        yield return new WaitForSeconds(_car_3_Front_Time);
+        Animator active_3 = _car_3_Front.GetComponent<Animator>();
+        active_3.enabled = true;
+        yield return new WaitForSeconds(_car_4_Front_Time);
+        Animator active_4 = _car_4_Front.GetComponent<Animator>();
+        active_4.enabled = true;
+        yield return new WaitForSeconds(_car_5_Front_Time);
+        Animator active_5 = _car_5_Front.GetComponent<Animator>();
+        active_5.enabled = true;
+        yield return new WaitForSeconds(_car_6_Front_Time);
+        Animator active_6 = _car_6_Front.GetComponent<Animator>();
+        active_6.enabled = true;
+        // This 15 s pause is fixed and gives the last car time to finish before the reset. One
+        // front loop lasts 72 + 15 = 87 s at the defaults.
+        yield return new WaitForSeconds(15f);
+        // This stops the routine that is running this very line, so control does not come back to
+        // it after this point.
+        StopCoroutine(DriveCoroutineFront);
+        // Called while stopping, so the new Front runs as a separate coroutine.
+        ActiveFront();
+    }
+
+    /// <summary>
+    /// Deactivating and reactivating each car with its Animator disabled puts the car back at its
+    /// starting state before the next run.
+    /// </summary>
+    void ActiveFront()
+    {
+        _car_1_Front.SetActive(false);
+        Animator _1 = _car_1_Front.GetComponent<Animator>();
+        _1.enabled = false;
+        _car_1_Front.SetActive(true);
+        _car_2_Front.SetActive(false);
+        Animator _2 = _car_2_Front.GetComponent<Animator>();
+        _2.enabled = false;
+        _car_2_Front.SetActive(true);
+        _car_3_Front.SetActive(false);
+        Animator _3 = _car_3_Front.GetComponent<Animator>();
+        _3.enabled = false;
+        _car_3_Front.SetActive(true);
+        _car_4_Front.SetActive(false);
+        Animator _4 = _car_4_Front.GetComponent<Animator>();
+        _4.enabled = false;
+        _car_4_Front.SetActive(true);
+        _car_5_Front.SetActive(false);
+        Animator _5 = _car_5_Front.GetComponent<Animator>();
+        _5.enabled = false;
+        _car_5_Front.SetActive(true);
+        _car_6_Front.SetActive(false);
+        Animator _6 = _car_6_Front.GetComponent<Animator>();
+        _6.enabled = false;
+        _car_6_Front.SetActive(true);
+        // Replaces the handle, so OnEnable's else branch always sees the current run.
+        DriveCoroutineFront = StartCoroutine(Front());
+    }
+
+    /// <summary>
+    /// Mirrors Front for the rear line. One rear loop lasts 84 + 15 = 99 s at the defaults.
+    /// </summary>
+    IEnumerator Rear()
+    {
+        yield return new WaitForSeconds(_car_1_Rear_Time);
+        Animator active = _car_1_Rear.GetComponent<Animator>();
+        active.enabled = true;
+        yield return new WaitForSeconds(_car_2_Rear_Time);
+        Animator active_2 = _car_2_Rear.GetComponent<Animator>();
+        active_2.enabled = true;
+        yield return new WaitForSeconds(_car_3_Rear_Time);
+        Animator active_3 = _car_3_Rear.GetComponent<Animator>();
+        active_3.enabled = true;
+        yield return new WaitForSeconds(_car_4_Rear_Time);
+        Animator active_4 = _car_4_Rear.GetComponent<Animator>();
+        active_4.enabled = true;
+        yield return new WaitForSeconds(_car_5_Rear_Time);
+        Animator active_5 = _car_5_Rear.GetComponent<Animator>();
+        active_5.enabled = true;
+        yield return new WaitForSeconds(_car_6_Rear_Time);
+        Animator active_6 = _car_6_Rear.GetComponent<Animator>();
+        active_6.enabled = true;
+        // This 15 s pause is fixed, like the one in Front.
+        yield return new WaitForSeconds(15f);
+        StopCoroutine(DriveCoroutineRear);
+        ActiveRear();
+    }
+
+    void ActiveRear()
+    {
+        _car_1_Rear.SetActive(false);
+        Animator _1 = _car_1_Rear.GetComponent<Animator>();
+        _1.enabled = false;
+        _car_1_Rear.SetActive(true);
+        _car_2_Rear.SetActive(false);
+        Animator _2 = _car_2_Rear.GetComponent<Animator>();
+        _2.enabled = false;
+        _car_2_Rear.SetActive(true);
+        _car_3_Rear.SetActive(false);
+        Animator _3 = _car_3_Rear.GetComponent<Animator>();
+        _3.enabled = false;
+        _car_3_Rear.SetActive(true);
+        _car_4_Rear.SetActive(false);
+        Animator _4 = _car_4_Rear.GetComponent<Animator>();
+        _4.enabled = false;
+        _car_4_Rear.SetActive(true);
+        _car_5_Rear.SetActive(false);
+        Animator _5 = _car_5_Rear.GetComponent<Animator>();
+        _5.enabled = false;
+        _car_5_Rear.SetActive(true);
+        _car_6_Rear.SetActive(false);
+        Animator _6 = _car_6_Rear.GetComponent<Animator>();
+        _6.enabled = false;
+        _car_6_Rear.SetActive(true);
+        // The rear line restarts on its own schedule, separate from the front.
+        DriveCoroutineRear = StartCoroutine(Rear());
+    }
+}

@@ -1,0 +1,139 @@
+using DG.Tweening;
+using UnityEngine;
+
+/// <summary>
+/// Pull-back strike: dragging the cue down sets power, and releasing it sends Steps to
+/// WhiteBallController.
+/// </summary>
+public class StrikePower_3D : MonoBehaviour
+{
+    [SerializeField] private SpinController _pointStrikeWhiteBall;
+    [SerializeField] private Camera _Camera;
+    [SerializeField] private GameObject WhiteBall;
+    [SerializeField] private GameObject ColorIndicatorImage;
+    [SerializeField] private GameObject EndPosition;
+    [SerializeField] private GameObject Cue;
+    [SerializeField] private GameObject CueInBoard;
+    [SerializeField] private GameObject PositionDetection; // позиция определения забития
+
+    Vector3 InitialPosition;
+    Vector3 StartPosition;
+    float InitialPositionY;
+    Color InitialColor;
+
+    public bool CanStrike { get; set; }
+    public bool WasStrike { get; set; }
+
+    public Vector3 StartPositionCueBeforeStrikePlayer { get; set; }
+    
+    Vector3 InitialCuePosition;
+    Vector3 InitialCuePositionDetector;
+
+    public  bool mouseDown;
+
+    Coroutine ShowBotPowerStrike;
+
+    public bool PlayerSelectPocket { get; set; }
+
+    private void OnEnable()
+    {
+        PlayerSelectPocket = false;
+        InitialPosition = Cue.transform.position;
+        StartPosition = Cue.transform.position;
+        SetIndicatorColor();
+        // Grey, half-opaque indicator marks the idle state; it is restored as InitialColor after
+        // each strike.
+        ColorIndicatorImage.GetComponent<SpriteRenderer>().color = new Color32(150, 150, 150, 155);
+        InitialColor = ColorIndicatorImage.GetComponent<SpriteRenderer>().color;
+        CanStrike = true;
+    }
+
+    Coroutine TrainingStrikeCoroutine;
+
+    private void OnMouseDown()
+    {
+        // Drag starts only when striking is allowed and no window is open.
+        if (CanStrike & !Constance.SomeWindowWasOpen) 
+        {
+            Constance.StrikePowerTouch = true;
+            if (Constance.TrickShotGameMode != "3D")
+            {
+                WhiteBallController.Instance.ChangeCamera2DOr3D();
+            }
+            _pointStrikeWhiteBall.HideController();
+            mouseDown = true;
+            ColorIndicatorImage.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
+            // Remembers where the drag starts so the board cue and detector can be placed relative
+            // to it.
+            StartPositionCueBeforeStrikePlayer = CueInBoard.transform.position;
+            InitialPositionY = Cue.transform.position.y;
+
+            InitialCuePosition = CueInBoard.transform.position;
+            InitialCuePositionDetector = PositionDetection.transform.position;
+        }
+    }
+
+    private void OnMouseUp()
+    {
+        if (CanStrike && Constance.GameMode == "Trick")
+        {
+            Constance.StrikePowerTouch = false;
+                // Power goes from 0 to 72 steps by how far the cue is pulled; halfway to
+                // EndPosition gives 36. A pull too short to reach one step cancels the strike.
+                WhiteBallController.Instance.Steps = (int)(72 * Mathf.Abs((Cue.transform.position.y - InitialPosition.y) / (EndPosition.transform.position.y - InitialPosition.y)));
+                if (WhiteBallController.Instance.Steps != 0)
+                {
+                    WhiteBallController.Instance.Strike();
+                    Cue.transform.DOMove(InitialPosition, 1.6f);
+                    ColorIndicatorImage.GetComponent<SpriteRenderer>().DOColor(InitialColor, 1.2f);
+                    ColorIndicatorImage.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 0);
+                }
+                else
+                {
+                    mouseDown = false;
+                }
+        } 
+    }
+
+    private void Update()
+    {
+        if (mouseDown & CanStrike)
+        {
+            Vector3 a = Cue.transform.position;
+            // Cue moves by the mouse's vertical travel since the press and is clamped between
+            // InitialPosition and EndPosition.
+            float b = InitialPosition.y + (_Camera.ScreenToWorldPoint(Input.mousePosition).y - InitialPositionY);
+            if (b < InitialPosition.y && b > EndPosition.transform.position.y)
+            {
+                a.y = b;
+                Cue.transform.position = a;
+            }
+            else if (b > InitialPosition.y)
+            {
+                Cue.transform.position = InitialPosition;
+            }
+            else if (b < EndPosition.transform.position.y)
+            {
+                Vector3 d = Cue.transform.position;
+                d.y = EndPosition.transform.position.y;
+                Cue.transform.position = d;
+            }
+
+            // Board cue moves a tenth of the pull distance toward the detector.
+            CueInBoard.transform.position = Vector3.MoveTowards(InitialCuePosition, InitialCuePositionDetector, (InitialPosition.y - Cue.transform.position.y) / 10);
+            SetIndicatorColor();
+        }      
+    }
+
+    void SetIndicatorColor()
+    {
+        // Brightness grows with pull: 150/255 at rest; a 1 unit pull gives 195/255, and 2.33 units
+        // reaches full white.
+        float ImageColor_01 = (Mathf.Abs(Cue.transform.position.y - InitialPosition.y) * 45 + 150) / 255;
+        Color newColor = ColorIndicatorImage.GetComponent<SpriteRenderer>().color;
+        newColor.r = ImageColor_01;
+        newColor.g = ImageColor_01;
+        newColor.b = ImageColor_01;
+        ColorIndicatorImage.GetComponent<SpriteRenderer>().color = newColor;
+    }
+}
