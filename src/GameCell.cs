@@ -34,12 +34,6 @@ public enum eInPocket
     InPocket,
 }
 
-public enum eTypeErrorBot
-{
-    StrikePower,
-    Accurency,
-}
-
 public enum eTarget
 {
     None,

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 
-public delegate void ShowButtonBackDelegate();
 public class LevelSelectWindow : MonoBehaviour
 {
     [SerializeField]

@@ -932,7 +932,7 @@ public class WhiteBallController : MonoBehaviour
                     EndPos_Test = new Vector3(test_x_Pos, test_y_Pos, EndPos_Test.z);
                     // Balls already pocketed are ignored, so the sweep keeps turning until it
                     // finds a ball still on the table.
-                    if (hitBall.BallInPocket == eNamePocketBot.None) {
+                    if (hitBall.BallInPocket == eInPocket.None) {
 
                         TextureOnLineRenderer = hitBall.TextureOnBall;
 
@@ -997,7 +997,7 @@ public class WhiteBallController : MonoBehaviour
                     var test_x_Pos = (float)System.Math.Round((decimal)hitBall.transform.position.x, 2);
                     var test_y_Pos = (float)System.Math.Round((decimal)hitBall.transform.position.y, 2);
                     EndPos_Test = new Vector3(test_x_Pos, test_y_Pos, EndPos_Test.z);
-                    if (hitBall.BallInPocket == eNamePocketBot.None) {
+                    if (hitBall.BallInPocket == eInPocket.None) {
 
                         TextureOnLineRenderer = hitBall.TextureOnBall;
 

@@ -1,0 +1,36 @@
+// Stand-in for Unity's audio: sources keep what is set and whether they play; nothing is heard.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        public float length = 1f;
+    }
+
+    public class AudioSource : Behaviour
+    {
+        private bool _playing;
+
+        public AudioClip clip;
+        public float volume = 1f;
+        public bool loop;
+        public bool mute;
+        public bool playOnAwake = true;
+
+        /// <summary>Stand-in only: every clip given to PlayOneShot, in order.</summary>
+        public readonly List<AudioClip> OneShots = new List<AudioClip>();
+
+        public bool isPlaying => _playing && isActiveAndEnabled;
+
+        public void Play() => _playing = true;
+
+        public void Stop() => _playing = false;
+
+        public void Pause() => _playing = false;
+
+        public void PlayOneShot(AudioClip oneShot) => OneShots.Add(oneShot);
+
+        public void PlayOneShot(AudioClip oneShot, float volumeScale) => OneShots.Add(oneShot);
+    }
+}
