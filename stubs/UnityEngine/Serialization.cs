@@ -69,7 +69,7 @@ namespace UnityEngine
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (f.IsInitOnly || f.IsNotSerialized)
+                        if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)))
                         {
                             continue;
                         }

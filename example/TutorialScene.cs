@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>The "TutorialScene" scene.</summary>
+    public class TutorialScene
+    {
+        public static TutorialScene Build()
+        {
+            return new TutorialScene();
+        }
+    }
+}
