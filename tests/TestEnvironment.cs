@@ -24,6 +24,11 @@ namespace Game.Tests
             Application.persistentDataPath = DataFolder;
         }
 
+        protected static void Near(Vector3 expected, Vector3 actual, float tolerance = 1e-3f)
+        {
+            Assert.True(Vector3.Distance(expected, actual) <= tolerance, $"Expected {expected}, got {actual}");
+        }
+
         public void Dispose()
         {
             FrameLoop.Reset();
