@@ -5,9 +5,130 @@ namespace Host
     /// <summary>The "Menu" scene: the map, its windows and the level prefab.</summary>
     public class MenuScene
     {
+        public Camera Camera;
+        public ScrollZoomCamera Scroll;
+        public GameObject Menu;
+        public MenuController MenuController;
+        public TrickLevelMap Map;
+        public MapLocation_1 Location1;
+        public MapLocation_2 Location2;
+        public MapLocation_3 Location3;
+        public MapLocation_4 Location4;
+        public EachLevel[] Markers;
+        public TopPanelMenu TopPanel;
+        public PanelSettingsStartMenu Settings;
+        public WindowController Windows;
+        public TrickUIController TrickUI;
+        public LevelSelectWindow LevelWindow;
+        public SinteticPreloader Preloader;
+        public GameObject GamePrefab;
+        public SoundManager Sound;
+        public UnityAds Ads;
+        public ViewWindowNoLifeToStartLevel NoLifeToStartLevel;
+        public NoMoreLivesWindow NoMoreLives;
+        public NoInternetConnectionStartMenu NoInternet;
+        public ViewWindowCheckInternetConnection CheckInternet;
+        public WarningInternetTrickShot InternetWarning;
+
         public static MenuScene Build()
         {
-            return new MenuScene();
+            var scene = new MenuScene();
+
+            GameObject camera = Wire.Make("Main Camera", null, "MainCamera");
+            camera.transform.position = new Vector3(-1.52f, 0f, -10f);
+            scene.Camera = camera.AddComponent<Camera>();
+            scene.Camera.orthographic = true;
+            camera.AddComponent<AudioListener>();
+            // StartMenu turns the scrolling on.
+            scene.Scroll = camera.AddComponent<ScrollZoomCamera>();
+            scene.Scroll.enabled = false;
+
+            GameObject sound = Wire.Make("SoundManager");
+            sound.AddComponent<AudioSource>();
+            scene.Sound = sound.AddComponent<SoundManager>();
+            scene.Ads = Wire.Make<UnityAds>("UnityAds");
+
+            // The map: its regions, then the level markers, then the controller that reads them.
+            scene.Menu = Wire.Make("Menu");
+            scene.Map = Wire.Make<TrickLevelMap>("TrickLevelMap", scene.Menu.transform);
+            scene.Location1 = Wire.Make<MapLocation_1>("MapLocation_1", scene.Map.transform);
+            scene.Location2 = Wire.Make<MapLocation_2>("MapLocation_2", scene.Map.transform);
+            scene.Location3 = Wire.Make<MapLocation_3>("MapLocation_3", scene.Map.transform);
+            scene.Location4 = Wire.Make<MapLocation_4>("MapLocation_4", scene.Map.transform);
+            Wire.Set(scene.Map, "_mapLocationOne", scene.Location1.gameObject);
+            Wire.Set(scene.Map, "_mapLocationTwo", scene.Location2.gameObject);
+            Wire.Set(scene.Map, "_mapLocationThree", scene.Location3.gameObject);
+            Wire.Set(scene.Map, "_mapLocationFour", scene.Location4.gameObject);
+            scene.Markers = new EachLevel[3];
+            for (int i = 0; i < scene.Markers.Length; i++)
+            {
+                int number = i + 1;
+                GameObject marker = Wire.Make("Level_" + number, scene.Location1.transform);
+                marker.transform.position = new Vector3(new[] { -1.52f, 0f, 1.44f }[i], -1f, 0f);
+                marker.AddComponent<SpriteRenderer>();
+                EachLevel level = marker.AddComponent<EachLevel>();
+                level.NumberLevel = number;
+                Wire.Set(level, "_numberLevel", number);
+                for (int star = 1; star <= 3; star++)
+                {
+                    Wire.Set(level, "_spriteStart_" + star, Wire.Make<SpriteRenderer>("Star_" + star, marker.transform));
+                }
+                Wire.Set(level, "_greenLight", Wire.Make("GreenLight", marker.transform));
+                Wire.Set(level, "_currentLight", Wire.Make("CurrentLight", marker.transform));
+                scene.Markers[i] = level;
+            }
+
+            GameObject topPanel = Wire.Make("TopPanel", scene.Menu.transform);
+            scene.TopPanel = topPanel.AddComponent<TopPanelMenu>();
+            scene.Settings = Wire.Make<PanelSettingsStartMenu>("PanelSettings", topPanel.transform);
+            StartMenu start = Wire.Make<StartMenu>("StartMenu", scene.Menu.transform);
+            Wire.Set(start, "m_Camera", scene.Camera);
+            Wire.Set(start, "_trickLevelMap", scene.Map.gameObject);
+            scene.MenuController = Wire.Make<MenuController>("MenuController", scene.Menu.transform);
+            Wire.Set(scene.MenuController, "_unityAds", scene.Ads);
+            Wire.Set(scene.MenuController, "m_Camera", scene.Camera);
+            scene.MenuController._allLevelsTrickShot = System.Array.ConvertAll(scene.Markers, m => m.gameObject);
+
+            // The windows over the map.
+            GameObject ui = Wire.Make("UI");
+            scene.TrickUI = ui.AddComponent<TrickUIController>();
+            scene.Windows = ui.AddComponent<WindowController>();
+            scene.LevelWindow = Wire.Make<LevelSelectWindow>("LevelSelectWindow", ui.transform);
+            scene.LevelWindow.gameObject.SetActive(false);
+            Wire.Set(scene.TrickUI, "_levelSelectWindow", scene.LevelWindow.gameObject);
+            scene.NoLifeToStartLevel = Window<ViewWindowNoLifeToStartLevel>("NoLifeToStartLevel", ui);
+            Wire.Set(scene.NoLifeToStartLevel, "_unityAds", scene.Ads);
+            scene.NoMoreLives = Window<NoMoreLivesWindow>("NoMoreLivesWindow", ui);
+            scene.NoInternet = Window<NoInternetConnectionStartMenu>("NoInternetConnectionStartMenu", ui);
+            scene.CheckInternet = Window<ViewWindowCheckInternetConnection>("CheckInternetConnection", ui);
+            scene.InternetWarning = Window<WarningInternetTrickShot>("WarningInternet", ui);
+
+            // The loading screen, holding the level prefab.
+            scene.GamePrefab = GameScene.BuildPrefab();
+            scene.Preloader = Wire.Make<SinteticPreloader>("SinteticPreloader");
+            Wire.Set(scene.Preloader, "_menu", scene.Menu);
+            Wire.Set(scene.Preloader, "_prefabGame", scene.GamePrefab);
+            Wire.Set(scene.Preloader, "_topPanel", topPanel);
+            Wire.Set(scene.Preloader, "_cameraMenu", scene.Camera);
+            Wire.Set(scene.Preloader, "m_CameraListenerMenu", scene.Camera);
+            Wire.Set(scene.TopPanel, "_sinteticPreloader", scene.Preloader.gameObject);
+
+            Wire.Set(scene.Windows, "_panelSettingsStartMenu", scene.Settings);
+            Wire.Set(scene.Windows, "_menu", scene.Menu);
+            Wire.Set(scene.Windows, "_sinteticPreloader", scene.Preloader.gameObject);
+            Wire.Set(scene.Windows, "_noInternetConnection", scene.NoInternet.gameObject);
+
+            Wire.Placeholders(camera, sound, scene.Ads.gameObject, ui, scene.Menu, scene.Preloader.gameObject);
+            // The preloader starts hidden: WindowController turns it off and the menu on.
+            Wire.Activate(camera, sound, scene.Ads.gameObject, ui);
+            return scene;
+        }
+
+        private static T Window<T>(string name, GameObject ui) where T : Component
+        {
+            T window = Wire.Make<T>(name, ui.transform);
+            window.gameObject.SetActive(false);
+            return window;
         }
     }
 }
