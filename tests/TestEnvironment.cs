@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using Host;
+using UnityEngine.SceneManagement;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +24,32 @@ namespace Game.Tests
             FrameLoop.Reset();
             Input.Clear();
             Application.persistentDataPath = DataFolder;
+        }
+
+        /// <summary>Boots the game as a new player would and runs until the map is up.</summary>
+        protected MenuScene BootToMenu()
+        {
+            Scenes.Boot(DataFolder);
+            Assert.True(FrameLoop.RunUntil(() => SceneManager.GetActiveScene().name == "Menu", 5f));
+            FrameLoop.Step();
+            return Scenes.Menu;
+        }
+
+        /// <summary>A player who has seen the intro, with the given last open level.</summary>
+        protected static void ReturningPlayer(int lastOpenLevel)
+        {
+            ProfilePlayer.GetLastOpenLevel = lastOpenLevel;
+            ProfilePlayer.GetFirstStart = false;
+            ProfilePlayer.UpdateLastOpenLevel();
+        }
+
+        protected static void Tap(EachLevel marker)
+        {
+            var data = new UnityEngine.EventSystems.PointerEventData();
+            ((UnityEngine.EventSystems.IPointerDownHandler)marker).OnPointerDown(data);
+            FrameLoop.Run(0.1f);
+            ((UnityEngine.EventSystems.IPointerUpHandler)marker).OnPointerUp(data);
+            FrameLoop.Run(1.5f);
         }
 
         protected static void Near(Vector3 expected, Vector3 actual, float tolerance = 1e-3f)
