@@ -100,8 +100,10 @@ namespace Host
             Wire.Set(scene.NoLifeToStartLevel, "_unityAds", scene.Ads);
             scene.NoMoreLives = Window<NoMoreLivesWindow>("NoMoreLivesWindow", ui);
             scene.NoInternet = Window<NoInternetConnectionStartMenu>("NoInternetConnectionStartMenu", ui);
+            scene.NoInternet.gameObject.AddComponent<UnityEngine.UI.Image>();
             scene.CheckInternet = Window<ViewWindowCheckInternetConnection>("CheckInternetConnection", ui);
             scene.InternetWarning = Window<WarningInternetTrickShot>("WarningInternet", ui);
+            scene.InternetWarning.gameObject.AddComponent<UnityEngine.UI.Image>();
 
             // The loading screen, holding the level prefab.
             scene.GamePrefab = GameScene.BuildPrefab();

@@ -59,6 +59,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            string exception = Debug.Messages.Find(m => m.StartsWith("Exception:", StringComparison.Ordinal));
             FrameLoop.Reset();
             try
             {
@@ -67,6 +68,8 @@ namespace Game.Tests
             catch (IOException)
             {
             }
+            // The engine logs an exception in a script and goes on; a test fails on it.
+            Assert.Null(exception);
         }
     }
 }
