@@ -59,6 +59,26 @@ namespace Host
             Wire.Set(scene.Map, "_mapLocationTwo", scene.Location2.gameObject);
             Wire.Set(scene.Map, "_mapLocationThree", scene.Location3.gameObject);
             Wire.Set(scene.Map, "_mapLocationFour", scene.Location4.gameObject);
+            // The night decorations of each region, in the region's own _underLocation_N slots.
+            Decorate(scene.Location1, 1, typeof(LightLocationOneUnderNull), typeof(LightLocationOneUnderOne), typeof(LightLocationOneUnderTwo),
+                typeof(LightLocationOneUnderThree), typeof(LightLocationOneUnderFour), typeof(LightLocationOneUnderFive), typeof(LightLocationOneUnderSix));
+            Decorate(scene.Location2, 1, typeof(LightLocationTwoUnderOne), typeof(LightLocationTwoUnderTwo), null,
+                typeof(LightLocationTwoUnderFour), typeof(LightLocationTwoUnderFive));
+            Decorate(scene.Location3, 0, typeof(LightLocationThreeUnderNull), typeof(LightLocationThreeUnderOne), typeof(LightLocationThreeUnderTwo),
+                typeof(LightLocationThreeUnderThree), typeof(LightLocationThreeUnderFour));
+            Decorate(scene.Location4, 1, typeof(LightLocationFourUnderOne), typeof(LightLocationFourUnderTwo), typeof(LightLocationFourUnderThree),
+                typeof(LightLocationFourUnderFour), typeof(LightLocationFourUnderFive), typeof(LightLocationFourUnderSix));
+            // The highway's cars wait with their animators off until their time comes.
+            var highway = scene.Location3.GetComponentInChildren<LightLocationThreeUnderNull>(true);
+            for (int car = 1; car <= 6; car++)
+            {
+                foreach (string end in new[] { "Front", "Rear" })
+                {
+                    Animator animator = Wire.Make<Animator>($"_car_{car}_{end}", highway.transform);
+                    animator.enabled = false;
+                    Wire.Set(highway, $"_car_{car}_{end}", animator.gameObject);
+                }
+            }
             scene.Markers = new EachLevel[3];
             for (int i = 0; i < scene.Markers.Length; i++)
             {
@@ -124,6 +144,21 @@ namespace Host
             // The preloader starts hidden: WindowController turns it off and the menu on.
             Wire.Activate(camera, sound, scene.Ads.gameObject, ui);
             return scene;
+        }
+
+        private static void Decorate(MonoBehaviour location, int first, params System.Type[] decorations)
+        {
+            for (int i = 0; i < decorations.Length; i++)
+            {
+                if (decorations[i] != null)
+                {
+                    string field = "_underLocation_" + (first + i);
+                    GameObject decoration = Wire.Make(field, location.transform);
+                    decoration.AddComponent<SpriteRenderer>();
+                    decoration.AddComponent(decorations[i]);
+                    Wire.Set(location, field, decoration);
+                }
+            }
         }
 
         private static T Window<T>(string name, GameObject ui) where T : Component

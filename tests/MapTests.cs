@@ -228,5 +228,44 @@ namespace Game.Tests
                 Assert.False(Constance.SomeWindowWasOpen);
             }
         }
+
+        // What a decoration shows: its own and its parts' states, lamps and cars alike.
+        private static string Look(MonoBehaviour decoration) => string.Join(",", decoration.GetComponentsInChildren<Transform>(true)
+            .Select(t => $"{t.gameObject.activeSelf}{t.GetComponent<Animator>()?.enabled}{t.GetComponent<SpriteRenderer>()?.sprite?.name}"));
+
+        [Fact]
+        public void MapDecorationsLightUpWithProgress()
+        {
+            ReturningPlayer(80);
+            MenuScene menu = BootToMenu();
+            MonoBehaviour[] all = new MonoBehaviour[] { menu.Location1, menu.Location2, menu.Location3, menu.Location4 }
+                .SelectMany(l => l.GetComponentsInChildren<MonoBehaviour>(true)).Where(m => m.GetType().Name.StartsWith("LightLocation")).ToArray();
+            Assert.Equal(22, all.Length);
+            Assert.All(all, d => Assert.True(d.isActiveAndEnabled));
+            Assert.Equal("TrickLevelMap/AllBlock/night_02", menu.Location1.GetComponentInChildren<LightLocationOneUnderOne>().GetComponent<SpriteRenderer>().sprite.name);
+            Assert.Equal("TrickLevelMap/AllBlock/night_31", menu.Location4.GetComponentInChildren<LightLocationFourUnderFour>().GetComponent<SpriteRenderer>().sprite.name);
+            var looks = all.ToDictionary(d => d, d => new System.Collections.Generic.HashSet<string> { Look(d) });
+            for (int i = 0; i < 160; i++)
+            {
+                FrameLoop.Run(0.25f);
+                foreach (MonoBehaviour d in all)
+                {
+                    looks[d].Add(Look(d));
+                }
+            }
+            // Every decoration with a timer switches; the arrow of the sixth one is simply on.
+            Assert.All(all.Where(d => !(d is LightLocationOneUnderSix)), d => Assert.True(looks[d].Count > 1, d.GetType().Name));
+            Assert.True(Wire.Get<GameObject>(menu.Location1.GetComponentInChildren<LightLocationOneUnderSix>(), "_arrow").activeSelf);
+
+            ReturningPlayer(30);
+            menu = BootToMenu();
+            MonoBehaviour[] dark = menu.Location3.GetComponentsInChildren<MonoBehaviour>(true).Concat(menu.Location4.GetComponentsInChildren<MonoBehaviour>(true))
+                .Where(m => m.GetType().Name.StartsWith("LightLocation")).ToArray();
+            string[] before = dark.Select(Look).ToArray();
+            FrameLoop.Run(20f);
+            Assert.All(dark, d => Assert.False(d.isActiveAndEnabled));
+            Assert.Equal(before, dark.Select(Look).ToArray());
+            Assert.True(menu.Location2.GetComponentInChildren<LightLocationTwoUnderTwo>().isActiveAndEnabled);
+        }
     }
 }

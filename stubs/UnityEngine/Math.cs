@@ -603,7 +603,7 @@ namespace UnityEngine
         /// <summary>Stand-in only: the project's layer names, index = layer number.</summary>
         public static readonly System.Collections.Generic.List<string> Layers = new System.Collections.Generic.List<string>
         {
-            "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI"
+            "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Ball"
         };
     }
 }

@@ -169,7 +169,8 @@ namespace UnityEngine
             float q = oc.sqrMagnitude - r * r;
             distance = 0f;
             normal = Vector3.zero;
-            if (q > 0f && b > 0f)
+            // A collider the sphere already overlaps at its start is not hit, as in the engine.
+            if (q <= 0f || b > 0f)
             {
                 return false;
             }
@@ -230,13 +231,15 @@ namespace UnityEngine
                     return false;
                 }
             }
-            distance = tMin;
-            if (axis >= 0)
+            if (axis < 0)
             {
-                Vector3 n = Vector3.zero;
-                n[axis] = -Math.Sign(d[axis]);
-                normal = transform.rotation * n;
+                // The cast starts inside the box.
+                return false;
             }
+            distance = tMin;
+            Vector3 n = Vector3.zero;
+            n[axis] = -Math.Sign(d[axis]);
+            normal = transform.rotation * n;
             return true;
         }
     }

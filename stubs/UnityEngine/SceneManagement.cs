@@ -47,7 +47,10 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(int sceneBuildIndex) => _pending = sceneBuildIndex.ToString();
 
-        /// <summary>Reports progress up to 0.9 over the frames, then waits for allowSceneActivation.</summary>
+        /// <summary>
+        /// Reports progress up to 0.9 over the frames, then waits for allowSceneActivation. One load
+        /// at a time: a new one takes the place of a load still waiting.
+        /// </summary>
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             var op = new AsyncOperation();
