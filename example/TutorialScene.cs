@@ -25,22 +25,8 @@ namespace Host
         public PocketControllerTutorial[] Pockets = new PocketControllerTutorial[7];
         public GameObject TutorialCompleted;
 
-        /// <summary>The balls' layer: "Ball", added at 8 (the first user layer) when the list lacks it.</summary>
-        public static int BallLayer
-        {
-            get
-            {
-                if (LayerMask.NameToLayer("Ball") < 0)
-                {
-                    while (LayerMask.Layers.Count < 8)
-                    {
-                        LayerMask.Layers.Add("");
-                    }
-                    LayerMask.Layers.Add("Ball");
-                }
-                return LayerMask.NameToLayer("Ball");
-            }
-        }
+        /// <summary>The balls' layer.</summary>
+        public static int BallLayer => LayerMask.NameToLayer("Ball");
 
         /// <summary>The screen point (for Input.mousePosition) over a point of the table plane.</summary>
         public Vector3 ScreenPoint(float x, float y) => Camera.WorldToScreenPoint(new Vector3(x, y, 0f));

@@ -267,5 +267,36 @@ namespace Game.Tests
             Assert.Equal(before, dark.Select(Look).ToArray());
             Assert.True(menu.Location2.GetComponentInChildren<LightLocationTwoUnderTwo>().isActiveAndEnabled);
         }
+
+        [Fact]
+        public void TheLoadingScreenCirclesPulseInTurn()
+        {
+            ReturningPlayer(1);
+            MenuScene menu = BootToMenu();
+            SpriteRenderer[] circles = Enumerable.Range(1, 8).Select(i => Wire.Get<GameObject>(menu.Preloader, "_krug_" + i).GetComponent<SpriteRenderer>()).ToArray();
+            var peaks = new float[8];
+            var brightest = new float[8];
+            menu.Preloader.gameObject.SetActive(true);
+            float start = Time.time;
+            for (int frame = 0; frame < 300; frame++)
+            {
+                FrameLoop.Step();
+                for (int i = 0; i < 8; i++)
+                {
+                    brightest[i] = Mathf.Max(brightest[i], circles[i].color.a);
+                    if (peaks[i] == 0f && circles[i].transform.localScale.x >= 0.2699f)
+                    {
+                        peaks[i] = Time.time - start;
+                    }
+                }
+            }
+            for (int i = 0; i < 8; i++)
+            {
+                Assert.InRange(peaks[i], 0.8f + 0.35f * i, 0.9f + 0.35f * i);
+                Assert.True(brightest[i] > 0.35f);
+                Assert.Equal(0.25f, circles[i].transform.localScale.x, 3);
+                Assert.Equal(30f / 255f, circles[i].color.a, 2);
+            }
+        }
     }
 }
