@@ -11,7 +11,10 @@ namespace Host
     /// </summary>
     public static class GameScene
     {
-        /// <summary>The object balls' layer: the aim's sphere casts (WhiteBallController.layerMask) hit it.</summary>
+        /// <summary>
+        /// The object balls' layer (the project's "Ball" layer): the aim's sphere casts
+        /// (WhiteBallController.layerMask) hit it. The cue ball stays on Default, off the mask.
+        /// </summary>
         public const int BallLayer = 8;
 
         /// <summary>The pocket triggers' layer (WhiteBallController.layerMaskCheckPots).</summary>
@@ -67,17 +70,16 @@ namespace Host
                 pc._eNamePocket = kind;
                 pockets.Add(pc);
                 blockers.Add(Wire.Make("BlockPot" + name, pocket.transform));
-                // Only the corner pockets switch a camera of their own (PocketController.ActiveCamera).
-                if (kind != eNamePocketBot.UpCenter && kind != eNamePocketBot.DownCenter)
-                {
-                    Vector3 target = pocket.transform.position;
-                    Vector3 from = new Vector3(at.x * 0.55f, at.y * 0.55f, -1.6f);
-                    Camera cam = MakeCamera("CameraPot" + name, pocket.transform, false);
-                    cam.transform.position = from;
-                    cam.transform.rotation = Quaternion.LookRotation(target - from, Vector3.back);
-                    Wire.Set(pc, "_camera", cam.gameObject);
-                    pocketCameras[kind] = cam;
-                }
+                // The pocket's camera looks at it from over the table; the code switches only the
+                // corner ones on (PocketController.ActiveCamera).
+                Vector3 target = pocket.transform.position;
+                Vector3 from = new Vector3(at.x * 0.55f, at.y * 0.55f, -1.6f);
+                Camera cam = MakeCamera("CameraPot" + name, pocket.transform, false);
+                cam.transform.position = from;
+                cam.transform.rotation = Quaternion.LookRotation(target - from, Vector3.back);
+                cam.gameObject.SetActive(false);
+                Wire.Set(pc, "_camera", cam.gameObject);
+                pocketCameras[kind] = cam;
             }
 
             GameController game = Wire.Make<GameController>("GameController", r);
@@ -345,10 +347,10 @@ namespace Host
 
             Wire.Set(coins, "_whiteBall", whiteBall);
 
-            Wire.Set(ui, "_cameraPot_UpLeft", pocketCameras[eNamePocketBot.UpLeft]);
-            Wire.Set(ui, "_cameraPot_UpRight", pocketCameras[eNamePocketBot.UpRight]);
-            Wire.Set(ui, "_cameraPot_DownLeft", pocketCameras[eNamePocketBot.DownLeft]);
-            Wire.Set(ui, "_cameraPot_DownRight", pocketCameras[eNamePocketBot.DownRight]);
+            foreach (var (kind, name, _) in Pockets)
+            {
+                Wire.Set(ui, "_cameraPot_" + name, pocketCameras[kind]);
+            }
             Wire.Set(ui, "_camera2D", camera2D);
             Wire.Set(ui, "_cameraGeneralLeft", cameraLeft);
             Wire.Set(ui, "_cameraGeneralRight", cameraRight);

@@ -34,7 +34,9 @@ namespace Host
         {
             var scene = new MenuScene();
 
-            GameObject camera = Wire.Make("Main Camera", null, "MainCamera");
+            // The map's camera belongs to the menu: hidden with it while a level runs.
+            scene.Menu = Wire.Make("Menu");
+            GameObject camera = Wire.Make("Main Camera", scene.Menu.transform, "MainCamera");
             camera.transform.position = new Vector3(-1.52f, 0f, -10f);
             scene.Camera = camera.AddComponent<Camera>();
             scene.Camera.orthographic = true;
@@ -49,7 +51,6 @@ namespace Host
             scene.Ads = Wire.Make<UnityAds>("UnityAds");
 
             // The map: its regions, then the level markers, then the controller that reads them.
-            scene.Menu = Wire.Make("Menu");
             scene.Map = Wire.Make<TrickLevelMap>("TrickLevelMap", scene.Menu.transform);
             scene.Location1 = Wire.Make<MapLocation_1>("MapLocation_1", scene.Map.transform);
             scene.Location2 = Wire.Make<MapLocation_2>("MapLocation_2", scene.Map.transform);
@@ -140,9 +141,9 @@ namespace Host
             Wire.Set(scene.Windows, "_sinteticPreloader", scene.Preloader.gameObject);
             Wire.Set(scene.Windows, "_noInternetConnection", scene.NoInternet.gameObject);
 
-            Wire.Placeholders(camera, sound, scene.Ads.gameObject, ui, scene.Menu, scene.Preloader.gameObject);
+            Wire.Placeholders(sound, scene.Ads.gameObject, ui, scene.Menu, scene.Preloader.gameObject);
             // The preloader starts hidden: WindowController turns it off and the menu on.
-            Wire.Activate(camera, sound, scene.Ads.gameObject, ui);
+            Wire.Activate(sound, scene.Ads.gameObject, ui);
             return scene;
         }
 

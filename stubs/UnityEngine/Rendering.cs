@@ -103,8 +103,9 @@ namespace UnityEngine
             }
             set
             {
+                // The renderer makes its own copy of the given material at the next read.
                 _material = value;
-                _instanced = true;
+                _instanced = false;
             }
         }
 
