@@ -43,6 +43,22 @@ namespace Game.Tests
             ProfilePlayer.UpdateLastOpenLevel();
         }
 
+        /// <summary>Opens levels 1 to n, boots to the map and starts level n from its window; the running level.</summary>
+        protected GameObject StartLevel(int level)
+        {
+            for (int i = 1; i <= level; i++)
+            {
+                ProfilePlayer.UpdateLevelDate(i, 0, true, 0);
+            }
+            ReturningPlayer(level);
+            MenuScene menu = BootToMenu();
+            menu.TrickUI.OpenWindowLevelSelect(level);
+            FrameLoop.Run(1f);
+            Wire.Get<UnityEngine.UI.Button>(menu.LevelWindow, "_buttonStartLevel").Click();
+            FrameLoop.Run(6f);
+            return GameObject.Find("GameTrickShot(Clone)");
+        }
+
         protected static void Tap(EachLevel marker)
         {
             var data = new UnityEngine.EventSystems.PointerEventData();
