@@ -70,13 +70,10 @@ namespace Host
                 pc._eNamePocket = kind;
                 pockets.Add(pc);
                 blockers.Add(Wire.Make("BlockPot" + name, pocket.transform));
-                // The pocket's camera looks at it from over the table; the code switches only the
-                // corner ones on (PocketController.ActiveCamera).
-                Vector3 target = pocket.transform.position;
-                Vector3 from = new Vector3(at.x * 0.55f, at.y * 0.55f, -1.6f);
+                // The pocket's camera, over the table; the code switches only the corner ones on
+                // (PocketController.ActiveCamera).
                 Camera cam = MakeCamera("CameraPot" + name, pocket.transform, false);
-                cam.transform.position = from;
-                cam.transform.rotation = Quaternion.LookRotation(target - from, Vector3.back);
+                cam.transform.position = new Vector3(at.x * 0.55f, at.y * 0.55f, -1.6f);
                 cam.gameObject.SetActive(false);
                 Wire.Set(pc, "_camera", cam.gameObject);
                 pocketCameras[kind] = cam;

@@ -13,7 +13,7 @@ namespace Game.Tests
 
         private static void Aim(TutorialScene s, int stage)
         {
-            Vector3 p = s.CueBall.position;
+            Vector3 p = s.CueBall.transform.position;
             if (stage <= 2)
             {
                 // A drag on the table below the ball turns the cue.
@@ -75,7 +75,7 @@ namespace Game.Tests
                 Assert.True(s.StrikePower.CanStrike, "stage " + stage);
 
                 Strike(s);
-                Vector3 toTarget = s.TargetBall.transform.position - s.CueBall.position;
+                Vector3 toTarget = s.TargetBall.transform.position - s.CueBall.transform.position;
                 Assert.True(Vector3.Angle(s.CueBall.velocity, new Vector3(toTarget.x, toTarget.y, 0f)) < 5f, "stage " + stage);
                 Assert.False(s.CueInBoard.activeSelf);
 

@@ -1,5 +1,5 @@
 // Stand-in for DOTween: tweens really move their value from start to end over their duration on the
-// frame loop (linear ease), with delay, relative ends, loops with yoyo, sequences and kill.
+// frame loop (linear ease), with relative ends, loops with yoyo and sequences.
 // A tween whose target is destroyed stops (safe mode).
 using System;
 using System.Collections.Generic;
@@ -39,7 +39,6 @@ namespace DG.Tweening
 
     public abstract class Tween
     {
-        internal float delay;
         internal float duration;
         internal int loops = 1;
         internal LoopType loopType;
@@ -48,7 +47,7 @@ namespace DG.Tweening
         internal object target;
         internal bool inSequence;
         private float _elapsed;
-        private bool _started;
+        internal bool started;
 
         protected Tween()
         {
@@ -57,22 +56,7 @@ namespace DG.Tweening
 
         public bool active { get; private set; } = true;
 
-        public bool IsActive() => active;
-
         public float Duration(bool includeLoops = true) => includeLoops && loops > 1 ? duration * loops : duration;
-
-        public void Kill(bool complete = false)
-        {
-            if (!active)
-            {
-                return;
-            }
-            if (complete)
-            {
-                Goto(loops < 0 ? duration : Duration(), true);
-            }
-            active = false;
-        }
 
         internal bool TargetDestroyed => target is UnityEngine.Object o && o == null;
 
@@ -85,13 +69,8 @@ namespace DG.Tweening
                 return false;
             }
             _elapsed += dt;
-            if (_elapsed < delay)
-            {
-                return true;
-            }
-            float position = _elapsed - delay;
-            bool finished = loops >= 0 && position >= Duration();
-            Goto(finished ? Duration() : position, finished);
+            bool finished = loops >= 0 && _elapsed >= Duration();
+            Goto(finished ? Duration() : _elapsed, finished);
             if (finished)
             {
                 active = false;
@@ -103,9 +82,9 @@ namespace DG.Tweening
         /// <summary>Puts the tween at a time from its start, loops included.</summary>
         internal void Goto(float position, bool atEnd)
         {
-            if (!_started)
+            if (!started)
             {
-                _started = true;
+                started = true;
                 Startup();
             }
             if (duration <= 0f)
@@ -151,7 +130,7 @@ namespace DG.Tweening
             t.inSequence = true;
             _items.Add((atPosition, t));
             _lastStart = atPosition;
-            duration = Math.Max(duration, atPosition + t.delay + t.Duration());
+            duration = Math.Max(duration, atPosition + t.Duration());
             return this;
         }
 
@@ -164,13 +143,14 @@ namespace DG.Tweening
             float position = t * duration;
             foreach (var (start, tween) in _items)
             {
-                float local = position - start - tween.delay;
+                float local = position - start;
                 if (local >= 0f)
                 {
                     tween.Goto(Math.Min(local, tween.Duration()), local >= tween.Duration());
                 }
-                else if (local > -tween.Duration() - tween.delay && t < 1f && tween.duration > 0f && loopType == LoopType.Yoyo)
+                else if (tween.started)
                 {
+                    // Played backwards past its start.
                     tween.Goto(0f, false);
                 }
             }
@@ -190,9 +170,6 @@ namespace DG.Tweening
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
             => new TweenerCore<float>(null, () => getter(), v => setter(v), endValue, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b);
-
-        /// <summary>Stand-in only: kills every tween (a new run of the program).</summary>
-        public static void KillAll() => TweenRunner.Clear();
     }
 
     public static class TweenSettingsExtensions
@@ -215,14 +192,6 @@ namespace DG.Tweening
             t.loopType = loopType;
             return t;
         }
-
-        public static T SetDelay<T>(this T t, float delay) where T : Tween
-        {
-            t.delay = delay;
-            return t;
-        }
-
-        public static T Play<T>(this T t) where T : Tween => t;
     }
 
     internal static class TweenRunner
@@ -235,8 +204,6 @@ namespace DG.Tweening
         }
 
         internal static void Add(Tween t) => _tweens.Add(t);
-
-        internal static void Clear() => _tweens.Clear();
 
         private static void Update(float dt)
         {

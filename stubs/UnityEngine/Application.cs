@@ -34,28 +34,6 @@ namespace UnityEngine
 
         /// <summary>The program's folder.</summary>
         public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
-
-        public static RuntimePlatform platform => RuntimePlatform.Android;
-
-        public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
-
-        public static int targetFrameRate { get; set; } = -1;
-
-        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
-
-        public static void Quit() => Debug.Log("Application.Quit");
-    }
-
-    public enum RuntimePlatform
-    {
-        Android = 11
-    }
-
-    public enum NetworkReachability
-    {
-        NotReachable,
-        ReachableViaCarrierDataNetwork,
-        ReachableViaLocalAreaNetwork
     }
 
     public static class Debug
@@ -77,8 +55,6 @@ namespace UnityEngine
 
         public static void Log(object message) => Write(Convert.ToString(message, CultureInfo.InvariantCulture));
 
-        public static void LogWarning(object message) => Write("Warning: " + message);
-
         public static void LogError(object message) => Write("Error: " + message);
 
         public static void LogException(Exception exception) => Write("Exception: " + exception);
@@ -92,14 +68,11 @@ namespace UnityEngine
         public static int height { get; set; } = 1080;
 
         public static int sleepTimeout { get; set; }
-
-        public static float dpi => 320f;
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     /// <summary>Keeps its values in a file in the persistent folder.</summary>
@@ -143,41 +116,17 @@ namespace UnityEngine
 
         public static void Save() => File.WriteAllLines(FilePath, Values.Select(p => p.Key + "=" + p.Value));
 
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
-
         public static void SetInt(string key, int value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
 
         public static int GetInt(string key, int defaultValue = 0)
             => Values.TryGetValue(key, out string v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i : defaultValue;
-
-        public static void SetFloat(string key, float value) => Set(key, value.ToString("R", CultureInfo.InvariantCulture));
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-            => Values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
-
-        public static void SetString(string key, string value) => Set(key, value);
-
-        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out string v) ? v : defaultValue;
     }
 
     /// <summary>Reads file:// and jar:file://FOLDER!/PATH at once; any other address fails (no network).</summary>
-    public class WWW : CustomYieldInstruction
+    public class WWW
     {
         public WWW(string url)
         {
-            this.url = url;
             string path = null;
             if (url.StartsWith("jar:file://", StringComparison.Ordinal) && url.Contains('!'))
             {
@@ -195,18 +144,12 @@ namespace UnityEngine
             else
             {
                 bytes = Array.Empty<byte>();
-                error = path == null ? "Cannot resolve destination host" : "File not found: " + path;
             }
             isDone = true;
         }
 
-        public string url { get; }
         public bool isDone { get; }
         public byte[] bytes { get; }
-        public string error { get; }
-        public string text => System.Text.Encoding.UTF8.GetString(bytes);
-
-        public override bool keepWaiting => !isDone;
     }
 
     public class TextAsset : Object
@@ -218,8 +161,6 @@ namespace UnityEngine
         public TextAsset(string text) => this.text = text;
 
         public string text { get; }
-
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text ?? "");
     }
 
     public static class Resources

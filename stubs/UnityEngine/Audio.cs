@@ -4,9 +4,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public class AudioClip : Object
-    {
-        public float length = 1f;
-    }
+    {    }
 
     public class AudioSource : Behaviour
     {
@@ -15,8 +13,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake = true;
 
         /// <summary>Stand-in only: every clip given to PlayOneShot, in order.</summary>
         public readonly List<AudioClip> OneShots = new List<AudioClip>();
@@ -26,8 +22,6 @@ namespace UnityEngine
         public void Play() => _playing = true;
 
         public void Stop() => _playing = false;
-
-        public void Pause() => _playing = false;
 
         public void PlayOneShot(AudioClip oneShot) => OneShots.Add(oneShot);
 

@@ -14,10 +14,6 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 5f;
         public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
-        public float depth;
-        public Color backgroundColor = Color.black;
         public int cullingMask = -1;
         public RenderingPath renderingPath = RenderingPath.UsePlayerSettings;
 
@@ -54,17 +50,6 @@ namespace UnityEngine
             return new Vector3((local.x / halfW + 1f) * Screen.width / 2f, (local.y / halfH + 1f) * Screen.height / 2f, local.z);
         }
 
-        public Ray ScreenPointToRay(Vector3 position)
-        {
-            if (orthographic)
-            {
-                Vector3 origin = transform.position + transform.rotation * ViewportLocal(position.x, position.y, nearClipPlane);
-                return new Ray(origin, transform.forward);
-            }
-            Vector3 far = transform.position + transform.rotation * ViewportLocal(position.x, position.y, 1f);
-            return new Ray(transform.position, far - transform.position);
-        }
-
         // A screen point in the camera's own axes, at the given distance in front of it.
         private Vector3 ViewportLocal(float sx, float sy, float distance)
         {
@@ -78,13 +63,11 @@ namespace UnityEngine
     public enum RenderingPath
     {
         UsePlayerSettings = -1,
-        VertexLit = 0,
-        Forward = 1,
-        DeferredShading = 3
+        VertexLit = 0
     }
 
     public class AudioListener : Behaviour
     {
-        public static float volume { get; set; } = 1f;
     }
+
 }

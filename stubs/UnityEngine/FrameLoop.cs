@@ -12,13 +12,10 @@ namespace UnityEngine
         private static float _timeScale = 1f;
 
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static float realtimeSinceStartup => unscaledTime;
 
         public static float timeScale
         {
@@ -66,14 +63,12 @@ namespace UnityEngine
             _destroys.Clear();
             _fixedAccumulator = 0f;
             Time.time = 0f;
-            Time.unscaledTime = 0f;
-            Time.fixedTime = 0f;
             Time.frameCount = 0;
             Time.timeScale = 1f;
             Time.fixedDeltaTime = 0.02f;
         }
 
-        /// <summary>Runs frames of the given length until the given unscaled time has passed.</summary>
+        /// <summary>Runs frames of the given length for the given unscaled time.</summary>
         public static void Run(float seconds, float frame = 1f / 60f)
         {
             int frames = Math.Max(1, (int)Math.Round(seconds / frame));
@@ -103,7 +98,6 @@ namespace UnityEngine
             Time.frameCount++;
             Time.unscaledDeltaTime = frame;
             Time.deltaTime = frame * Time.timeScale;
-            Time.unscaledTime += frame;
             Time.time += Time.deltaTime;
 
             _behaviours.RemoveAll(b => b._destroyed);
@@ -120,7 +114,6 @@ namespace UnityEngine
             while (Time.fixedDeltaTime > 0f && _fixedAccumulator >= Time.fixedDeltaTime)
             {
                 _fixedAccumulator -= Time.fixedDeltaTime;
-                Time.fixedTime += Time.fixedDeltaTime;
                 ForEachLive(b => Messages.Send(b, "FixedUpdate", null));
                 RunCoroutines(FramePhase.Fixed);
             }
@@ -207,13 +200,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) => Seconds = seconds;
     }
 
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float Seconds;
-
-        public WaitForSecondsRealtime(float time) => Seconds = time;
-    }
-
     public sealed class WaitForFixedUpdate : YieldInstruction
     {
     }
@@ -222,33 +208,15 @@ namespace UnityEngine
     {
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-
-        public object Current => null;
-
-        public bool MoveNext() => keepWaiting;
-
-        public void Reset()
-        {
-        }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-
-        public event Action<AsyncOperation> completed;
-
         internal void Complete()
         {
             isDone = true;
             progress = 1f;
-            completed?.Invoke(this);
         }
     }
 
@@ -265,13 +233,10 @@ namespace UnityEngine
         {
             _owner = owner;
             Routine = routine;
-            MethodName = routine.GetType().Name.Split('>')[0].TrimStart('<');
             _stack.Push(routine);
         }
 
         internal IEnumerator Routine { get; }
-
-        internal string MethodName { get; }
 
         internal bool Done { get; private set; }
 
@@ -314,7 +279,7 @@ namespace UnityEngine
                     continue;
                 }
                 object current = top.Current;
-                if (current is IEnumerator nested && !(current is CustomYieldInstruction))
+                if (current is IEnumerator nested)
                 {
                     _stack.Push(nested);
                     continue;
@@ -324,10 +289,6 @@ namespace UnityEngine
                 if (current is WaitForSeconds w)
                 {
                     _resumeAt = Time.time + w.Seconds;
-                }
-                else if (current is WaitForSecondsRealtime wr)
-                {
-                    _resumeAt = Time.unscaledTime + wr.Seconds;
                 }
                 return;
             }
@@ -348,14 +309,10 @@ namespace UnityEngine
                     return phase == FramePhase.EndOfFrame;
                 case WaitForSeconds _:
                     return phase == FramePhase.Update && Time.time >= _resumeAt - 1e-5f;
-                case WaitForSecondsRealtime _:
-                    return phase == FramePhase.Update && Time.unscaledTime >= _resumeAt - 1e-5f;
                 case Coroutine other:
                     return phase == FramePhase.Update && other.Done;
                 case AsyncOperation op:
                     return phase == FramePhase.Update && op.isDone;
-                case CustomYieldInstruction custom:
-                    return phase == FramePhase.Update && !custom.keepWaiting;
                 default:
                     return phase == FramePhase.Update;
             }

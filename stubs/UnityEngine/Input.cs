@@ -14,13 +14,11 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         W = 119
     }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }

@@ -22,8 +22,6 @@ namespace UnityEngine
             set => _name = value;
         }
 
-        public int GetInstanceID() => _id;
-
         public override string ToString() => $"{name} ({GetType().FullName})";
 
         public override bool Equals(object other) => other is Object o ? this == o : other == null && _destroyed;
@@ -54,32 +52,9 @@ namespace UnityEngine
             FrameLoop.ScheduleDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj != null)
-            {
-                obj.DestroyNow();
-            }
-        }
-
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null)
-            {
-                go.transform.root.gameObject._scene = default;
-                go.transform.root.gameObject.MarkPersistent();
-            }
-        }
-
         internal virtual void DestroyNow()
         {
             _destroyed = true;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return FindObjectsOfType<T>().FirstOrDefault();
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -125,8 +100,6 @@ namespace UnityEngine
         private static readonly List<GameObject> _all = new List<GameObject>();
         private readonly List<Component> _components = new List<Component>();
         private bool _activeSelf = true;
-        private bool _persistent;
-        internal Scene _scene;
 
         /// <summary>Stand-in only: a placeholder answers GetComponent for any engine component with a blank one.</summary>
         public bool isPlaceholder;
@@ -141,7 +114,6 @@ namespace UnityEngine
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
-            _scene = SceneManager.GetActiveScene();
             _all.Add(this);
             AddComponent<Transform>();
             foreach (Type type in components)
@@ -151,19 +123,6 @@ namespace UnityEngine
         }
 
         internal static List<GameObject> All() => _all.Where(g => !g._destroyed).ToList();
-
-        internal void MarkPersistent()
-        {
-            _persistent = true;
-            foreach (Transform child in transform.Children())
-            {
-                child.gameObject.MarkPersistent();
-            }
-        }
-
-        internal bool persistent => _persistent || (transform.parent != null && transform.parent.gameObject.persistent);
-
-        public Scene scene => _scene;
 
         public Transform transform => (Transform)_components[0];
 
@@ -319,7 +278,7 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        public void SendMessage(string methodName, object value = null)
         {
             foreach (Component c in _components.ToList())
             {
@@ -329,8 +288,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
         public static GameObject Find(string name)
         {
@@ -343,12 +300,6 @@ namespace UnityEngine
             }
             return _all.FirstOrDefault(g => !g._destroyed && g.name == name && g.activeInHierarchy);
         }
-
-        public static GameObject FindWithTag(string tag) => _all.FirstOrDefault(g => !g._destroyed && g.tag == tag && g.activeInHierarchy);
-
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-
-        public static GameObject[] FindGameObjectsWithTag(string tag) => _all.Where(g => !g._destroyed && g.tag == tag && g.activeInHierarchy).ToArray();
 
         internal override void DestroyNow()
         {
@@ -388,18 +339,12 @@ namespace UnityEngine
         {
             foreach (GameObject go in _all.ToList())
             {
-                if (!go._destroyed && go.transform.parent == null && !go.persistent)
+                if (!go._destroyed && go.transform.parent == null)
                 {
                     go.DestroyNow();
                 }
             }
         }
-    }
-
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver
     }
 
     public class Component : Object
@@ -440,8 +385,7 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentsInChildren<T>(includeInactive);
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-            => _gameObject.SendMessage(methodName, value, options);
+        public void SendMessage(string methodName, object value = null) => _gameObject.SendMessage(methodName, value);
 
         internal override void DestroyNow()
         {
@@ -549,7 +493,7 @@ namespace UnityEngine
     {
         internal bool _started;
         internal readonly List<Coroutine> _coroutines = new List<Coroutine>();
-        internal readonly List<(string method, float time, float repeat)> _invokes = new List<(string, float, float)>();
+        internal readonly List<(string method, float time)> _invokes = new List<(string, float)>();
 
         internal override void OnAwake()
         {
@@ -574,8 +518,6 @@ namespace UnityEngine
             _invokes.Clear();
         }
 
-        public static void print(object message) => Debug.Log(message);
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null)
@@ -591,12 +533,6 @@ namespace UnityEngine
             _coroutines.Add(co);
             co.Step(FramePhase.Immediate);
             return co;
-        }
-
-        public Coroutine StartCoroutine(string methodName)
-        {
-            MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            return StartCoroutine((IEnumerator)m?.Invoke(this, null));
         }
 
         public void StopCoroutine(Coroutine routine)
@@ -616,14 +552,6 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in _coroutines.Where(c => c.MethodName == methodName).ToList())
-            {
-                StopCoroutine(co);
-            }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in _coroutines.ToList())
@@ -633,15 +561,7 @@ namespace UnityEngine
             _coroutines.Clear();
         }
 
-        public void Invoke(string methodName, float time) => _invokes.Add((methodName, Time.time + time, -1f));
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => _invokes.Add((methodName, Time.time + time, repeatRate));
-
-        public void CancelInvoke() => _invokes.Clear();
-
-        public void CancelInvoke(string methodName) => _invokes.RemoveAll(i => i.method == methodName);
-
-        public bool IsInvoking(string methodName) => _invokes.Any(i => i.method == methodName);
+        public void Invoke(string methodName, float time) => _invokes.Add((methodName, Time.time + time));
 
         internal void RunInvokes()
         {
@@ -652,14 +572,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (inv.repeat > 0f)
-                {
-                    _invokes[i] = (inv.method, inv.time + inv.repeat, inv.repeat);
-                }
-                else
-                {
-                    _invokes.RemoveAt(i--);
-                }
+                _invokes.RemoveAt(i--);
                 Messages.Send(this, inv.method, null);
                 if (_destroyed)
                 {

@@ -37,7 +37,6 @@ namespace UnityEngine
         public float mass = 1f;
         public float drag;
         public float angularDrag = 0.05f;
-        public bool useGravity = true;
         public bool isKinematic;
         public float maxAngularVelocity = 7f;
         public float maxDepenetrationVelocity = 1e32f;
@@ -64,12 +63,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 position
-        {
-            get => transform.position;
-            set => transform.position = value;
-        }
-
         public void Sleep()
         {
             _sleeping = true;
@@ -78,8 +71,6 @@ namespace UnityEngine
         }
 
         public void WakeUp() => _sleeping = false;
-
-        public bool IsSleeping() => _sleeping;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
@@ -120,9 +111,6 @@ namespace UnityEngine
 
     public class PhysicMaterial : Object
     {
-        public float bounciness;
-        public float dynamicFriction = 0.6f;
-        public float staticFriction = 0.6f;
     }
 
     public class Collider : Component
@@ -143,8 +131,6 @@ namespace UnityEngine
             get => sharedMaterial;
             set => sharedMaterial = value;
         }
-
-        public Rigidbody attachedRigidbody => GetComponent<Rigidbody>();
 
         internal virtual bool Cast(Ray ray, float radius, out float distance, out Vector3 normal)
         {
@@ -244,27 +230,14 @@ namespace UnityEngine
         }
     }
 
-    public class ContactPoint
-    {
-        public Vector3 point;
-        public Vector3 normal;
-    }
-
     /// <summary>What the host hands to OnCollisionEnter, as the physics engine would.</summary>
     public class Collision
     {
-        public Collision(Collider collider, Vector3 relativeVelocity = default)
-        {
-            this.collider = collider;
-            this.relativeVelocity = relativeVelocity;
-        }
+        public Collision(Collider collider) => this.collider = collider;
 
         public Collider collider { get; }
         public GameObject gameObject => collider?.gameObject;
         public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
-        public Vector3 relativeVelocity { get; }
-        public ContactPoint[] contacts { get; } = new ContactPoint[0];
     }
 
     public struct RaycastHit
@@ -274,7 +247,6 @@ namespace UnityEngine
         public Vector3 normal { get; internal set; }
         public float distance { get; internal set; }
         public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
     }
 
     public static class Physics
@@ -306,8 +278,5 @@ namespace UnityEngine
             }
             return found;
         }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-            => SphereCast(ray, 0f, out hitInfo, maxDistance, layerMask);
     }
 }

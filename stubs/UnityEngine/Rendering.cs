@@ -5,8 +5,6 @@ namespace UnityEngine
 {
     public class Texture : Object
     {
-        public int width = 1;
-        public int height = 1;
     }
 
     public class Texture2D : Texture
@@ -15,20 +13,12 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture;
-        public Rect rect = new Rect(0f, 0f, 1f, 1f);
         public Bounds bounds = new Bounds(Vector3.zero, Vector3.one);
-    }
-
-    public class Shader : Object
-    {
-        public static Shader Find(string name) => new Shader { name = name };
     }
 
     public class Material : Object
     {
         private readonly Dictionary<string, Texture> _textures = new Dictionary<string, Texture>();
-        private readonly Dictionary<string, Color> _colors = new Dictionary<string, Color>();
 
         public Material()
         {
@@ -37,38 +27,15 @@ namespace UnityEngine
         public Material(Material source)
         {
             name = source.name;
-            shader = source.shader;
             foreach (var p in source._textures)
             {
                 _textures[p.Key] = p.Value;
             }
-            foreach (var p in source._colors)
-            {
-                _colors[p.Key] = p.Value;
-            }
-        }
-
-        public Shader shader;
-
-        public Color color
-        {
-            get => GetColor("_Color");
-            set => SetColor("_Color", value);
-        }
-
-        public Texture mainTexture
-        {
-            get => GetTexture("_MainTex");
-            set => SetTexture("_MainTex", value);
         }
 
         public void SetTexture(string propertyName, Texture value) => _textures[propertyName] = value;
 
         public Texture GetTexture(string propertyName) => _textures.TryGetValue(propertyName, out Texture t) ? t : null;
-
-        public void SetColor(string propertyName, Color value) => _colors[propertyName] = value;
-
-        public Color GetColor(string propertyName) => _colors.TryGetValue(propertyName, out Color c) ? c : Color.white;
     }
 
     public class Renderer : Component
@@ -77,17 +44,6 @@ namespace UnityEngine
         private bool _instanced;
 
         public bool enabled = true;
-        public int sortingOrder;
-
-        public Material sharedMaterial
-        {
-            get => _material;
-            set
-            {
-                _material = value;
-                _instanced = false;
-            }
-        }
 
         /// <summary>The renderer's own copy of its material, made at the first use.</summary>
         public Material material
@@ -120,8 +76,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
-        public bool flipY;
 
         public new Bounds bounds
         {
@@ -138,8 +92,6 @@ namespace UnityEngine
     {
         private Vector3[] _positions = new Vector3[2];
 
-        public float startWidth = 1f;
-        public float endWidth = 1f;
         public Color startColor = Color.white;
         public Color endColor = Color.white;
         public bool useWorldSpace = true;
@@ -157,8 +109,6 @@ namespace UnityEngine
                 _positions[index] = position;
             }
         }
-
-        public Vector3 GetPosition(int index) => _positions[index];
 
         public void SetVertexCount(int count) => positionCount = count;
 
