@@ -228,6 +228,8 @@ namespace Host
             canvas.AddComponent<Canvas>();
             GameSceneUIController ui = canvas.AddComponent<GameSceneUIController>();
             StarController stars = Wire.Make<StarController>("StarController", canvas.transform);
+            // The HUD's settings button: the editor wires its click to GameController.OpenAllSettings.
+            Wire.Make<Button>("ButtonSettings", canvas.transform).onClick.AddListener(game.OpenAllSettings);
             GameObject windows = Wire.Make("WindowControllerTrickShot", canvas.transform);
             WindowControllerTrickShot windowController = windows.AddComponent<WindowControllerTrickShot>();
             UnityAds ads = windows.AddComponent<UnityAds>();

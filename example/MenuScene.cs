@@ -48,6 +48,14 @@ namespace Host
             GameObject sound = Wire.Make("SoundManager");
             sound.AddComponent<AudioSource>();
             scene.Sound = sound.AddComponent<SoundManager>();
+            // Each sound's clip, named after its field.
+            foreach (var f in typeof(SoundManager).GetFields())
+            {
+                if (f.GetValue(scene.Sound) is SoundManager.Sound s)
+                {
+                    s.clip = new AudioClip { name = f.Name };
+                }
+            }
             scene.Ads = Wire.Make<UnityAds>("UnityAds");
 
             // The map: its regions, then the level markers, then the controller that reads them.

@@ -45,6 +45,8 @@ namespace UnityEngine
 
         public bool enabled = true;
 
+        public Material sharedMaterial => _material;
+
         /// <summary>The renderer's own copy of its material, made at the first use.</summary>
         public Material material
         {

@@ -334,9 +334,13 @@ namespace UnityEngine
                 return value;
             }
             object result = Activator.CreateInstance(type);
-            foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            // The base classes' fields too: a UnityEvent's listeners are kept in its base class.
+            for (Type t = type; t != typeof(object); t = t.BaseType)
             {
-                f.SetValue(result, CopyValue(f.GetValue(value), map));
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    f.SetValue(result, CopyValue(f.GetValue(value), map));
+                }
             }
             return result;
         }
