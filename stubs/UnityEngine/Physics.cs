@@ -37,10 +37,26 @@ namespace UnityEngine
         public float mass = 1f;
         public float drag;
         public float angularDrag = 0.05f;
-        public bool isKinematic;
         public float maxAngularVelocity = 7f;
         public float maxDepenetrationVelocity = 1e32f;
         public RigidbodyConstraints constraints;
+
+        private bool _isKinematic;
+
+        /// <summary>A body made kinematic loses its velocity.</summary>
+        public bool isKinematic
+        {
+            get => _isKinematic;
+            set
+            {
+                _isKinematic = value;
+                if (value)
+                {
+                    _velocity = Vector3.zero;
+                    _angularVelocity = Vector3.zero;
+                }
+            }
+        }
 
         /// <summary>A kinematic or sleeping body reports zero velocity.</summary>
         public Vector3 velocity
