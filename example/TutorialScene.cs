@@ -25,9 +25,6 @@ namespace Host
         public PocketControllerTutorial[] Pockets = new PocketControllerTutorial[7];
         public GameObject TutorialCompleted;
 
-        /// <summary>The balls' layer.</summary>
-        public static int BallLayer => LayerMask.NameToLayer("Ball");
-
         /// <summary>The screen point (for Input.mousePosition) over a point of the table plane.</summary>
         public Vector3 ScreenPoint(float x, float y) => Camera.WorldToScreenPoint(new Vector3(x, y, 0f));
 
@@ -72,7 +69,7 @@ namespace Host
 
             // The target ball prefab: a root that is never activated, as a prefab asset.
             Ball prefab = MakeBall("Ball", null, "Ball", BallNumber.None);
-            prefab.gameObject.layer = BallLayer;
+            prefab.gameObject.layer = GameScene.BallLayer;
 
             // Six pocket triggers, each with its guide point a tenth of the way towards the table's
             // middle (0, -0.35); every pocket knows all six points.
@@ -139,7 +136,7 @@ namespace Host
             Wire.Set(wb, "_slowAimTutorial", scene.SlowAim);
             wb.CueInBoard = scene.CueInBoard;
             wb.PositionDetector = detector;
-            wb.layerMask = 1 << BallLayer;
+            wb.layerMask = 1 << GameScene.BallLayer;
 
             Wire.Set(scene.Table, "_cueInBoard", scene.CueInBoard);
 
