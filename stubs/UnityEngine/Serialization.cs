@@ -196,24 +196,13 @@ namespace UnityEngine
     /// <summary>Instantiate's deep copy: objects, children and components, references inside the copy pointed at the copies.</summary>
     internal static class Cloner
     {
-        internal static Object Clone(Object original, Transform parent, bool worldSpace)
+        internal static Object Clone(Object original, Transform parent)
         {
             if (original == null)
             {
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null)
-            {
-                // An asset (material, sprite…): a member-wise copy.
-                var copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                foreach (FieldInfo f in SerializedFields(original.GetType()))
-                {
-                    f.SetValue(copy, f.GetValue(original));
-                }
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
+            GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
             GameObject clone = CopyHierarchy(source, map);
             clone.name = source.name + "(Clone)";
@@ -224,17 +213,9 @@ namespace UnityEngine
                     CopyFields(c, (Component)pair.Value, map);
                 }
             }
-            Transform t = clone.transform;
             if (parent != null)
             {
-                Vector3 pos = source.transform.position;
-                Quaternion rot = source.transform.rotation;
-                t.SetParent(parent, false);
-                if (worldSpace)
-                {
-                    t.position = pos;
-                    t.rotation = rot;
-                }
+                clone.transform.SetParent(parent, false);
             }
             // The copy was built inactive, so that no message runs before every reference is in place.
             clone.SetActive(source.activeSelf);

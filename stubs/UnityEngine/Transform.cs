@@ -1,5 +1,4 @@
 // Stand-in for Unity's Transform and RectTransform: a real position/rotation/scale hierarchy.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -11,7 +10,7 @@ namespace UnityEngine
         Self
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         private Transform _parent;
         private readonly List<Transform> _children = new List<Transform>();
@@ -49,8 +48,6 @@ namespace UnityEngine
             _children.Clear();
             _parent = null;
         }
-
-        public IEnumerator GetEnumerator() => Children().GetEnumerator();
 
         public Transform parent
         {
