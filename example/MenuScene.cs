@@ -44,6 +44,8 @@ namespace Host
             // StartMenu turns the scrolling on.
             scene.Scroll = camera.AddComponent<ScrollZoomCamera>();
             scene.Scroll.enabled = false;
+            // The map's width: the scroll reaches level 121's camera position, past the hard stop at 186.2.
+            Wire.Set(scene.Scroll, "m_MaxScrollWightUnit", 400f);
 
             GameObject sound = Wire.Make("SoundManager");
             sound.AddComponent<AudioSource>();
@@ -58,7 +60,7 @@ namespace Host
             }
             scene.Ads = Wire.Make<UnityAds>("UnityAds");
 
-            // The map: its regions, then the level markers, then the controller that reads them.
+            // The map: its regions; the level markers follow the controller that places and reads them.
             scene.Map = Wire.Make<TrickLevelMap>("TrickLevelMap", scene.Menu.transform);
             scene.Location1 = Wire.Make<MapLocation_1>("MapLocation_1", scene.Map.transform);
             scene.Location2 = Wire.Make<MapLocation_2>("MapLocation_2", scene.Map.transform);
@@ -88,12 +90,24 @@ namespace Host
                     Wire.Set(highway, $"_car_{car}_{end}", animator.gameObject);
                 }
             }
-            scene.Markers = new EachLevel[3];
+            GameObject topPanel = Wire.Make("TopPanel", scene.Menu.transform);
+            scene.TopPanel = topPanel.AddComponent<TopPanelMenu>();
+            scene.Settings = Wire.Make<PanelSettingsStartMenu>("PanelSettings", topPanel.transform);
+            StartMenu start = Wire.Make<StartMenu>("StartMenu", scene.Menu.transform);
+            Wire.Set(start, "m_Camera", scene.Camera);
+            Wire.Set(start, "_trickLevelMap", scene.Map.gameObject);
+            scene.MenuController = Wire.Make<MenuController>("MenuController", scene.Menu.transform);
+            Wire.Set(scene.MenuController, "_unityAds", scene.Ads);
+            Wire.Set(scene.MenuController, "m_Camera", scene.Camera);
+            // A marker for each level, in the region that shows it, where the map's camera stops for it.
+            MonoBehaviour[] regions = { scene.Location1, scene.Location2, scene.Location3, scene.Location4 };
+            scene.Markers = new EachLevel[121];
             for (int i = 0; i < scene.Markers.Length; i++)
             {
                 int number = i + 1;
-                GameObject marker = Wire.Make("Level_" + number, scene.Location1.transform);
-                marker.transform.position = new Vector3(new[] { -1.52f, 0f, 1.44f }[i], -1f, 0f);
+                MonoBehaviour region = regions[number <= 24 ? 0 : number <= 51 ? 1 : number <= 76 ? 2 : 3];
+                GameObject marker = Wire.Make("Level_" + number, region.transform);
+                marker.transform.position = new Vector3(scene.MenuController.SetPositionCamera(number).x, -1f, 0f);
                 marker.AddComponent<SpriteRenderer>();
                 EachLevel level = marker.AddComponent<EachLevel>();
                 level.NumberLevel = number;
@@ -107,15 +121,6 @@ namespace Host
                 scene.Markers[i] = level;
             }
 
-            GameObject topPanel = Wire.Make("TopPanel", scene.Menu.transform);
-            scene.TopPanel = topPanel.AddComponent<TopPanelMenu>();
-            scene.Settings = Wire.Make<PanelSettingsStartMenu>("PanelSettings", topPanel.transform);
-            StartMenu start = Wire.Make<StartMenu>("StartMenu", scene.Menu.transform);
-            Wire.Set(start, "m_Camera", scene.Camera);
-            Wire.Set(start, "_trickLevelMap", scene.Map.gameObject);
-            scene.MenuController = Wire.Make<MenuController>("MenuController", scene.Menu.transform);
-            Wire.Set(scene.MenuController, "_unityAds", scene.Ads);
-            Wire.Set(scene.MenuController, "m_Camera", scene.Camera);
             scene.MenuController._allLevelsTrickShot = System.Array.ConvertAll(scene.Markers, m => m.gameObject);
 
             // The windows over the map.

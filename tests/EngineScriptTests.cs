@@ -59,14 +59,18 @@ namespace Game.Tests
         {
             TrickUIController ui = Wire.Make<TrickUIController>("TrickUIController");
             Wire.Activate(ui.gameObject);
-            ui.OpenNextLevel(2);
-            LevelProfile level = ui._currentLevel;
-            Assert.Equal(2, level.NumberLevel);
-            Assert.Equal(eTarget.BallTime, level._eTargetType);
-            Assert.True(level.CountTime > 0);
-            Assert.NotEmpty(level._ballsPosition);
-            Assert.Equal(level._ballsPosition.Count, level._numberBallsTexture.Count);
-            Assert.Equal(level._ballsPosition.Count, level._ballsRotation.Count);
+            // Every level of the map has a layout, the three goal types in turn.
+            for (int number = 1; number <= 121; number++)
+            {
+                ui._currentLevel = new LevelProfile();
+                ui.OpenNextLevel(number);
+                LevelProfile level = ui._currentLevel;
+                Assert.Equal(number, level.NumberLevel);
+                Assert.Equal(new[] { eTarget.CoinsStrike, eTarget.BallStrike, eTarget.BallTime }[number % 3], level._eTargetType);
+                Assert.True(level._eTargetType == eTarget.BallTime ? level.CountTime > 0 : level.CountStrike > 0);
+                Assert.Equal(level._ballsPosition.Count, level._numberBallsTexture.Count);
+                Assert.Equal(level._ballsPosition.Count, level._ballsRotation.Count);
+            }
             Assert.True(Constance.SomeWindowWasOpen);
         }
     }

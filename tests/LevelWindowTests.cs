@@ -47,12 +47,25 @@ namespace Game.Tests
             Assert.True(game == null);
             Assert.Equal(next, Constance.Wins);
             Assert.Equal(next, Scenes.Menu.Menu.activeSelf);
-            if (!next)
+            if (next)
+            {
+                // The map pans to the new level and opens its window; its Start builds that level.
+                MenuScene menu = Scenes.Menu;
+                FrameLoop.Run(7.5f);
+                Assert.Equal(menu.MenuController.SetPositionCamera(level + 1).x, menu.Camera.transform.position.x, 3);
+                Assert.True(menu.LevelWindow.gameObject.activeSelf);
+                Wire.Get<Button>(menu.LevelWindow, "_buttonStartLevel").Click();
+                FrameLoop.Run(6f);
+                game = GameObject.Find("GameTrickShot(Clone)");
+                Assert.Equal(level + 1, TrickUIController.Instance._currentLevel.NumberLevel);
+                Assert.Equal(TrickUIController.Instance._currentLevel._ballsPosition.Count, game.GetComponentsInChildren<Ball>().Count(b => b.BallNumber != BallNumber.White));
+            }
+            else
             {
                 FrameLoop.Run(5f);
                 Assert.NotNull(GameObject.Find("GameTrickShot(Clone)"));
-                Assert.True(WhiteBallController.Instance.CueInBoard.activeSelf);
             }
+            Assert.True(WhiteBallController.Instance.CueInBoard.activeSelf);
         }
 
         private static MonoBehaviour Fail(GameObject game, string window)

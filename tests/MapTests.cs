@@ -107,6 +107,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FarIntoTheMapADragIsNotPulledBack()
+        {
+            ReturningPlayer(60);
+            MenuScene menu = BootToMenu();
+            Transform camera = menu.Camera.transform;
+            Assert.Equal(menu.MenuController.SetPositionCamera(60).x, camera.position.x, 3);
+
+            Drag(800f, 1200f);
+            FrameLoop.Run(9f);
+            float rest = camera.position.x;
+            Assert.InRange(rest, 30f, menu.MenuController.SetPositionCamera(60).x - 1f);
+            FrameLoop.Run(1f);
+            Assert.Equal(rest, camera.position.x, 2);
+        }
+
+        [Fact]
         public void MenuSettingsSwitchSoundAndMusic()
         {
             ReturningPlayer(1);
