@@ -93,6 +93,8 @@ namespace Host
             GameObject topPanel = Wire.Make("TopPanel", scene.Menu.transform);
             scene.TopPanel = topPanel.AddComponent<TopPanelMenu>();
             scene.Settings = Wire.Make<PanelSettingsStartMenu>("PanelSettings", topPanel.transform);
+            // The settings button: the editor wires its click to PanelSettingsStartMenu.OpenPanel.
+            Wire.Make<UnityEngine.UI.Button>("ButtonSettings", topPanel.transform).onClick.AddListener(scene.Settings.OpenPanel);
             StartMenu start = Wire.Make<StartMenu>("StartMenu", scene.Menu.transform);
             Wire.Set(start, "m_Camera", scene.Camera);
             Wire.Set(start, "_trickLevelMap", scene.Map.gameObject);
@@ -125,6 +127,9 @@ namespace Host
 
             // The windows over the map.
             GameObject ui = Wire.Make("UI");
+            ui.AddComponent<Canvas>();
+            ui.AddComponent<UnityEngine.UI.CanvasScaler>();
+            ui.AddComponent<UICanvasScaller>();
             scene.TrickUI = ui.AddComponent<TrickUIController>();
             scene.Windows = ui.AddComponent<WindowController>();
             scene.LevelWindow = Wire.Make<LevelSelectWindow>("LevelSelectWindow", ui.transform);
@@ -169,7 +174,16 @@ namespace Host
                     string field = "_underLocation_" + (first + i);
                     GameObject decoration = Wire.Make(field, location.transform);
                     decoration.AddComponent<SpriteRenderer>();
-                    decoration.AddComponent(decorations[i]);
+                    Component light = decoration.AddComponent(decorations[i]);
+                    // The timings that the code leaves at 0 get plain values of 3 to 5 s, as the other decorations have.
+                    int n = 0;
+                    foreach (var f in decorations[i].GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+                    {
+                        if (f.FieldType == typeof(float) && f.Name.Contains("Time") && (float)f.GetValue(light) == 0f)
+                        {
+                            f.SetValue(light, 3f + n++ % 3);
+                        }
+                    }
                     Wire.Set(location, field, decoration);
                 }
             }

@@ -80,6 +80,8 @@ namespace Host
             scene.Loader = camera.AddComponent<StartLoadingCamera>();
             Wire.Set(scene.Loader, "_loadingScreen", scene.LoadingScreen);
             Wire.Set(scene.Loader, "_slider", scene.Slider);
+            // The tutorial button: the editor wires its click to StartLoadingCamera.LoadoTutorialScene.
+            Wire.Make<Button>("ButtonTutorial", camera.transform).onClick.AddListener(scene.Loader.LoadoTutorialScene);
             Wire.Placeholders(camera);
             Wire.Activate(camera);
             return scene;

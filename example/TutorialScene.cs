@@ -40,6 +40,7 @@ namespace Host
             scene.Camera = camera.AddComponent<Camera>();
             scene.Camera.orthographic = true;
             scene.Camera.orthographicSize = 3f;
+            Wire.Set(camera.AddComponent<CameraAdjustSize>(), "_camera", scene.Camera);
             scene.TutorialCompleted = Wire.Make("TutorialCompleted", camera.transform);
 
             GameObject table = Wire.Make("Table");

@@ -1,5 +1,6 @@
 using Host;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -33,25 +34,22 @@ namespace Game.Tests
         [Fact]
         public void CanvasAndCameraFitTheScreen()
         {
-            Screen.width = 1920;
-            Screen.height = 1080;
-            CanvasScaler wide = Wire.Make<CanvasScaler>("Canvas");
-            wide.gameObject.AddComponent<UICanvasScaller>();
-            Camera camera = Wire.Make<Camera>("Camera");
-            CameraAdjustSize adjust = Wire.Make<CameraAdjustSize>("Adjust");
-            Wire.Set(adjust, "_camera", camera);
-            Wire.Activate(wide.gameObject, camera.gameObject, adjust.gameObject);
-            FrameLoop.Step();
-            Assert.Equal(new Vector2(2732f, 1710f), wide.referenceResolution);
-            Assert.Equal(0f, wide.matchWidthOrHeight);
-            Assert.Equal(12f * 1080 / 1920 * 0.5f, camera.orthographicSize, 4);
-
+            // A tablet: the map's canvas matches the height.
             Screen.width = 1024;
             Screen.height = 768;
-            CanvasScaler tablet = Wire.Make<CanvasScaler>("Canvas");
-            tablet.gameObject.AddComponent<UICanvasScaller>();
-            Wire.Activate(tablet.gameObject);
-            Assert.Equal(1f, tablet.matchWidthOrHeight);
+            CanvasScaler canvas = BootToMenu().TrickUI.GetComponent<CanvasScaler>();
+            Assert.Equal(new Vector2(2732f, 1710f), canvas.referenceResolution);
+            Assert.Equal(1f, canvas.matchWidthOrHeight);
+
+            // A wide phone: the map's canvas matches the width; the tutorial's camera keeps 12 units across.
+            Screen.width = 1920;
+            Screen.height = 1080;
+            SceneManager.LoadScene("Menu");
+            FrameLoop.Step();
+            Assert.Equal(0f, Scenes.Menu.TrickUI.GetComponent<CanvasScaler>().matchWidthOrHeight);
+            SceneManager.LoadScene("TutorialScene");
+            FrameLoop.Run(0.1f);
+            Assert.Equal(12f * 1080 / 1920 * 0.5f, Scenes.Tutorial.Camera.orthographicSize, 4);
         }
 
         [Fact]

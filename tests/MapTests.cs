@@ -129,6 +129,11 @@ namespace Game.Tests
             MenuScene menu = BootToMenu();
             AudioSource music = menu.Sound.GetComponent<AudioSource>();
             Assert.True(music.isPlaying);
+            Assert.Equal(0f, menu.Settings.transform.localScale.y);
+            menu.TopPanel.GetComponentsInChildren<Button>().Single(b => b.name == "ButtonSettings").Click();
+            FrameLoop.Run(1.6f);
+            Assert.Equal(Vector3.one, menu.Settings.transform.localScale);
+            Assert.Equal(Vector3.one, Wire.Get<Button>(menu.Settings, "_buttonSound").transform.localScale);
 
             Wire.Get<Button>(menu.Settings, "_buttonSound").Click();
             Wire.Get<Button>(menu.Settings, "_buttonMusic").Click();

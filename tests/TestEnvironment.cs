@@ -23,6 +23,8 @@ namespace Game.Tests
             Debug.Messages.Clear();
             FrameLoop.Reset();
             Input.Clear();
+            Screen.width = 1920;
+            Screen.height = 1080;
             Application.persistentDataPath = DataFolder;
         }
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using Host;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -61,7 +62,7 @@ namespace Game.Tests
         public void TheTutorialRunsItsFourStagesThenOpensLevelOne()
         {
             Scenes.Boot(DataFolder);
-            Scenes.StartLoading.Loader.LoadoTutorialScene();
+            Scenes.StartLoading.Loader.GetComponentsInChildren<UnityEngine.UI.Button>().Single(b => b.name == "ButtonTutorial").Click();
             Assert.True(FrameLoop.RunUntil(() => SceneManager.GetActiveScene().name == "TutorialScene", 5f));
             Assert.Equal("Tutorial", Constance.GetGameMode);
 

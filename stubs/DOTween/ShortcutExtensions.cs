@@ -60,7 +60,7 @@ namespace DG.Tweening
             => Float(g, () => g.color.a, a => g.color = new Color(g.color.r, g.color.g, g.color.b, a), endValue, duration);
 
         public static Tweener DOFillAmount(this Image image, float endValue, float duration)
-            => Float(image, () => image.fillAmount, v => image.fillAmount = Mathf.Clamp01(v), endValue, duration);
+            => Float(image, () => image.fillAmount, v => image.fillAmount = v, endValue, duration);
 
         public static Tweener DOFade(this CanvasGroup group, float endValue, float duration)
             => Float(group, () => group.alpha, v => group.alpha = v, endValue, duration);

@@ -9,9 +9,12 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         private bool _playing;
+        private float _volume = 1f;
 
         public AudioClip clip;
-        public float volume = 1f;
+
+        /// <summary>Kept within 0..1, as the engine does.</summary>
+        public float volume { get => _volume; set => _volume = Mathf.Clamp01(value); }
         public bool loop;
 
         /// <summary>Stand-in only: every clip given to PlayOneShot, in order.</summary>

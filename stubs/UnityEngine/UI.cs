@@ -70,7 +70,10 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
+        private float _fillAmount = 1f;
+
+        /// <summary>Kept within 0..1, as the engine does.</summary>
+        public float fillAmount { get => _fillAmount; set => _fillAmount = Mathf.Clamp01(value); }
     }
 
     public class Text : Graphic
