@@ -287,7 +287,7 @@ public class Ball :  MonoBehaviour
 
                         if (_eNamePocketWhen == eNamePocketBot.DownRight)
                         {
-                            if (this.gameObject.transform.position.x >= 4.372f)
+                            if (this.gameObject.transform.position.x <= 4.372f)
                             {
                                 this.gameObject.transform.position = new Vector3(4.372f, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
                                 CheckPositionInPocket = false;
@@ -302,7 +302,7 @@ public class Ball :  MonoBehaviour
 
                         if (_eNamePocketWhen == eNamePocketBot.UpRight)
                         {
-                            if (this.gameObject.transform.position.x >= 4.372f)
+                            if (this.gameObject.transform.position.x <= 4.372f)
                             {
                                 this.gameObject.transform.position = new Vector3(4.372f, this.gameObject.transform.position.y, this.gameObject.transform.position.z);
                                 CheckPositionInPocket = false;

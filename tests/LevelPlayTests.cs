@@ -206,6 +206,17 @@ namespace Game.Tests
             Assert.True(Wire.Get<GameObject>(_game.GetComponentInChildren<GameController>(), "_amazing").activeSelf);
             FrameLoop.Run(0.6f);
             Assert.Equal(1f, Wire.Get<Image>(_game.GetComponentInChildren<StarController>(), "_imageStarProgress").fillAmount);
+
+            // Sunk deep in the right-hand pockets, the balls are held there, not pulled back to the table.
+            foreach (Ball ball in new[] { ball1, ball2 })
+            {
+                Vector3 sunk = new Vector3(4.45f, ball == ball1 ? -2.65f : 1.9f, -0.1f);
+                ball.GetComponent<Rigidbody>().velocity = Vector3.zero;
+                ball.CheckPositionInPocket = true;
+                ball.transform.position = sunk;
+                FrameLoop.Step();
+                Near(sunk, ball.transform.position);
+            }
         }
 
         [Fact]
