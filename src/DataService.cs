@@ -12,9 +12,9 @@ public class DataService
     {
 
         var dbName = $"{Application.persistentDataPath}/{DatabaseName}";
-        // The bundled database is copied only when no file exists, so later runs keep saved
-        // progress.
-        if (!File.Exists(dbName))
+        // The bundled database is copied when no file exists or an earlier copy came out empty,
+        // so later runs keep saved progress.
+        if (!File.Exists(dbName) || new FileInfo(dbName).Length == 0)
         {
             Debug.Log("Database not in Persistent path");
             var loadDb = new WWW("jar:file://" + Application.dataPath + "!/assets/" + DatabaseName); // this is the path to your StreamingAssets in android
@@ -25,8 +25,15 @@ public class DataService
             {
             }
             // then save to Application.persistentDataPath
-            File.WriteAllBytes(dbName, loadDb.bytes);
-            Debug.Log("Database written");
+            if (loadDb.bytes.Length > 0)
+            {
+                File.WriteAllBytes(dbName, loadDb.bytes);
+                Debug.Log("Database written");
+            }
+            else
+            {
+                Debug.LogError("Database not found in the app's assets: " + DatabaseName);
+            }
         }
 
         var dbPath = dbName;

@@ -9,8 +9,11 @@ namespace Game.Tests
         [Fact]
         public void ProgressIsStoredAndReadBackAcrossConnections()
         {
+            // An empty file, left by a copy that found nothing, is replaced by the bundled database.
+            string file = Path.Combine(DataFolder, Constance.NameDataBase);
+            File.WriteAllBytes(file, new byte[0]);
             new DataService(Constance.NameDataBase);
-            Assert.True(File.Exists(Path.Combine(DataFolder, Constance.NameDataBase)));
+            Assert.True(new FileInfo(file).Length > 0);
 
             ProfilePlayer.GetInformation();
             Assert.Equal(1, ProfilePlayer.GetLastOpenLevel);
