@@ -83,9 +83,9 @@ public class CameraInCue : MonoBehaviour
                     WhiteBallController.Instance.RotateCuePlayer();
                 }
             }
-            else if (touch.phase == TouchPhase.Ended)
+            else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
             {
-                // The flags are cleared on Ended only; a Canceled touch leaves them set.
+                // A touch canceled by the system clears the flags just as a lifted finger does.
                 WhiteBallController.Instance.DisplayTouched = false;
                 WhiteBallController.Instance.FastRotateTrue = false;
             }

@@ -72,8 +72,8 @@ public class LightLocationFourUnderFour : MonoBehaviour
     }
 
     /// <summary>
-    /// Lights four signs one by one, each after _canteen_Time, then waits once more. Nothing here
-    /// turns them off, so after the first pass all four stay on and later passes change nothing.
+    /// Lights four signs one by one, each after _canteen_Time, then waits once more and turns all
+    /// four off, so each pass lights them up again from dark.
     /// </summary>
     private IEnumerator Canteen()
     {
@@ -92,6 +92,10 @@ public class LightLocationFourUnderFour : MonoBehaviour
             _canteen_4.SetActive(true);
 
             yield return new WaitForSeconds(_canteen_Time);
+            _canteen_1.SetActive(false);
+            _canteen_2.SetActive(false);
+            _canteen_3.SetActive(false);
+            _canteen_4.SetActive(false);
         }
     }
 

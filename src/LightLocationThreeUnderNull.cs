@@ -44,11 +44,11 @@ public class LightLocationThreeUnderNull : MonoBehaviour
     {
         if (gameObject.activeSelf)
         {
-            // Only the backdrop is set here. The cars are not reset, so they keep whatever
-            // animator state they already have.
+            // The cars are reset before both lines start, so cars started before a disable wait
+            // for their turn again.
             transform.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("TrickLevelMap/AllBlock/highway");
-            DriveCoroutineFront = StartCoroutine(Front());
-            DriveCoroutineRear = StartCoroutine(Rear());
+            ActiveFront();
+            ActiveRear();
         }
         else
         {

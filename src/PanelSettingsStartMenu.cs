@@ -92,7 +92,6 @@ public class PanelSettingsStartMenu : MonoBehaviour
 
     private void Music()//Включения и выключения кнопки музыки
     {
-        SoundManager.Instance.PlaySound(SoundManager.Instance.ClickOnTheButtonLevel, 1f);//Звук клика по кнопки
         if (Constance.PlayMusicGame)//Если музыка сейчас включена
         {
             SoundManager.Instance.PlaySound(SoundManager.Instance.ClickOnTheButtonLevel, 1f);//Звук клика по кнопки

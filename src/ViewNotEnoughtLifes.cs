@@ -36,6 +36,9 @@ public class ViewNotEnoughtLifes : MonoBehaviour
         // Alpha 119 of 255 gives a dimmed, partly see-through backdrop over the table.
         gameObject.transform.GetComponent<Image>().DOColor(new Color32(0, 0, 0, 119), .5f);
         _bg.transform.localScale = new Vector3(0, 0, 0);
+        // The pulse steps from the current alpha, and a close can cut it short, so each opening
+        // starts it again at 0.7.
+        _imageHeartBlur.transform.GetComponent<CanvasGroup>().alpha = 0.7f;
         _bg.transform.DOScale(new Vector3(1, 1, 1), .35f).OnComplete(() =>
         {
             // The heart blur pulse starts only after the panel finishes scaling in.

@@ -26,12 +26,13 @@ public class WarningInternetTrickShot : MonoBehaviour
     private void ClickButtonOk()
     {
         SoundManager.Instance.PlaySound(SoundManager.Instance.ClickOnTheButtonLevel, 1);
-        gameObject.transform.GetComponent<Image>().DOColor(new Color32(0, 0, 0, 0), 0.95f);
-        // Deactivation and the flag reset are tied to the 0.7 s shrink.
-        _bg.transform.DOScale(new Vector3(0, 0, 0), 0.7f).OnComplete(() =>
+        // Deactivation and the flag reset wait for the 0.95 s backdrop fade; the 0.7 s shrink
+        // ends first.
+        gameObject.transform.GetComponent<Image>().DOColor(new Color32(0, 0, 0, 0), 0.95f).OnComplete(() =>
         {
             Constance.SomeWindowWasOpen = false;
             gameObject.SetActive(false);
         });
+        _bg.transform.DOScale(new Vector3(0, 0, 0), 0.7f);
     }
 }
