@@ -642,7 +642,7 @@ public class GameSceneUIController : MonoBehaviour
             _trickCoinsController.DeactiveSectors();
             _gameController.TrickLevelComplete(); 
         }
-        else if (CountAllStrike == CountCurrentStrike)
+        else if (CountCurrentStrike >= CountAllStrike)
         {
             WhiteBallController.Instance.FaildCoinsLevel();
             _gameController.TrickLevelFaild();

@@ -1,6 +1,7 @@
 using System.Linq;
 using Host;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
@@ -301,6 +302,21 @@ namespace Game.Tests
             }
             Assert.Equal("250", Hud("_textCurrentCountCoins"));
             Assert.True(Opens("NotEnoughtStrike"));
+
+            // An ad grants five strikes over the level's count; once they are used, a second grant adds none and the next strike fails.
+            for (int grant = 1; grant <= 2; grant++)
+            {
+                FrameLoop.Run(1f);
+                Advertisement.MakeReady("rewardedVideo", ShowResult.Finished);
+                Wire.Get<Button>(Part("GameSceneUI/WindowControllerTrickShot/NotEnoughtStrike").GetComponent<ViewNotEnoughtStrike>(), "_buttonWatch").Click();
+                FrameLoop.Run(1f);
+                for (int strike = grant == 1 ? 5 : 1; strike > 0; strike--)
+                {
+                    Assert.False(Shown("NotEnoughtStrike"));
+                    RestAt(-0.1f, 0f);
+                }
+                Assert.True(Opens("NotEnoughtStrike"));
+            }
         }
 
         [Fact]
