@@ -196,11 +196,12 @@ public class SoundManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Set in Awake so other scripts can use Instance from their own Start.
+    /// Set in Awake so other scripts can use Instance, and play through it, from their own Start.
     /// </summary>
     void Awake()
     {
         Instance = this;
+        audioSource = GetComponent<AudioSource>();
     }
 
     /// <summary>
@@ -209,8 +210,6 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        audioSource = GetComponent<AudioSource>();
-
         int musicStatus = PlayerPrefs.GetInt("MUSIC", 1);
         if (musicStatus == 1)
         {
@@ -310,6 +309,10 @@ public class SoundManager : MonoBehaviour
             audioSource.loop = true;
             audioSource.volume = 0.1f;
             audioSource.Play();
+            if (AddVolumeCoroutine != null)
+            {
+                StopCoroutine(AddVolumeCoroutine);
+            }
             AddVolumeCoroutine =  StartCoroutine(AddVolumeMusicGlobal());
         }
         else
@@ -361,11 +364,19 @@ public class SoundManager : MonoBehaviour
     }
 
     /// <summary>
-    /// True ramps music toward full volume; false lowers it to 0.4. The two ramps are not stopped
-    /// against each other, so calling both runs them together.
+    /// True ramps music toward full volume; false lowers it to 0.4. Either call stops a ramp still
+    /// running, so the last call sets the level.
     /// </summary>
     public void EditValueMusicGame(bool state)
     {
+        if (MaxValuePlayMusicSearchCoroutine != null)
+        {
+            StopCoroutine(MaxValuePlayMusicSearchCoroutine);
+        }
+        if (MinValuePlayMusicSearchCoroutine != null)
+        {
+            StopCoroutine(MinValuePlayMusicSearchCoroutine);
+        }
 
         if (state)
         {
@@ -423,6 +434,10 @@ public class SoundManager : MonoBehaviour
     }
     public void MaxVolumeGlobalFon()
     {
+        if (AddVolumeCoroutine != null)
+        {
+            StopCoroutine(AddVolumeCoroutine);
+        }
         AddVolumeCoroutine = StartCoroutine(AddVolumeMusicGlobal());
     }
 
@@ -459,7 +474,6 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     IEnumerator TickTack()
     {
-        audioSource.clip = Tick.clip;
         while (true)
         {
             yield return new WaitForSeconds(0.5f);
@@ -471,15 +485,19 @@ public class SoundManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Stop works only while sound is enabled, so turning sound off mid-tick leaves the loop
-    /// running.
+    /// Starting needs sound enabled; stopping works whatever the setting, so turning sound off
+    /// mid-tick does not leave the loop running.
     /// </summary>
     public void PlayTimeTickTack (bool status)
     {
-        if (Constance.PlaySoundGame)
+        if (Constance.PlaySoundGame || !status)
         {
             if (status)
             {
+                if (TickTackCoroutine != null)
+                {
+                    StopCoroutine(TickTackCoroutine);
+                }
                 TickTackCoroutine = StartCoroutine(TickTack());
             }
             else
@@ -496,7 +514,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlaySearchOpponentLoopLOL (bool status)
     {
-        if (Constance.PlaySoundGame)
+        if (Constance.PlaySoundGame || !status)
         {
             if (status)
             {
@@ -514,7 +532,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayFlyOneMonet (bool play)
     {
-        if (Constance.PlaySoundGame)
+        if (Constance.PlaySoundGame || !play)
         {
             if (play)
             {

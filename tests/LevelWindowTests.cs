@@ -200,6 +200,25 @@ namespace Game.Tests
             game.GetComponentInChildren<PocketController>().SendMessage("OnTriggerEnter", ball.GetComponent<Collider>());
             Assert.Equal(on == 1, audio.OneShots.Any(c => c.name == "BallInPocket_2"));
             Assert.Equal(on == 0, audio.OneShots.Count == 0);
+
+            // The countdown ticks over the music; with sound turned off, stopping it ends the ticks.
+            Scenes.Menu.Sound.PlayTimeTickTack(true);
+            FrameLoop.Run(2f);
+            Assert.Equal(on == 1 ? "Background" : null, audio.clip?.name);
+            Assert.Equal(on == 1, audio.OneShots.Any(c => c.name == "Tick"));
+            Constance.PlaySoundGame = false;
+            Scenes.Menu.Sound.PlayTimeTickTack(false);
+            audio.OneShots.Clear();
+            FrameLoop.Run(4f);
+            Assert.Empty(audio.OneShots);
+
+            // A script's Start may play through the manager before the manager's own Start has run.
+            Constance.PlaySoundGame = true;
+            GameObject early = new GameObject("SoundManager");
+            early.AddComponent<AudioSource>();
+            early.AddComponent<SoundManager>();
+            SoundManager.Instance.PlaySound(new SoundManager.Sound());
+            Assert.Single(early.GetComponent<AudioSource>().OneShots);
         }
     }
 }
