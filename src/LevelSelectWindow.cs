@@ -317,12 +317,14 @@ public class LevelSelectWindow : MonoBehaviour
 
     /// <summary>
     /// The parameter is not used; the level number is read from TrickUIController. If there are
-    /// several rows, the last one wins. If there are none, the previous values stay.
+    /// several rows, the last one wins. If there are none, the level has no stars and no result.
     /// </summary>
     void GetInFormationAboutLevel(int NumberLevel)
     {
         var db = new DataService(Constance.NameDataBase);
         IEnumerable<LevelsModel> levels = db.GetLevel(TrickUIController.Instance._currentLevel.NumberLevel);
+        _countStar = 0;
+        _currentResult = 0;
         foreach (var b in levels)
         {
             _countStar = b.countStar;

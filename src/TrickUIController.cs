@@ -66,8 +66,8 @@ public partial class TrickUIController : MonoBehaviour
         DataService ds = new DataService(Constance.NameDataBase);
         IEnumerable<LevelsModel> level = ds.GetLevel(NumberLevel);
 
-        // If several rows come back, the last one wins; with no rows, _open keeps its previous
-        // value.
+        // If several rows come back, the last one wins; with no rows, the level is closed.
+        _open = false;
         foreach (var groveler in level)
         {
             _open = groveler.open;

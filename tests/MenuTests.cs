@@ -63,6 +63,13 @@ namespace Game.Tests
             Assert.Equal("3", Wire.Get<Text>(menu.LevelWindow, "_textCountStrikesThreeStar").text);
             Assert.Equal("5", Wire.Get<Text>(menu.LevelWindow, "_textCountStrikesDone").text);
             Assert.False(menu.Scroll.CanScroll);
+
+            // Level 2 has no stored row: it stays locked after the open level 1 was viewed.
+            Wire.Get<Button>(menu.LevelWindow, "_buttonClose").Click();
+            FrameLoop.Run(1f);
+            menu.TrickUI.OpenWindowLevelSelect(2);
+            FrameLoop.Run(1f);
+            Assert.False(menu.LevelWindow.gameObject.activeSelf);
         }
 
         [Fact]
