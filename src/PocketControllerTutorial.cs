@@ -25,9 +25,9 @@ public class PocketControllerTutorial : MonoBehaviour {
                 collision.gameObject.GetComponent<Ball>().BallInPocket = eInPocket.InPocket;
                 HelpBallMoveToPoxket(collision.gameObject);
             }
-            // The white ball is pushed again on every entry, even the first, so on its first entry
-            // it gets the slowdown and impulse twice and starts two parking coroutines.
-            if (collision.gameObject.tag == "WhiteBall") {
+            // A white ball already marked InPocket is pushed again on each later entry; its first
+            // entry is pushed once, above.
+            else if (collision.gameObject.tag == "WhiteBall") {
                 var Vel2 = collision.gameObject.GetComponent<Rigidbody>().velocity;
                 var VelSum2 = Mathf.Abs(Vel2.x) + Mathf.Abs(Vel2.y) + Mathf.Abs(Vel2.z);
                 HelpBallMoveToPoxket(collision.gameObject);

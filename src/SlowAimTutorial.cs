@@ -104,9 +104,8 @@ public class SlowAimTutorial : MonoBehaviour {
             float DeltaYpos = 0;
             float DeltaMaxAngleForElements = 0;
             DeltaYpos = Camera.main.ScreenToWorldPoint(Input.mousePosition).y - CameraY;
-            // The comparison is with the Y of the first press, which never changes during a drag,
-            // so moves past that value are ignored.
-            if((DeltaYpos) < CurrentPositionY) {
+            // Any movement since the previous frame counts, up or down, wherever the press was.
+            if((DeltaYpos) != 0) {
                 float x = System.Math.Abs(DeltaYpos);
                 // Cue angle is twice the drag in world units: a drag of 0.1 turns the cue by 0.2.
                 DeltaMaxAngleForElements = DeltaYpos * 2;
@@ -184,8 +183,8 @@ public class SlowAimTutorial : MonoBehaviour {
 
             _handAnim.transform.position = new Vector3(_handAnim.transform.position.x, 1.58f, _handAnim.transform.position.z);
             _handAnim.SetActive(true);
-            // The downward sweep only starts after the two-second grow, so the hand's coroutine
-            // can begin after the hints have been hidden again.
+            // The downward sweep only starts after the two-second grow; hiding the hints kills
+            // the grow, so its coroutine never begins on a hidden hand.
             _handAnim.transform.DOScale(new Vector3(0.43f, 0.23f, 1), 2).OnComplete(() => {
                 HandCoroutine = StartCoroutine(Hand());
             });
@@ -217,6 +216,8 @@ public class SlowAimTutorial : MonoBehaviour {
             if(HandCoroutine != null) {
                 StopCoroutine(HandCoroutine);
             }
+            // The hand's grow and reset tweens would start its coroutine again when they end.
+            _handAnim.transform.DOKill();
             _arrow_1.SetActive(false);
             _arrow_2.SetActive(false);
             _arrow_3.SetActive(false);

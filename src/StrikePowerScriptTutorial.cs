@@ -169,11 +169,11 @@ public class StrikePowerScriptTutorial : MonoBehaviour
                 {
                     mouseDown = true;
                     ColorIndicatorImage.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
-                    // The press snapshots the cue, board cue and detector positions. Update
-                    // measures every drag from these values, and OnMouseUp restores the board cue
-                    // to them.
+                    // The press snapshots the pointer's height and the board cue and detector
+                    // positions. Update measures every drag from these values, and OnMouseUp
+                    // restores the board cue to them.
                     StartPositionCueBeforeStrikePlayer = CueInBoard.transform.position;
-                    InitialPositionY = Cue.transform.position.y;
+                    InitialPositionY = Camera.main.ScreenToWorldPoint(Input.mousePosition).y;
                     InitialCuePosition = CueInBoard.transform.position;
                     InitialCuePositionDetector = PositionDetection.transform.position;
 
@@ -190,7 +190,7 @@ public class StrikePowerScriptTutorial : MonoBehaviour
                     mouseDown = true;
                     ColorIndicatorImage.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
                     StartPositionCueBeforeStrikePlayer = CueInBoard.transform.position;
-                    InitialPositionY = Cue.transform.position.y;
+                    InitialPositionY = Camera.main.ScreenToWorldPoint(Input.mousePosition).y;
                     InitialCuePosition = CueInBoard.transform.position;
                     InitialCuePositionDetector = PositionDetection.transform.position;
 
@@ -205,7 +205,7 @@ public class StrikePowerScriptTutorial : MonoBehaviour
                     mouseDown = true;
                     ColorIndicatorImage.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
                     StartPositionCueBeforeStrikePlayer = CueInBoard.transform.position;
-                    InitialPositionY = Cue.transform.position.y;
+                    InitialPositionY = Camera.main.ScreenToWorldPoint(Input.mousePosition).y;
                     InitialCuePosition = CueInBoard.transform.position;
                     InitialCuePositionDetector = PositionDetection.transform.position;
 
@@ -220,7 +220,7 @@ public class StrikePowerScriptTutorial : MonoBehaviour
                     mouseDown = true;
                     ColorIndicatorImage.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
                     StartPositionCueBeforeStrikePlayer = CueInBoard.transform.position;
-                    InitialPositionY = Cue.transform.position.y;
+                    InitialPositionY = Camera.main.ScreenToWorldPoint(Input.mousePosition).y;
                     InitialCuePosition = CueInBoard.transform.position;
                     InitialCuePositionDetector = PositionDetection.transform.position;
 
@@ -306,9 +306,9 @@ public class StrikePowerScriptTutorial : MonoBehaviour
                     if (mouseDown)
                     {
                         Vector3 position = Cue.transform.position;
-                        // Vertical drag is measured from where the cue sat at press time, so the
+                        // Vertical drag is measured from where the pointer was pressed, so the
                         // cue keeps its starting offset instead of jumping to the pointer.
-                        // Example: cue rest y 0, press at world y 0, pointer now at -1.5 gives y =
+                        // Example: cue rest y 0, press at world y -1, pointer now at -2.5 gives y =
                         // -1.5.
                         float y = InitialPosition.y + (Camera.main.ScreenToWorldPoint(Input.mousePosition).y - InitialPositionY);
                         if (y < InitialPosition.y && y > EndPosition.transform.position.y)
@@ -509,6 +509,8 @@ public class StrikePowerScriptTutorial : MonoBehaviour
                 StopCoroutine(ArrowSevenCoroutine);
             if (HandCoroutine != null)
                 StopCoroutine(HandCoroutine);
+            // The hand's grow and reset tweens would start its loop again when they end.
+            _handAnim.transform.DOKill();
             _arrow_1.SetActive(false);
             _arrow_2.SetActive(false);
             _arrow_3.SetActive(false);

@@ -192,8 +192,11 @@ public class TableControllerTutorialScene : MonoBehaviour
         if (ArrowStage_1Coroutine != null)
             StopCoroutine(ArrowStage_1Coroutine);
         _ArrowStage_1.SetActive(false);
-        // Both loops are stopped first. If they kept running, they could move or fade the hand
-        // again while it shrinks.
+        // Both loops and the hand's grow and fade tweens, whose callbacks start the loop again, are
+        // stopped first. If they kept running, they could move or fade the hand again while it
+        // shrinks.
+        _handMoveToDirectionStage_1.transform.DOKill();
+        _handMoveToDirectionStage_1.transform.GetComponent<SpriteRenderer>().DOKill();
         _handMoveToDirectionStage_1.transform.DOScale(new Vector3(0, 0, 1), 0.28f).OnComplete(() =>
          {
              _handMoveToDirectionStage_1.SetActive(false);
@@ -358,13 +361,14 @@ public class TableControllerTutorialScene : MonoBehaviour
         }
     }
     /// <summary>
-    /// Hides the stage 3 hand and stops its rocking loop.
+    /// Hides the stage 3 hand and stops its rocking loop and the turn whose end would start it again.
     /// </summary>
     public void StopHandStage_3()
     {
         _handStage_3.SetActive(false);
         if (HandStage_3Coroutine != null)
             StopCoroutine(HandStage_3Coroutine);
+        _handStage_3.transform.DOKill();
         _handStage_3.SetActive(false);
     }
 

@@ -72,9 +72,34 @@ namespace Game.Tests
                 TutorialScene s = Scenes.Tutorial;
                 FrameLoop.Run(0.1f);
                 Assert.False(s.StrikePower.CanStrike);
+                if (stage == 4)
+                {
+                    // A press on the wheel below zero, held past the hand's 2 s grow: the drag
+                    // turns the cue, and the hidden hand stays still.
+                    GameObject hand = Wire.Get<GameObject>(s.SlowAim, "_handAnim");
+                    float angle = s.CueInBoard.transform.eulerAngles.z;
+                    Input.mousePosition = s.ScreenPoint(-5f, -0.5f);
+                    s.SlowAim.SendMessage("OnMouseDown");
+                    Input.mousePosition = s.ScreenPoint(-5f, -1f);
+                    s.SlowAim.SendMessage("OnMouseDrag");
+                    Assert.True(s.CueInBoard.transform.eulerAngles.z < angle - 0.5f);
+                    FrameLoop.Run(2.5f);
+                    Assert.False(hand.activeSelf);
+                    Assert.Equal(1.58f, hand.transform.position.y, 3);
+                    s.SlowAim.SendMessage("OnMouseUp");
+                }
                 Aim(s, stage);
                 Assert.True(s.StrikePower.CanStrike, "stage " + stage);
 
+                if (stage == 1)
+                {
+                    // A press on the power bar below the cue does not pull the cue before a drag.
+                    GameObject cue = Wire.Get<GameObject>(s.StrikePower, "Cue");
+                    Input.mousePosition = s.ScreenPoint(5f, -1f);
+                    s.StrikePower.SendMessage("OnMouseDown");
+                    FrameLoop.Run(0.1f);
+                    Assert.Equal(0f, cue.transform.position.y, 3);
+                }
                 Strike(s);
                 Vector3 toTarget = s.TargetBall.transform.position - s.CueBall.transform.position;
                 Assert.True(Vector3.Angle(s.CueBall.velocity, new Vector3(toTarget.x, toTarget.y, 0f)) < 5f, "stage " + stage);

@@ -54,7 +54,7 @@ namespace DG.Tweening
             TweenRunner.Add(this);
         }
 
-        public bool active { get; private set; } = true;
+        public bool active { get; internal set; } = true;
 
         public float Duration(bool includeLoops = true) => includeLoops && loops > 1 ? duration * loops : duration;
 
@@ -204,6 +204,14 @@ namespace DG.Tweening
         }
 
         internal static void Add(Tween t) => _tweens.Add(t);
+
+        /// <summary>Stops the tweens of a target without completing them; their callbacks never run.</summary>
+        internal static int Kill(object target)
+        {
+            List<Tween> killed = _tweens.Where(t => t.active && t.target == target).ToList();
+            killed.ForEach(t => t.active = false);
+            return killed.Count;
+        }
 
         private static void Update(float dt)
         {

@@ -64,6 +64,9 @@ namespace DG.Tweening
 
         public static Tweener DOFade(this CanvasGroup group, float endValue, float duration)
             => Float(group, () => group.alpha, v => group.alpha = v, endValue, duration);
+
+        public static int DOKill(this Component target)
+            => TweenRunner.Kill(target);
     }
 }
 
