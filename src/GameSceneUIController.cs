@@ -511,8 +511,12 @@ public class GameSceneUIController : MonoBehaviour
         _crashHeartTopRight.transform.localPosition = StartPositionCrashTopRight;
         _crashHeartDownRight.transform.localPosition = StartPositionCrashDownRightt;
         _crashHeartDown.transform.localPosition = StartPositionCrashDown;
-        // Scale and position are reset before the pieces are shown, so an earlier crash that did
-        // not finish cannot leave them shrunk or moved.
+        // An earlier crash's tweens are killed, and scale and position reset, before the pieces
+        // are shown, so an earlier crash that did not finish cannot shrink, move or hide them.
+        _crashHeartTopLeft.transform.DOKill();
+        _crashHeartTopRight.transform.DOKill();
+        _crashHeartDownRight.transform.DOKill();
+        _crashHeartDown.transform.DOKill();
         _crashHeartTopLeft.transform.localScale = new Vector3(1f,1f,1f);
         _crashHeartTopRight.transform.localScale = new Vector3(1f, 1f, 1f);
         _crashHeartDownRight.transform.localScale = new Vector3(1f, 1f, 1f);
