@@ -96,6 +96,14 @@ public class MenuController : MonoBehaviour
                     _maskUpdate.SetActive(false);
                 }
             }
+            // With every level open no closed one ends the reset above, so it ends here.
+            if (Constance.NeedUpdateLevel)
+            {
+                Constance.NeedUpdateLevel = false;
+                ProfilePlayer.GetWasClearLevel = 1;
+                ProfilePlayer.UpdateWasClearLevel();
+                _maskUpdate.SetActive(false);
+            }
         }
         else
         {

@@ -31,6 +31,21 @@ namespace Game.Tests
             Assert.Equal(1, ProfilePlayer.GetWasClearLevel);
             Assert.False(Constance.NeedUpdateLevel);
             Assert.False(Wire.Get<GameObject>(menu.MenuController, "_maskUpdate").activeSelf);
+
+            // A player who opened every level: the reset ends after the last one.
+            ProfilePlayer.GetWasClearLevel = 0;
+            ProfilePlayer.UpdateWasClearLevel();
+            for (int level = 1; level <= 121; level++)
+            {
+                ProfilePlayer.UpdateLevelDate(level, 3, true, 10);
+            }
+            menu = BootToMenu();
+            ProfilePlayer.GetInFormationAboutLevel(121);
+            Assert.False(ProfilePlayer.GetOpen);
+            ProfilePlayer.GetInformation();
+            Assert.Equal(1, ProfilePlayer.GetWasClearLevel);
+            Assert.False(Constance.NeedUpdateLevel);
+            Assert.False(Wire.Get<GameObject>(menu.MenuController, "_maskUpdate").activeSelf);
         }
 
         [Fact]
