@@ -206,14 +206,14 @@ public class SinteticPreloader : MonoBehaviour
 
         ScrollZoomCamera.Instance.CanScroll = false;
         // Copies the menu camera's zoom and position so the screen covers whatever part of the
-        // menu is currently in view.
+        // menu is currently in view; the position is set once OnEnable has recentred it.
         _cameraPreloader.orthographicSize = _cameraMenu.orthographicSize;
         _menu.SetActive(true);
 
-        gameObject.transform.position = new Vector3(_cameraMenu.transform.position.x, _cameraMenu.transform.position.y, gameObject.transform.position.z);
         gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
         _bg.transform.localScale = new Vector3(0.4860221f, 0.4896978f, 1f);
         gameObject.SetActive(true);
+        gameObject.transform.position = new Vector3(_cameraMenu.transform.position.x, _cameraMenu.transform.position.y, gameObject.transform.position.z);
         // Instantiate names copies "<prefab name>(Clone)", so this lookup finds the running level
         // only while the prefab keeps that name. If nothing is found, Destroy receives null.
         GameObject _game = GameObject.Find("GameTrickShot(Clone)");

@@ -342,6 +342,7 @@ namespace Game.Tests
             WindowControllerTrickShot.Instance.BackToMenu();
             FrameLoop.Step();
             Assert.True(menu.Menu.activeSelf && _game == null);
+            Assert.Equal(menu.Camera.transform.position.x, menu.Preloader.transform.position.x, 3);
             FrameLoop.Run(4.7f);
             Assert.True(menu.Preloader.gameObject.activeSelf && !menu.Scroll.CanScroll);
             FrameLoop.Run(0.2f);
