@@ -431,15 +431,15 @@ public class StarController : MonoBehaviour
     }
 
     /// <summary>
-    /// Coin goals group the stars around the background's centre, a fifth of a star's width apart;
-    /// other goals place them along the bar at their fill thresholds.
+    /// Coin goals group the stars around the background's centre (its localPosition.x), a fifth of
+    /// a star's width apart; other goals place them along the bar at their fill thresholds.
     /// </summary>
     public void StartPositionForStars()
     {
 
         if (TrickUIController.Instance._currentLevel._eTargetType == eTarget.CoinsStrike)
         {
-            float middleImagePosition = _starBackground.transform.localPosition.x + _starBackground.transform.GetComponent<RectTransform>().rect.width / 2;
+            float middleImagePosition = _starBackground.transform.localPosition.x;
             _star_1.transform.localPosition = new Vector3(middleImagePosition - _star_1.transform.GetComponent<RectTransform>().rect.width / 5f, _star_1.transform.localPosition.y, _starBackground.transform.localPosition.z);
             _star_2.transform.localPosition = new Vector3(middleImagePosition, _star_2.transform.localPosition.y, _starBackground.transform.localPosition.z);
             _star_3.transform.localPosition = new Vector3(middleImagePosition + _star_3.transform.GetComponent<RectTransform>().rect.width / 5f, _star_3.transform.localPosition.y, _starBackground.transform.localPosition.z);           

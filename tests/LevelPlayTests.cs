@@ -285,6 +285,8 @@ namespace Game.Tests
         public void CoinsPayByTheSectorUnderTheBall()
         {
             _game = StartLevel(3);
+            StarController stars = _game.GetComponentInChildren<StarController>();
+            Assert.Equal(Wire.Get<GameObject>(stars, "_starBackground").transform.localPosition.x, Wire.Get<Image>(stars, "_star_2").transform.localPosition.x, 3);
             RestAt(2.6f, 0.5f);
             Assert.Equal("250", Hud("_textCurrentCountCoins"));
             Assert.Equal("1", Hud("_textCurrentCountStrike"));
