@@ -63,10 +63,10 @@ public class StrikePower_3D : MonoBehaviour
             _pointStrikeWhiteBall.HideController();
             mouseDown = true;
             ColorIndicatorImage.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
-            // Remembers where the drag starts so the board cue and detector can be placed relative
-            // to it.
+            // Remembers where the drag starts, the pointer's height, so the board cue and detector
+            // can be placed relative to it.
             StartPositionCueBeforeStrikePlayer = CueInBoard.transform.position;
-            InitialPositionY = Cue.transform.position.y;
+            InitialPositionY = _Camera.ScreenToWorldPoint(Input.mousePosition).y;
 
             InitialCuePosition = CueInBoard.transform.position;
             InitialCuePositionDetector = PositionDetection.transform.position;

@@ -43,10 +43,10 @@ namespace Game.Tests
             Input.mousePosition = new Vector3((x / (3f * Screen.width / Screen.height) + 1f) * Screen.width / 2f, ((y - cy) / 3f + 1f) * Screen.height / 2f, 0f);
         }
 
-        // The power cue, left of the table, its top at y = 1.2: pressed there, dragged down to y, let go.
-        private void Pull(float y)
+        // The power cue, left of the table, its top at y = 1.2: pressed there (or lower), dragged down to y, let go.
+        private void Pull(float y, float from = 1.2f)
         {
-            Mouse(-5f, 1.2f);
+            Mouse(-5f, from);
             Part("StrikePower").SendMessage("OnMouseDown");
             Mouse(-5f, y);
             FrameLoop.Step();
@@ -126,6 +126,10 @@ namespace Game.Tests
             _game = StartLevel(1);
             Rigidbody body = White.GetComponent<Rigidbody>();
             Pull(1.2f);
+            FrameLoop.Run(1f);
+            Assert.Equal(0, White.Steps);
+            Assert.Equal(Vector3.zero, body.velocity);
+            Pull(0.5f, 0.5f);
             FrameLoop.Run(1f);
             Assert.Equal(0, White.Steps);
             Assert.Equal(Vector3.zero, body.velocity);
