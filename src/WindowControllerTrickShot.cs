@@ -50,8 +50,9 @@ public class WindowControllerTrickShot : MonoBehaviour
 
     public void ShowWindow(string NameWindow)
     {
-        // Constance.SomeWindowWasOpen acts as a global lock: it is set before the switch, so an
-        // unknown name, or a blocked settings or cue window, still sets it with nothing shown.
+        // Constance.SomeWindowWasOpen acts as a global lock: it is set before the switch and
+        // cleared again when nothing is shown, for an unknown name or a blocked settings or cue
+        // window.
         if (Constance.SomeWindowWasOpen == false)
         {
             Constance.SomeWindowWasOpen = true;
@@ -60,11 +61,14 @@ public class WindowControllerTrickShot : MonoBehaviour
             switch (NameWindow)
             {
                 case "SettingsWindowGameMode":
-                    // The settings window only opens when CheckSpinController reports false;
-                    // otherwise the lock stays set.
+                    // The settings window only opens when CheckSpinController reports false.
                     if (!WhiteBallController.Instance.CheckSpinController())
                     {
                         _settingsWindow.SetActive(true);
+                    }
+                    else
+                    {
+                        Constance.SomeWindowWasOpen = false;
                     }
                     break;
                 case "TrickLevelWin":
@@ -95,6 +99,13 @@ public class WindowControllerTrickShot : MonoBehaviour
                     {
                         _selectCueWindowTrickShot.SetActive(true);
                     }
+                    else
+                    {
+                        Constance.SomeWindowWasOpen = false;
+                    }
+                    break;
+                default:
+                    Constance.SomeWindowWasOpen = false;
                     break;
 
 
