@@ -89,7 +89,7 @@ public class GameController : MonoBehaviour
     [SerializeField]
     private List<Camera> _allCamera;
 
-    private List<GameObject> _ballsInTableTrickMode;
+    private List<GameObject> _ballsInTableTrickMode = new List<GameObject>();
     [SerializeField]
     private GameObject _lightSimple;
     [SerializeField]
