@@ -67,8 +67,9 @@ public class SlowAim : MonoBehaviour
 
     private void OnMouseDown()
     {
-        // Input here is ignored while the spin widget is open.
-        if (Constance.GetGameMode == "Trick" && !Constance.SomeWindowWasOpen && !WhiteBallController.Instance.CheckSpinController())
+        // Input here is ignored while the spin widget is open or a strike is not allowed, as on
+        // drag and release.
+        if (Constance.GetGameMode == "Trick" && _strikePower_3D.CanStrike && !Constance.SomeWindowWasOpen && !WhiteBallController.Instance.CheckSpinController())
         {
             Constance.SlowAimTouch = true;
             Move = true;
@@ -115,13 +116,12 @@ public class SlowAim : MonoBehaviour
 
                 if (Constance.TrickShotGameMode == "3D")
                 {
-                    // Compares absolute values, so equal-distance positions on either side of zero
-                    // count as no movement.
-                    DifferenceSlowAIm = Math.Abs(StartMousePosition) - Math.Abs(_camera3D.ScreenToWorldPoint(Input.mousePosition).y);
+                    // The distance from the anchor, on either side of zero.
+                    DifferenceSlowAIm = Math.Abs(StartMousePosition - _camera3D.ScreenToWorldPoint(Input.mousePosition).y);
                 }
                 if (Constance.TrickShotGameMode == "2D")
                 {
-                    DifferenceSlowAIm = Math.Abs(StartMousePosition) - Math.Abs(_camera2D.ScreenToWorldPoint(Input.mousePosition).y);
+                    DifferenceSlowAIm = Math.Abs(StartMousePosition - _camera2D.ScreenToWorldPoint(Input.mousePosition).y);
                 }
 
                 

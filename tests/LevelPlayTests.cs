@@ -147,6 +147,11 @@ namespace Game.Tests
             Vector3 aim = Flat(White.PositionDetector.transform.position, White.transform.position);
             Pull(-0.05f);
             Assert.Equal(37, White.Steps);
+            // The slow-aim wheel, still shown as the shot starts, pressed and let go: it is not held.
+            Assert.True(Part("SlowAim").activeSelf);
+            Part("SlowAim").SendMessage("OnMouseDown");
+            Part("SlowAim").SendMessage("OnMouseUp");
+            Assert.False(Constance.SlowAimTouch);
             FrameLoop.Run(0.6f);
             Near(aim * (int)(37 / 0.8f) * 0.031f / Constance.BallMass, body.velocity, 0.01f);
             Near(Vector3.Cross(spin, aim).normalized, body.angularVelocity.normalized);
