@@ -224,13 +224,13 @@ public class ScrollZoomCamera : MonoBehaviour {
         float orthographicHeight = m_Camera.orthographicSize * 2;
         float orthographicWidth = Screen.width / (float)Screen.height * orthographicHeight;
 
-        // Both statements apply the lower bound with m_OffsetX of slack, so this path can pass the
-        // left edge by up to m_OffsetX units and sets no upper bound.
+        // Both bounds have m_OffsetX of slack, so this path can pass either edge by up to
+        // m_OffsetX units.
         position.x = Mathf.Max(position.x,
                                m_MinX - m_OffsetX + orthographicWidth * 0.5f);
         position.y = 0;
-        position.x = Mathf.Max(position.x,
-                               m_MinX - m_OffsetX + orthographicWidth * 0.5f);
+        position.x = Mathf.Min(position.x,
+                               m_MaxX + m_OffsetX - orthographicWidth * 0.5f);
         position.y = 0;
         return position;
     }
