@@ -158,12 +158,16 @@ public class ViewTrickLevelWin : MonoBehaviour
 
     /// <summary>
     /// Restart fades out the same way. The game controller returns to the menu before the
-    /// trick-shot controller restarts the level.
+    /// trick-shot controller restarts the level. Both buttons are hidden so a second click cannot
+    /// restart twice, and a fade-in still running is killed, so nothing is saved.
     /// </summary>
     void Resturt()
     {
+        _buttonResturtLevel.gameObject.SetActive(false);
+        _buttonNextLevel.gameObject.SetActive(false);
         SoundManager.Instance.PlaySound(SoundManager.Instance.ClickPlayLevelButton, 1);
 
+        transform.GetComponent<Image>().DOKill();
         transform.GetComponent<Image>().DOColor(new Color32(0, 0, 0, 0), 0.9f).OnComplete(() =>
         {
             gameObject.SetActive(false);
