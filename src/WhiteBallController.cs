@@ -351,8 +351,8 @@ public class WhiteBallController : MonoBehaviour
             // The shot direction is the same cue-ball-from-PositionDetector axis the guide lines
             // use, flattened to the table plane.
             Vector3 forward = gameObject.transform.position - PositionDetector.transform.position;
-            forward = forward.normalized;
             forward.z = 0;
+            forward = forward.normalized;
             float StepLine = 0.031f;
 
             // Steps is the power from the strike control. The impulse size is (int)(Steps / 0.8) *
