@@ -309,11 +309,8 @@ public class SoundManager : MonoBehaviour
             audioSource.loop = true;
             audioSource.volume = 0.1f;
             audioSource.Play();
-            if (AddVolumeCoroutine != null)
-            {
-                StopCoroutine(AddVolumeCoroutine);
-            }
-            AddVolumeCoroutine =  StartCoroutine(AddVolumeMusicGlobal());
+            // Stops a ramp still running before it starts the new one.
+            MaxVolumeGlobalFon();
         }
         else
         {
