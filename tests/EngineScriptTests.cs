@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The scripts that stand alone: the tween demos (job 29), screen fitting (job 13), level layouts.</summary>
+    /// <summary>The scripts that stand alone: the tween demos, screen fitting, level layouts.</summary>
     public class EngineScriptTests : GameTest
     {
         [Fact]

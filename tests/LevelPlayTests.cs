@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Playing a level (jobs 15 to 21 and 25); the test does the physics engine's part.</summary>
+    /// <summary>Playing a level; the test does the physics engine's part.</summary>
     public class LevelPlayTests : GameTest
     {
         private GameObject _game;

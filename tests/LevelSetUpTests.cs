@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Starting a level (job 10) and its set-up from the layout (job 14).</summary>
+    /// <summary>Starting a level and its set-up from the layout.</summary>
     public class LevelSetUpTests : GameTest
     {
         [Fact]

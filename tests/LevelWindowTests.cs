@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The level's windows (jobs 22-24) and its sound (job 26), from a level started on the map.</summary>
+    /// <summary>The level's windows and its sound, from a level started on the map.</summary>
     public class LevelWindowTests : GameTest
     {
         private static LevelsModel Row(int level) => new DataService(Constance.NameDataBase).GetLevel(level).Single();

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The map's jobs, from their entry points in the "Menu" scene.</summary>
+    /// <summary>The map's parts, from their entry points in the "Menu" scene.</summary>
     public class MapTests : GameTest
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The four-stage tutorial (job 27), from the boot screen's tutorial button to its end.</summary>
+    /// <summary>The four-stage tutorial, from the boot screen's tutorial button to its end.</summary>
     public class TutorialTests : GameTest
     {
         // The pocket the target ball of each stage is aimed at.
