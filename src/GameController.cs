@@ -347,164 +347,164 @@ public class GameController : MonoBehaviour
     /// </summary>
     private eTextureOnBall GetTextureOnBall(int Number)
     {
-        eTextureOnBall temp = eTextureOnBall.None;
+        eTextureOnBall texture = eTextureOnBall.None;
         switch(Number)
         {
             case 0:
-                temp = eTextureOnBall.Texture_0; 
-            return temp;
+                texture = eTextureOnBall.Texture_0; 
+            return texture;
 
             case 1:
-                temp = eTextureOnBall.Texture_1; 
-            return temp;
+                texture = eTextureOnBall.Texture_1; 
+            return texture;
 
             case 2:
-                temp = eTextureOnBall.Texture_2; 
-            return temp;
+                texture = eTextureOnBall.Texture_2; 
+            return texture;
 
             case 3:
-                temp = eTextureOnBall.Texture_3; 
-            return temp;
+                texture = eTextureOnBall.Texture_3; 
+            return texture;
 
             case 4:
-                temp = eTextureOnBall.Texture_4; 
-            return temp;
+                texture = eTextureOnBall.Texture_4; 
+            return texture;
 
             case 5:
-                temp = eTextureOnBall.Texture_5; 
-            return temp;
+                texture = eTextureOnBall.Texture_5; 
+            return texture;
 
             case 6:
-                temp = eTextureOnBall.Texture_6; 
-            return temp;
+                texture = eTextureOnBall.Texture_6; 
+            return texture;
 
             case 7:
-                temp = eTextureOnBall.Texture_7; 
-            return temp;
+                texture = eTextureOnBall.Texture_7; 
+            return texture;
 
             case 8:
-                temp = eTextureOnBall.Texture_8; 
-            return temp;
+                texture = eTextureOnBall.Texture_8; 
+            return texture;
 
             case 9:
-                temp = eTextureOnBall.Texture_9; 
-            return temp;
+                texture = eTextureOnBall.Texture_9; 
+            return texture;
 
             case 10:
-                temp = eTextureOnBall.Texture_10; 
-            return temp;
+                texture = eTextureOnBall.Texture_10; 
+            return texture;
 
             case 11:
-                temp = eTextureOnBall.Texture_11; 
-            return temp;
+                texture = eTextureOnBall.Texture_11; 
+            return texture;
 
             case 12:
-                temp = eTextureOnBall.Texture_12; 
-            return temp;
+                texture = eTextureOnBall.Texture_12; 
+            return texture;
 
             case 13:
-                temp = eTextureOnBall.Texture_13; 
-            return temp;
+                texture = eTextureOnBall.Texture_13; 
+            return texture;
 
             case 14:
-                temp = eTextureOnBall.Texture_14; 
-            return temp;
+                texture = eTextureOnBall.Texture_14; 
+            return texture;
         }
 
-        return temp;
+        return texture;
     }
 
     private BallNumber GetNumberForBallIntrickMode(int value)
     {
-        BallNumber temp = BallNumber.White;
+        BallNumber ballNumber = BallNumber.White;
         switch(value)
         {
              case 1:
-                temp = BallNumber.Ball_1;  
-            return temp;
+                ballNumber = BallNumber.Ball_1;  
+            return ballNumber;
 
             case 2:
-                temp = BallNumber.Ball_2;  
-            return temp;
+                ballNumber = BallNumber.Ball_2;  
+            return ballNumber;
 
             case 3:
-                temp = BallNumber.Ball_3;  
-            return temp;
+                ballNumber = BallNumber.Ball_3;  
+            return ballNumber;
 
             case 4:
-                temp = BallNumber.Ball_4;  
-            return temp;
+                ballNumber = BallNumber.Ball_4;  
+            return ballNumber;
 
             case 5:
-                temp = BallNumber.Ball_5;  
-            return temp;
+                ballNumber = BallNumber.Ball_5;  
+            return ballNumber;
 
             case 6:
-                temp = BallNumber.Ball_6;  
-            return temp;
+                ballNumber = BallNumber.Ball_6;  
+            return ballNumber;
 
             case 7:
-                temp = BallNumber.Ball_7;  
-            return temp;
+                ballNumber = BallNumber.Ball_7;  
+            return ballNumber;
 
             case 8:
-                temp = BallNumber.Ball_8;  
-            return temp;
+                ballNumber = BallNumber.Ball_8;  
+            return ballNumber;
 
             case 9:
-                temp = BallNumber.Ball_9;  
-            return temp;
+                ballNumber = BallNumber.Ball_9;  
+            return ballNumber;
 
             case 10:
-                temp = BallNumber.Ball_10;  
-            return temp;
+                ballNumber = BallNumber.Ball_10;  
+            return ballNumber;
 
             case 11:
-                temp = BallNumber.Ball_11;  
-            return temp;
+                ballNumber = BallNumber.Ball_11;  
+            return ballNumber;
 
             case 12:
-                temp = BallNumber.Ball_12;  
-            return temp;
+                ballNumber = BallNumber.Ball_12;  
+            return ballNumber;
 
             case 13:
-                temp = BallNumber.Ball_13;  
-            return temp;
+                ballNumber = BallNumber.Ball_13;  
+            return ballNumber;
 
             case 14:
-                temp = BallNumber.Ball_14;  
-            return temp;
+                ballNumber = BallNumber.Ball_14;  
+            return ballNumber;
 
             case 15:
-                temp = BallNumber.Ball_1;  
-            return temp;
+                ballNumber = BallNumber.Ball_1;  
+            return ballNumber;
 
             case 16:
-                temp = BallNumber.Ball_2;  
-            return temp;
+                ballNumber = BallNumber.Ball_2;  
+            return ballNumber;
 
             case 17:
-                temp = BallNumber.Ball_3;  
-            return temp;
+                ballNumber = BallNumber.Ball_3;  
+            return ballNumber;
 
             case 18:
-                temp = BallNumber.Ball_4;  
-            return temp;
+                ballNumber = BallNumber.Ball_4;  
+            return ballNumber;
 
             case 19:
-                temp = BallNumber.Ball_5;  
-            return temp;
+                ballNumber = BallNumber.Ball_5;  
+            return ballNumber;
 
             case 20:
-                temp = BallNumber.Ball_6;  
-            return temp;
+                ballNumber = BallNumber.Ball_6;  
+            return ballNumber;
 
             case 21:
-                temp = BallNumber.Ball_7;  
-            return temp;
+                ballNumber = BallNumber.Ball_7;  
+            return ballNumber;
         }
 
-        return temp;
+        return ballNumber;
     }
 
     /// <summary>
@@ -1093,59 +1093,59 @@ public class GameController : MonoBehaviour
     /// </summary>
     Sprite GetSpriteCount(int count)
     {
-        Sprite temp = _spriteCountComboAmazing[0];
+        Sprite sprite = _spriteCountComboAmazing[0];
         switch(count)
         { 
             case 2:
-                temp = _spriteCountComboAmazing[0];
-            return temp;
+                sprite = _spriteCountComboAmazing[0];
+            return sprite;
 
             case 3:
-                temp = _spriteCountComboAmazing[1];
-            return temp;
+                sprite = _spriteCountComboAmazing[1];
+            return sprite;
 
             case 4:
-                temp = _spriteCountComboAmazing[2];
-            return temp;
+                sprite = _spriteCountComboAmazing[2];
+            return sprite;
 
             case 5:
-                temp = _spriteCountComboAmazing[3];
-            return temp;
+                sprite = _spriteCountComboAmazing[3];
+            return sprite;
 
             case 6:
-                temp = _spriteCountComboAmazing[4];
-            return temp;
+                sprite = _spriteCountComboAmazing[4];
+            return sprite;
 
             case 7:
-                temp = _spriteCountComboAmazing[5];
-            return temp;
+                sprite = _spriteCountComboAmazing[5];
+            return sprite;
 
             case 8:
-                temp = _spriteCountComboAmazing[6];
-            return temp;
+                sprite = _spriteCountComboAmazing[6];
+            return sprite;
 
             case 9:
-                temp = _spriteCountComboAmazing[7];
-            return temp;
+                sprite = _spriteCountComboAmazing[7];
+            return sprite;
 
             case 10:
-                temp = _spriteCountComboAmazing[8];
-            return temp;
+                sprite = _spriteCountComboAmazing[8];
+            return sprite;
 
             case 11:
-                temp = _spriteCountComboAmazing[9];
-            return temp;
+                sprite = _spriteCountComboAmazing[9];
+            return sprite;
 
             case 12:
-                temp = _spriteCountComboAmazing[10];
-            return temp;
+                sprite = _spriteCountComboAmazing[10];
+            return sprite;
 
             case 13:
-                temp = _spriteCountComboAmazing[11];
-            return temp;
+                sprite = _spriteCountComboAmazing[11];
+            return sprite;
         }
 
-        return temp;
+        return sprite;
     }
 
     /// <summary>
@@ -1171,69 +1171,69 @@ public class GameController : MonoBehaviour
     /// </summary>
     private int GetNumberTexture(eTextureOnBall TextureOnBall)
     {
-        int temp = 0;
+        int textureNumber = 0;
         switch(TextureOnBall)
         { 
             case eTextureOnBall.Texture_0:
-                temp = 0;
+                textureNumber = 0;
             break;
 
             case eTextureOnBall.Texture_1:
-                temp = 1;
+                textureNumber = 1;
             break;
 
             case eTextureOnBall.Texture_2:
-                temp = 2;
+                textureNumber = 2;
             break;
 
             case eTextureOnBall.Texture_3:
-                temp = 3;
+                textureNumber = 3;
             break;
 
             case eTextureOnBall.Texture_4:
-                temp = 4;
+                textureNumber = 4;
             break;
 
             case eTextureOnBall.Texture_5:
-                temp = 5;
+                textureNumber = 5;
             break;
 
             case eTextureOnBall.Texture_6:
-                temp = 6;
+                textureNumber = 6;
             break;
 
             case eTextureOnBall.Texture_7:
-                temp = 7;
+                textureNumber = 7;
             break;
 
             case eTextureOnBall.Texture_8:
-                temp = 8;
+                textureNumber = 8;
             break;
 
             case eTextureOnBall.Texture_9:
-                temp = 9;
+                textureNumber = 9;
             break;
 
             case eTextureOnBall.Texture_10:
-                temp = 10;
+                textureNumber = 10;
             break;
 
             case eTextureOnBall.Texture_11:
-                temp = 11;
+                textureNumber = 11;
             break;
 
             case eTextureOnBall.Texture_12:
-                temp = 12;
+                textureNumber = 12;
             break;
 
             case eTextureOnBall.Texture_13:
-                temp = 13;
+                textureNumber = 13;
             break;
 
             case eTextureOnBall.Texture_14:
-                temp = 14;
+                textureNumber = 14;
             break;
         }
-        return temp;
+        return textureNumber;
     }
 }
