@@ -131,16 +131,16 @@ public class SoundManager : MonoBehaviour
     {
         if (Constance.PlaySoundGame)
         {
-            float tmp = 1; //смена громкости по громкости удара шаров
+            float volume = 1; //смена громкости по громкости удара шаров
             if (volumes >= 2)
             {
-                tmp = 0.3f * volumes;
-                PlaySound(CollisionBallWidthBumpper, tmp);
+                volume = 0.3f * volumes;
+                PlaySound(CollisionBallWidthBumpper, volume);
             }
             else
             {
-                tmp = 0.1f * volumes;
-                PlaySound(CollisionBallWidthBumpper, tmp);
+                volume = 0.1f * volumes;
+                PlaySound(CollisionBallWidthBumpper, volume);
             }
         }
     }
@@ -181,16 +181,16 @@ public class SoundManager : MonoBehaviour
     {
         if (Constance.PlaySoundGame)
         {
-            float tmp = 1; //смена громкости по громкости удара шаров
+            float volume = 1; //смена громкости по громкости удара шаров
             if (volumes >= 2)
             {
-                tmp = 0.1f * volumes;
-                PlaySound(CollisionBallWidthBall, tmp);
+                volume = 0.1f * volumes;
+                PlaySound(CollisionBallWidthBall, volume);
             }
             else
             {
-                tmp = 0.05f * volumes;
-                PlaySound(CollisionBallWidthBall, tmp);
+                volume = 0.05f * volumes;
+                PlaySound(CollisionBallWidthBall, volume);
             }
         }
     }
@@ -240,22 +240,22 @@ public class SoundManager : MonoBehaviour
         // flight.
         if (Constance.PlaySoundGame)
         {
-            float tmp = Volume;
+            float playVolume = Volume;
 
             if (sound == ClickOnTheButtonLevel)
             {
-                tmp = 0.5f;
+                playVolume = 0.5f;
             }
             if (sound == CoinsStartFlyInSearchPanel)
             {
-                tmp = 0.8f;
+                playVolume = 0.8f;
             }
             // The win window restores full source volume, undoing any earlier music fade.
             if (sound == OpenWindowWinLevel)
             {
                 audioSource.volume = 1;
             }
-            audioSource.PlayOneShot(sound.clip, tmp);
+            audioSource.PlayOneShot(sound.clip, playVolume);
         }
     }
 
