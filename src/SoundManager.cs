@@ -265,7 +265,6 @@ public class SoundManager : MonoBehaviour
         {
             if (Constance.PlaySoundGame)
             {
-                float tmp = 0.7f;
                 _AudioSourceLoop.clip = TolpaFon.clip;
                 _AudioSourceLoop.loop = true;
                 _AudioSourceLoop.volume = 0.7f;
@@ -287,8 +286,7 @@ public class SoundManager : MonoBehaviour
         {
             if (Constance.PlaySoundGame)
             {
-                float tmp = 0.5f;
-                _AudioSourceLoop.PlayOneShot(Spin_loop.clip, tmp);
+                _AudioSourceLoop.PlayOneShot(Spin_loop.clip, 0.5f);
             }
         }
         else
