@@ -33,13 +33,13 @@ public class EachLevel : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
     private void OnEnable() {
         CanOpenWindowSelect = false;
         DataService ds = new DataService(Constance.NameDataBase);
-        var dataProfile = ds.GetLevel(_numberLevel);
+        var levelRows = ds.GetLevel(_numberLevel);
         // If several rows come back the last one wins. With none, the marker stays locked with 0
         // stars.
-        foreach (LevelsModel profile in dataProfile)
+        foreach (LevelsModel levelRow in levelRows)
         {
-            _open = profile.open;
-            _countStar =profile.countStar;
+            _open = levelRow.open;
+            _countStar =levelRow.countStar;
         }
         if (_open) {
             // On the very first start with only level 1 open, the marker shows and the picker
