@@ -33,7 +33,7 @@ public class SpinController : MonoBehaviour
 
     private Vector3 LocalPosition;
 
-    private bool fT;
+    private bool CenterStartSet;
     private Vector3 CenterStart;
 
     private Coroutine WaitCoroutine;
@@ -120,9 +120,9 @@ public class SpinController : MonoBehaviour
                 InitialPositionCircleInBallButton = CircleInBallButton.transform.localPosition;
             }
 
-            if (!fT)
+            if (!CenterStartSet)
             {
-                fT = true;
+                CenterStartSet = true;
                 CenterStart = CircleInBigBall.transform.position;
             }
 
@@ -154,11 +154,11 @@ public class SpinController : MonoBehaviour
             pos = CameraInTrickShot.ScreenToWorldPoint(pos);
             pos.z = z;
 
-            var c = Vector3.Distance(pos, CenterStart);
+            var distanceFromCenter = Vector3.Distance(pos, CenterStart);
 
             // Points farther than 1.3 from the center are pulled back to radius 1.2 in the XY
             // plane, keeping z.
-            if (c > 1.3f)
+            if (distanceFromCenter > 1.3f)
             {
                 pos -= CenterStart;
                 pos.z = 0f;
@@ -172,11 +172,11 @@ public class SpinController : MonoBehaviour
 
             CircleInBigBall.transform.position = pos;
 
-            var v = pos - InitialPosition;
-            v.z = 0f;
+            var offset = pos - InitialPosition;
+            offset.z = 0f;
 
             // The small button moves at 1/2.4 of the big-ball offset; a 1.2 offset moves it 0.5.
-            CircleInBallButton.transform.localPosition = InitialPositionCircleInBallButton + (v / 2.4f);
+            CircleInBallButton.transform.localPosition = InitialPositionCircleInBallButton + (offset / 2.4f);
 
             var dif = CircleInBallButton.transform.localPosition - StartPosition;
 
