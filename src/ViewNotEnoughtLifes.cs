@@ -115,13 +115,13 @@ public class ViewNotEnoughtLifes : MonoBehaviour
     /// </summary>
     IEnumerator BlurAlphaMax()
     {
-        float Check = 0;
+        float stepCount = 0;
         while (true)
         {
             yield return new WaitForSeconds(.2f);
             _imageHeartBlur.transform.GetComponent<CanvasGroup>().alpha += .05f;
-            Check++;
-            if (Check == 4)
+            stepCount++;
+            if (stepCount == 4)
             {
                 // StopCoroutine here ends this loop at its next yield, so only one pulse coroutine
                 // runs at a time.
@@ -133,13 +133,13 @@ public class ViewNotEnoughtLifes : MonoBehaviour
 
     IEnumerator BlurAlphaMin()
     {
-        float Check = 0;
+        float stepCount = 0;
         while (true)
         {
             yield return new WaitForSeconds(.2f);
             _imageHeartBlur.transform.GetComponent<CanvasGroup>().alpha -= .05f;
-            Check++;
-            if (Check == 4)
+            stepCount++;
+            if (stepCount == 4)
             {
                 StopCoroutine(MinBlurAlphaCoroutine);
                 MaxBlurAlphaCoroutine = StartCoroutine(BlurAlphaMax());
