@@ -366,7 +366,6 @@ public class WhiteBallController : MonoBehaviour
             gameObject.GetComponent<Rigidbody>().WakeUp();
             gameObject.transform.GetComponent<Rigidbody>().isKinematic = false;
             gameObject.transform.GetComponent<Rigidbody>().AddForceAtPosition(StepMultiply, HitPoint, ForceMode.Impulse);
-            float ForceMultiplyResult = StepMultiply.magnitude;
 
             SoundManager.Instance.PlaySound(SoundManager.Instance.StrikeCue);
 
@@ -516,7 +515,6 @@ public class WhiteBallController : MonoBehaviour
         _cameraInCue.transform.localRotation = RotZ;
 
         _gameSceneUIController.ChangeUICamera(eTypeCamera.cameraInCue);
-        var sss = _cameraInCue.transform.rotation;
     }
 
 
@@ -701,7 +699,6 @@ public class WhiteBallController : MonoBehaviour
             while (true) {
                 yield return new WaitForFixedUpdate();
                 _targetLine.SetActive(false);
-                var rot = CueInBoard.transform.rotation;
                 // Only the axis direction matters for AngleAxis, so (0, 0, 90) is just the Z axis.
                 var rotationX = Quaternion.AngleAxis(1f, new Vector3(0, 0, 90));
                 CueInBoard.transform.rotation *= rotationX;
@@ -714,7 +711,6 @@ public class WhiteBallController : MonoBehaviour
             while (true) {
                 yield return new WaitForFixedUpdate();
                 _targetLine.SetActive(false);
-                var rot = CueInBoard.transform.rotation;
                 var rotationX = Quaternion.AngleAxis(2f, new Vector3(0, 0, 90));
                 Value++;
                 if (Value >= 360) {
@@ -750,7 +746,6 @@ public class WhiteBallController : MonoBehaviour
                 if (!_spinController.MouseDown && !(TrickUIController.Instance._currentLevel._eTargetType == eTarget.CoinsStrike) && !_spinController.DoPointStrike) {
                     float write = 0.0F; // 0.0F, so result will be Float type.
 
-                    Quaternion AngleBeforeDrag = CueInBoard.transform.rotation;
                     Quaternion AngleCueInBoardSecond = CueInBoard.transform.rotation;
 
                     if (DisplayTouched && !IsFirstTouch) {
@@ -797,10 +792,8 @@ public class WhiteBallController : MonoBehaviour
                         _rightCameraController.SetActive(false);
                     }
                     float write = 0.0F; // 0.0F, so result will be Float type.
-                    float write1 = 0.0F; // 0.0F, so result will be Float type.
                     float write2 = 0.0F; // 0.0F, so result will be Float type.
                     Quaternion AngleBeforeDrag = CueInBoard.transform.rotation;
-                    Quaternion AngleRotateCamera = _cameraInCue.transform.rotation;
                     Quaternion AngleCurrentPositionCamera = _cameraInCue.transform.localRotation;
                     if (DisplayTouched && !IsFirstTouch) {
                         if (Mathf.Abs(Input.GetAxis("Mouse X")) > Mathf.Abs(Input.GetAxis("Mouse Y"))) {
