@@ -434,15 +434,13 @@ public class WhiteBallController : MonoBehaviour
             var CurVelocity = gameObject.GetComponent<Rigidbody>().velocity;
             // Loudness uses the sum of absolute velocity components, not the true speed. For
             // example, a velocity of (3, -4, 0) gives 7, not 5.
-            var TestSum = (Mathf.Abs(CurVelocity.x) + Mathf.Abs(CurVelocity.y) + Mathf.Abs(CurVelocity.z));
-            var Force = TestSum;
+            var Force = Mathf.Abs(CurVelocity.x) + Mathf.Abs(CurVelocity.y) + Mathf.Abs(CurVelocity.z);
             SoundManager.Instance.PlayCollisionBallWidthBumpper(Force);
         }
 
         if (collision.gameObject.tag == "Ball") {
             var CurVelocity = GetComponent<Rigidbody>().velocity;
-            var TestSum = (Mathf.Abs(CurVelocity.x) + Mathf.Abs(CurVelocity.y) + Mathf.Abs(CurVelocity.z));
-            var Force = TestSum;
+            var Force = Mathf.Abs(CurVelocity.x) + Mathf.Abs(CurVelocity.y) + Mathf.Abs(CurVelocity.z);
             SoundManager.Instance.PlayCollisionBallWidthBall(Force);
 
             // Only the first ball contact after Strike is recorded; the flag is cleared right
@@ -1242,8 +1240,7 @@ public class WhiteBallController : MonoBehaviour
 
     public void RotateCenterBallStart(Vector3 position)
     {
-        Vector3 finishPos = position;
-        Vector3 direction = finishPos - CueInBoard.transform.position;
+        Vector3 direction = position - CueInBoard.transform.position;
         direction.z = 0;
         // FromToRotation from Vector3.left turns the cue so its local left axis points from the
         // cue to the ball. The tween length is close to zero, which makes this an almost instant
@@ -1261,8 +1258,7 @@ public class WhiteBallController : MonoBehaviour
     /// </summary>
     public void RotateCenterBall(Vector3 position)
     {
-        Vector3 finishPos = position;
-        Vector3 direction = finishPos - CueInBoard.transform.position;
+        Vector3 direction = position - CueInBoard.transform.position;
         direction.z = 0;
         if (_shotPowerScript.CanStrike) {
             DrawLineUpdate = true;
@@ -1295,8 +1291,7 @@ public class WhiteBallController : MonoBehaviour
     public void FastRotate(Vector3 position)
     {
         if (!(TrickUIController.Instance._currentLevel._eTargetType == eTarget.CoinsStrike) && !Constance.ActiveCameraRotateTable && CueInBoard.activeSelf) {
-            Vector3 finishPos = position;
-            Vector3 direction = finishPos - CueInBoard.transform.position;
+            Vector3 direction = position - CueInBoard.transform.position;
             direction.z = 0;
             if (_shotPowerScript.CanStrike) {
                 DrawLineUpdate = true;
