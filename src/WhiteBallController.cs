@@ -698,8 +698,8 @@ public class WhiteBallController : MonoBehaviour
                 yield return new WaitForFixedUpdate();
                 _targetLine.SetActive(false);
                 // Only the axis direction matters for AngleAxis, so (0, 0, 90) is just the Z axis.
-                var rotationX = Quaternion.AngleAxis(1f, new Vector3(0, 0, 90));
-                CueInBoard.transform.rotation *= rotationX;
+                var stepRotation = Quaternion.AngleAxis(1f, new Vector3(0, 0, 90));
+                CueInBoard.transform.rotation *= stepRotation;
                 DrawDirectionLines();
             }
         } else {
@@ -709,7 +709,7 @@ public class WhiteBallController : MonoBehaviour
             while (true) {
                 yield return new WaitForFixedUpdate();
                 _targetLine.SetActive(false);
-                var rotationX = Quaternion.AngleAxis(2f, new Vector3(0, 0, 90));
+                var stepRotation = Quaternion.AngleAxis(2f, new Vector3(0, 0, 90));
                 Value++;
                 if (Value >= 360) {
                     // RotateCueToRandomBallCoroutine must hold this coroutine's handle for the
@@ -723,7 +723,7 @@ public class WhiteBallController : MonoBehaviour
                     _gameSceneUIController.ChangeUICamera(eTypeCamera.cameraInCue);
                     ButtonChangeCamera2dOr3d.gameObject.SetActive(true);
                 }
-                CueInBoard.transform.rotation *= rotationX;
+                CueInBoard.transform.rotation *= stepRotation;
                 DrawDirectionLines();
             }
         }
@@ -742,19 +742,19 @@ public class WhiteBallController : MonoBehaviour
         if (!Constance.ActiveCameraRotateTable) {
             if (Constance.TrickShotGameMode == "2D") {
                 if (!_spinController.MouseDown && !(TrickUIController.Instance._currentLevel._eTargetType == eTarget.CoinsStrike) && !_spinController.DoPointStrike) {
-                    float write = 0.0F; // 0.0F, so result will be Float type.
+                    float angleDelta = 0.0F; // 0.0F, so result will be Float type.
 
                     Quaternion AngleCueInBoardSecond = CueInBoard.transform.rotation;
 
                     if (DisplayTouched && !IsFirstTouch) {
                         if (Mathf.Abs(Input.GetAxis("Mouse X")) > Mathf.Abs(Input.GetAxis("Mouse Y"))) {
-                            write = Input.GetAxis("Mouse X");
+                            angleDelta = Input.GetAxis("Mouse X");
                             if (Camera.main.ScreenToWorldPoint(Input.mousePosition).y > transform.position.y)
-                                write = -write;
+                                angleDelta = -angleDelta;
                         } else {
-                            write = Input.GetAxis("Mouse Y");
+                            angleDelta = Input.GetAxis("Mouse Y");
                             if (Camera.main.ScreenToWorldPoint(Input.mousePosition).x < transform.position.x)
-                                write = -write;
+                                angleDelta = -angleDelta;
                         }
 
                         // In 2D the delta is divided by 1.4 times the current speed factor. For
@@ -764,16 +764,16 @@ public class WhiteBallController : MonoBehaviour
 
                         Taheler *= Constance.SpeedRotateCueInBoard_2D_TrickShot;
 
-                        write *= (1 / Taheler);
+                        angleDelta *= (1 / Taheler);
                     }
                     else {
                         IsFirstTouch = false;
                     }
 
                     if (DisplayTouched) {
-                        AngleCueInBoardSecond.eulerAngles = new Vector3(AngleCueInBoardSecond.eulerAngles.x, AngleCueInBoardSecond.eulerAngles.y, AngleCueInBoardSecond.eulerAngles.z + write);
+                        AngleCueInBoardSecond.eulerAngles = new Vector3(AngleCueInBoardSecond.eulerAngles.x, AngleCueInBoardSecond.eulerAngles.y, AngleCueInBoardSecond.eulerAngles.z + angleDelta);
                         CueInBoard.transform.rotation = AngleCueInBoardSecond;
-                        if (write != 0) {
+                        if (angleDelta != 0) {
 
                             DrawDirectionLines();
                         }
@@ -789,13 +789,13 @@ public class WhiteBallController : MonoBehaviour
                         _cameraGeneralRight.gameObject.SetActive(false);
                         _rightCameraController.SetActive(false);
                     }
-                    float write = 0.0F; // 0.0F, so result will be Float type.
-                    float write2 = 0.0F; // 0.0F, so result will be Float type.
+                    float angleDelta = 0.0F; // 0.0F, so result will be Float type.
+                    float mouseDeltaY = 0.0F; // 0.0F, so result will be Float type.
                     Quaternion AngleBeforeDrag = CueInBoard.transform.rotation;
                     Quaternion AngleCurrentPositionCamera = _cameraInCue.transform.localRotation;
                     if (DisplayTouched && !IsFirstTouch) {
                         if (Mathf.Abs(Input.GetAxis("Mouse X")) > Mathf.Abs(Input.GetAxis("Mouse Y"))) {
-                            write = Input.GetAxis("Mouse X");
+                            angleDelta = Input.GetAxis("Mouse X");
                             // In 3D the turn is scaled by 1 over the distance to the ghost ball,
                             // so far targets turn slower. Distances up to 0.5 are treated as 0.6,
                             // which caps the gain at about 1.67 times the speed factor.
@@ -803,11 +803,11 @@ public class WhiteBallController : MonoBehaviour
                             if (Vector2.Distance(WhiteCircle.transform.position, WhiteBall.transform.position) <= 0.5f) {
                                 NewDistance = 0.6f;
                             }
-                            write *= ((1 / NewDistance) * Constance.SpeedRotateCueInBoard_2D_TrickShot);
+                            angleDelta *= ((1 / NewDistance) * Constance.SpeedRotateCueInBoard_2D_TrickShot);
                             if (TrickUIController.Instance._currentLevel._eTargetType == eTarget.BallStrike || TrickUIController.Instance._currentLevel._eTargetType == eTarget.BallTime) {
-                                AngleBeforeDrag.eulerAngles = new Vector3(AngleBeforeDrag.eulerAngles.x, AngleBeforeDrag.eulerAngles.y, AngleBeforeDrag.eulerAngles.z + write);
+                                AngleBeforeDrag.eulerAngles = new Vector3(AngleBeforeDrag.eulerAngles.x, AngleBeforeDrag.eulerAngles.y, AngleBeforeDrag.eulerAngles.z + angleDelta);
                                 CueInBoard.transform.rotation = AngleBeforeDrag;
-                                if (write != 0) {
+                                if (angleDelta != 0) {
                                     DrawDirectionLines();
                                 }
                             }
@@ -816,13 +816,13 @@ public class WhiteBallController : MonoBehaviour
                             // within z of -1.2 to -3.5 after rounding to one decimal. A step that
                             // would leave that range is dropped.
                             if (System.Math.Round(_cameraInCue.transform.position.z, 1) <= -1.2f && System.Math.Round(_cameraInCue.transform.position.z, 1) >= -3.5f) {
-                                write2 = Input.GetAxis("Mouse Y");
-                                var posz = _cameraInCue.transform.position.z + write2 * 0.04f;
-                                var rotz = AngleCurrentPositionCamera.eulerAngles.y - (write2 * 0.2f);
-                                var posx = _cameraInCue.transform.localPosition.x - write2 * 0.09f;
+                                mouseDeltaY = Input.GetAxis("Mouse Y");
+                                var posz = _cameraInCue.transform.position.z + mouseDeltaY * 0.04f;
+                                var roty = AngleCurrentPositionCamera.eulerAngles.y - (mouseDeltaY * 0.2f);
+                                var posx = _cameraInCue.transform.localPosition.x - mouseDeltaY * 0.09f;
                                 if (System.Math.Round(posz, 1) <= -1.2f && System.Math.Round(posz, 1) >= -3.5f) {
                                     _cameraInCue.transform.position = new Vector3(_cameraInCue.transform.position.x, 0, posz);
-                                    AngleCurrentPositionCamera.eulerAngles = new Vector3(AngleCurrentPositionCamera.eulerAngles.x, rotz, AngleCurrentPositionCamera.eulerAngles.z);
+                                    AngleCurrentPositionCamera.eulerAngles = new Vector3(AngleCurrentPositionCamera.eulerAngles.x, roty, AngleCurrentPositionCamera.eulerAngles.z);
                                     _cameraInCue.transform.localRotation = AngleCurrentPositionCamera;
                                     _cameraInCue.transform.localPosition = new Vector3(posx, -0.06f, _cameraInCue.transform.localPosition.z);
                                 }
