@@ -1031,33 +1031,33 @@ public class WhiteBallController : MonoBehaviour
         PosForRay.z = -1;
         LineDirectionWhiteBallAfterStrike.SetPosition(0, FinishPosWhiteBall);
 
-        // Result is the angle at the contact point between the cue-ball start and a point 1.5
-        // direction lengths along the object-ball path. The branches below set how long the
+        // contactAngle is the angle at the contact point between the cue-ball start and a point
+        // 1.5 direction lengths along the object-ball path. The branches below set how long the
         // object-ball guide line is drawn.
-        float Result = AngleBetweenThreePoints(linePos, FinishPosWhiteBall, PosForRay);
+        float contactAngle = AngleBetweenThreePoints(linePos, FinishPosWhiteBall, PosForRay);
         // The exact-equality tests only fire on exact float values. Every other angle falls
         // through to the range branches below.
-        if (Result == 90) {
+        if (contactAngle == 90) {
             var SecondPosition = RayForMiss.origin + Constance.MinLongLineAfterStrikeBall * velocityDirWhiteBallAfterHit * 1.2f * Constance.CoefColorLongLineForTrickShot;
             var SecondRayPosition = RayForMiss.origin + 120f * velocityDirWhiteBallAfterHit * 1.2f * 130f;
             LineDirectionBallAfterStrike.SetPosition(1, new Vector3(SecondPosition.x, SecondPosition.y, -0.0836f));
             LineDirectionBallAfterStrikeWhite.SetPosition(1, new Vector3(SecondPosition.x, SecondPosition.y, -0.0836f));
             LineCheckPocket.SetPosition(1, new Vector3(SecondRayPosition.x, SecondRayPosition.y, -0.11f));
-        } else if (Result == 180) {
+        } else if (contactAngle == 180) {
             var SecondPosition = RayForMiss.origin + Constance.MaxLongLineAfterStrike * velocityDirWhiteBallAfterHit * 1.2f * Constance.CoefColorLongLineForTrickShot;
             var SecondRayPosition = RayForMiss.origin + 120f * velocityDirWhiteBallAfterHit * 1.2f * 130f;
             LineDirectionBallAfterStrike.SetPosition(1, new Vector3(SecondPosition.x, SecondPosition.y, -0.0836f));
             LineDirectionBallAfterStrikeWhite.SetPosition(1, new Vector3(SecondPosition.x, SecondPosition.y, -0.0836f));
             LineCheckPocket.SetPosition(1, new Vector3(SecondRayPosition.x, SecondRayPosition.y, -0.11f));
-        } else if (Result == 270) {
+        } else if (contactAngle == 270) {
             var SecondPosition = RayForMiss.origin + Constance.MinLongLineAfterStrikeBall * velocityDirWhiteBallAfterHit * 1.2f * Constance.CoefColorLongLineForTrickShot;
             var SecondRayPosition = RayForMiss.origin + 120f * velocityDirWhiteBallAfterHit * 1.2f * 130f;
             LineDirectionBallAfterStrike.SetPosition(1, new Vector3(SecondPosition.x, SecondPosition.y, -0.0836f));
             LineDirectionBallAfterStrikeWhite.SetPosition(1, new Vector3(SecondPosition.x, SecondPosition.y, -0.0836f));
             LineCheckPocket.SetPosition(1, new Vector3(SecondRayPosition.x, SecondRayPosition.y, -0.11f));
-        } else if (Result >= 90 && Result < 180) {
+        } else if (contactAngle >= 90 && contactAngle < 180) {
 
-            var CoefDist = 180 - Result;
+            var CoefDist = 180 - contactAngle;
             var CoefDist1 = (Constance.MinLongLineAfterStrikeBall * 90) / (CoefDist);
             if (CoefDist1 >= Constance.MaxLongLineAfterStrike) {
                 CoefDist1 = Constance.MaxLongLineAfterStrike;
@@ -1068,9 +1068,9 @@ public class WhiteBallController : MonoBehaviour
             LineDirectionBallAfterStrike.SetPosition(1, new Vector3(SecondPosition.x, SecondPosition.y, -0.0836f));
             LineDirectionBallAfterStrikeWhite.SetPosition(1, new Vector3(SecondPosition.x, SecondPosition.y, -0.0836f));
             LineCheckPocket.SetPosition(1, new Vector3(SecondRayPosition.x, SecondRayPosition.y, -0.11f));
-        } else if (Result > 180 && Result < 270) {
+        } else if (contactAngle > 180 && contactAngle < 270) {
 
-            var CoefDist = Mathf.Abs(Result - 180);
+            var CoefDist = Mathf.Abs(contactAngle - 180);
 
             var CoefDist1 = (Constance.MinLongLineAfterStrikeBall * 90) / (CoefDist);
             if (CoefDist1 >= Constance.MaxLongLineAfterStrike) {
@@ -1111,19 +1111,19 @@ public class WhiteBallController : MonoBehaviour
         }
 
         // Line White After Strike  
-        Vector3 Vall = Constance.MinLongLineAfterStrikeWhiteBallAfterStrike * velocityDirWhiteBallAfterHit;
+        Vector3 whiteLinePoint = Constance.MinLongLineAfterStrikeWhiteBallAfterStrike * velocityDirWhiteBallAfterHit;
         // The cue-ball deflection line is built perpendicular to the object-ball path, rotated -90
         // degrees about Z. The angle against the aim line then picks which side it points to.
-        Vall = Quaternion.Euler(0, 0, -90) * Vall + FinishPosWhiteBall;
-        Vall.z = -0.11f;
+        whiteLinePoint = Quaternion.Euler(0, 0, -90) * whiteLinePoint + FinishPosWhiteBall;
+        whiteLinePoint.z = -0.11f;
         LineDirectionWhiteBallAfterStrike.SetPosition(0, FinishPosWhiteBall);
-        float PosForRayWhiteBall = AngleBetweenThreePoints(linePos, FinishPosWhiteBall, Vall);
-        if (PosForRayWhiteBall <= 90 || PosForRayWhiteBall >= 270) {
-            if (PosForRayWhiteBall <= 90) {
-                var diffAngle = Mathf.Abs(Result - 180);
-                // The deflection length is |Result - 180| / 90, capped at MaxLongLineAfterStrike.
-                // A straight-on hit (Result = 180) gives length 0, so the cue ball stops; a hit at
-                // 90 gives 1.
+        float whiteLineAngle = AngleBetweenThreePoints(linePos, FinishPosWhiteBall, whiteLinePoint);
+        if (whiteLineAngle <= 90 || whiteLineAngle >= 270) {
+            if (whiteLineAngle <= 90) {
+                var diffAngle = Mathf.Abs(contactAngle - 180);
+                // The deflection length is |contactAngle - 180| / 90, capped at
+                // MaxLongLineAfterStrike. A straight-on hit (contactAngle = 180) gives length 0, so
+                // the cue ball stops; a hit at 90 gives 1.
                 var Coef = (1 * diffAngle) / 90;
                 if (Coef >= Constance.MaxLongLineAfterStrike) {
                     Coef = Constance.MaxLongLineAfterStrike;
@@ -1132,8 +1132,8 @@ public class WhiteBallController : MonoBehaviour
                 v = Quaternion.Euler(0, 0, 90) * v + FinishPosWhiteBall;
                 v.z = -0.11f;
                 LineDirectionWhiteBallAfterStrike.SetPosition(1, v);
-            } else if (PosForRayWhiteBall >= 270 && PosForRayWhiteBall <= 340) {
-                var diffAngle = Mathf.Abs(Result - 180);
+            } else if (whiteLineAngle >= 270 && whiteLineAngle <= 340) {
+                var diffAngle = Mathf.Abs(contactAngle - 180);
                 var Coef = (1 * diffAngle) / 90;
                 if (Coef >= Constance.MaxLongLineAfterStrike) {
                     Coef = Constance.MaxLongLineAfterStrike;
@@ -1143,9 +1143,9 @@ public class WhiteBallController : MonoBehaviour
                 v.z = -0.11f;
                 LineDirectionWhiteBallAfterStrike.SetPosition(1, v);
             }
-        } else if (PosForRayWhiteBall > 90 && PosForRayWhiteBall < 180) {
+        } else if (whiteLineAngle > 90 && whiteLineAngle < 180) {
 
-            var diffAngle = Mathf.Abs(Result - 180);
+            var diffAngle = Mathf.Abs(contactAngle - 180);
             var Coef = (1 * diffAngle) / 90;
             if (Coef >= Constance.MaxLongLineAfterStrike) {
                 Coef = Constance.MaxLongLineAfterStrike;
@@ -1154,9 +1154,9 @@ public class WhiteBallController : MonoBehaviour
             v = Quaternion.Euler(0, 0, 90) * v + FinishPosWhiteBall;
             v.z = -0.11f;
             LineDirectionWhiteBallAfterStrike.SetPosition(1, v);
-        } else if (PosForRayWhiteBall >= 180 && PosForRayWhiteBall < 270) {
+        } else if (whiteLineAngle >= 180 && whiteLineAngle < 270) {
 
-            var diffAngle = Mathf.Abs(Result - 180);
+            var diffAngle = Mathf.Abs(contactAngle - 180);
             var Coef = (1 * diffAngle) / 90;
             if (Coef >= Constance.MaxLongLineAfterStrike) {
                 Coef = Constance.MaxLongLineAfterStrike;
