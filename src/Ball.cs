@@ -243,7 +243,7 @@ public class Ball :  MonoBehaviour
                 // table-level z, so it cannot drop out of the pocket.
                 if (this.gameObject.transform.position.z <= -0.282f)
                 {
-                    this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y, -0.197f);
+                    this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y, Constance.PositionZBallsInTable);
                 }
 
                 if (CheckPositionInPocket)
