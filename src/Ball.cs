@@ -54,8 +54,6 @@ public class Ball :  MonoBehaviour
             // Other code finds the cue ball by this tag; Update also uses it to decide whether the
             // shadow is kept after potting.
             this.gameObject.transform.tag = "WhiteBall";
-            var WhiteBallRenderer = this.gameObject.GetComponent<MeshRenderer>();
-            var WhiteBallRigitbody = this.gameObject.GetComponent<Rigidbody>();
         }
 
         // Caps spin and push-out speed so overlapping balls at the start do not fly apart.
@@ -161,9 +159,7 @@ public class Ball :  MonoBehaviour
                    // velocity (3, 4, 0) gives 7 where the magnitude is 5.
                    var velocityMagnitude = (Mathf.Abs(Velocity.x) + Mathf.Abs(Velocity.y) + Mathf.Abs(Velocity.z));
 
-                   float CoefLocicS = velocityMagnitude;
-
-                   SoundManager.Instance.PlayCollisionBallWidthBall(CoefLocicS);
+                   SoundManager.Instance.PlayCollisionBallWidthBall(velocityMagnitude);
                }
            }
            else
@@ -177,9 +173,7 @@ public class Ball :  MonoBehaviour
 
                        var velocityMagnitude = (Mathf.Abs(Velocity.x) + Mathf.Abs(Velocity.y) + Mathf.Abs(Velocity.z));
 
-                       float CoefLocicS = velocityMagnitude;
-
-                       SoundManager.Instance.PlayCollisionBallWidthBumpper(CoefLocicS);
+                       SoundManager.Instance.PlayCollisionBallWidthBumpper(velocityMagnitude);
                    }
                }
     
