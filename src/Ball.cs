@@ -157,9 +157,9 @@ public class Ball :  MonoBehaviour
 
                    // Volume input is the sum of the absolute axis speeds, not the true length:
                    // velocity (3, 4, 0) gives 7 where the magnitude is 5.
-                   var velocityMagnitude = (Mathf.Abs(Velocity.x) + Mathf.Abs(Velocity.y) + Mathf.Abs(Velocity.z));
+                   var velocitySum = (Mathf.Abs(Velocity.x) + Mathf.Abs(Velocity.y) + Mathf.Abs(Velocity.z));
 
-                   SoundManager.Instance.PlayCollisionBallWidthBall(velocityMagnitude);
+                   SoundManager.Instance.PlayCollisionBallWidthBall(velocitySum);
                }
            }
            else
@@ -171,9 +171,9 @@ public class Ball :  MonoBehaviour
                    {
                        var Velocity = this.gameObject.GetComponent<Rigidbody>().velocity;
 
-                       var velocityMagnitude = (Mathf.Abs(Velocity.x) + Mathf.Abs(Velocity.y) + Mathf.Abs(Velocity.z));
+                       var velocitySum = (Mathf.Abs(Velocity.x) + Mathf.Abs(Velocity.y) + Mathf.Abs(Velocity.z));
 
-                       SoundManager.Instance.PlayCollisionBallWidthBumpper(velocityMagnitude);
+                       SoundManager.Instance.PlayCollisionBallWidthBumpper(velocitySum);
                    }
                }
     
