@@ -106,7 +106,6 @@ public class SlowAimTutorial : MonoBehaviour {
             DeltaYpos = Camera.main.ScreenToWorldPoint(Input.mousePosition).y - CameraY;
             // Any movement since the previous frame counts, up or down, wherever the press was.
             if((DeltaYpos) != 0) {
-                float x = System.Math.Abs(DeltaYpos);
                 // Cue angle is twice the drag in world units: a drag of 0.1 turns the cue by 0.2.
                 DeltaMaxAngleForElements = DeltaYpos * 2;
                 // Moves _moveSlider by the raw drag distance. Whether the strip elements move with
