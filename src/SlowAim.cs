@@ -102,7 +102,7 @@ public class SlowAim : MonoBehaviour
             if (WhiteBallController.Instance.CanSlowAim)
             {
                 var difference = 0f;
-                var set = 0f;
+                var rotateAngle = 0f;
                 if (Constance.TrickShotGameMode == "3D")
                 {
                     difference = _camera3D.ScreenToWorldPoint(Input.mousePosition).y - CameraY;
@@ -144,7 +144,7 @@ public class SlowAim : MonoBehaviour
 
                 // The rotation is the frame's vertical drag times a constant speed; zero drag
                 // skips the call.
-                set = difference * Constance.SpeedSlowAimRotateCueInBoard;
+                rotateAngle = difference * Constance.SpeedSlowAimRotateCueInBoard;
 
                 var newPositionX = _moveSlider.transform.position.x;
                 var newPositionY = _moveSlider.transform.position.y + difference;
@@ -154,16 +154,16 @@ public class SlowAim : MonoBehaviour
 
                 if (Constance.TrickShotGameMode == "3D")
                 {
-                    if (set != 0)
+                    if (rotateAngle != 0)
                     {
-                        WhiteBallController.Instance.SlowRotateCue(set);
+                        WhiteBallController.Instance.SlowRotateCue(rotateAngle);
                     }
                 }
                 else
                 {
-                    if (set != 0)
+                    if (rotateAngle != 0)
                     {
-                        WhiteBallController.Instance.SlowRotateCue(set);
+                        WhiteBallController.Instance.SlowRotateCue(rotateAngle);
                     }
                 }
 
