@@ -91,8 +91,8 @@ public class PocketControllerTutorial : MonoBehaviour {
         // An impulse of about 5 along the pocket direction, applied at the ball's own centre so it
         // adds no spin.
         var forceOfImpuls = NewVectorDirection * 5;
-        var pocketToBall = go.transform.position;
-        go.transform.GetComponent<Rigidbody>().AddForceAtPosition(forceOfImpuls, pocketToBall, ForceMode.Impulse);
+        var ballCentre = go.transform.position;
+        go.transform.GetComponent<Rigidbody>().AddForceAtPosition(forceOfImpuls, ballCentre, ForceMode.Impulse);
         StartCoroutine(StartMovingInRails(go));
     }
 
