@@ -68,9 +68,9 @@ public partial class TrickUIController : MonoBehaviour
 
         // If several rows come back, the last one wins; with no rows, the level is closed.
         _open = false;
-        foreach (var groveler in level)
+        foreach (var row in level)
         {
-            _open = groveler.open;
+            _open = row.open;
         }
     }
 }
