@@ -36,9 +36,8 @@ public class DataService
             }
         }
 
-        var dbPath = dbName;
         // Create makes an empty database if the file is still missing.
-        _connection = new SQLiteConnection(dbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create, false);
+        _connection = new SQLiteConnection(dbName, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create, false);
     }
 
     public IEnumerable<LevelsModel> GetLevel(int currentLevel) => _connection.Table<LevelsModel>()
