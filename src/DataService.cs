@@ -43,10 +43,10 @@ public class DataService
     public IEnumerable<LevelsModel> GetLevel(int currentLevel) => _connection.Table<LevelsModel>()
         .Where(x => x.id == currentLevel);
 
-    public LevelsModel UpdateLevelsModel(int value0, bool value1, int value2, int value3)
+    public LevelsModel UpdateLevelsModel(int id, bool open, int countStar, int currentResult)
     {
         var x = new LevelsModel
-            { id = value0, open = value1, countStar = value2, currentResult = value3 };
+            { id = id, open = open, countStar = countStar, currentResult = currentResult };
         // Replaces any row with the same primary key, so the given id is used rather than an
         // auto-incremented one.
         _connection.InsertOrReplace(x);
@@ -56,24 +56,24 @@ public class DataService
     /// <summary>
     /// The parameter is a profile row id.
     /// </summary>
-    public IEnumerable<ProfileModel> GetCountMoney(int currentLevel) =>
-        _connection.Table<ProfileModel>().Where(x => x.id == currentLevel);
+    public IEnumerable<ProfileModel> GetCountMoney(int id) =>
+        _connection.Table<ProfileModel>().Where(x => x.id == id);
 
-    public ProfileModel UpdateProfileModel(int value0, int value1, bool value2)
+    public ProfileModel UpdateProfileModel(int id, int lastOpenLevel, bool firstStart)
     {
         var x = new ProfileModel()
-            { id = value0, last_open_level = value1, first_start = value2 };
+            { id = id, last_open_level = lastOpenLevel, first_start = firstStart };
         _connection.InsertOrReplace(x);
         return x;
     }
     
-    public IEnumerable<TestModel> GetInfo(int idd) =>
-        _connection.Table<TestModel>().Where(x => x.id == idd);
+    public IEnumerable<TestModel> GetInfo(int id) =>
+        _connection.Table<TestModel>().Where(x => x.id == id);
 
-    public TestModel UpdateTestModel(int value0, int value1, int value2)
+    public TestModel UpdateTestModel(int id, int wasClearLevel, int quality)
     {
         var x = new TestModel()
-            { id = value0, was_clear_level = value1, quality = value2};
+            { id = id, was_clear_level = wasClearLevel, quality = quality};
         _connection.InsertOrReplace(x);
         return x;
     }
