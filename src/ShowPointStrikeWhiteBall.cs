@@ -14,14 +14,14 @@ public class ShowPointStrikeWhiteBall : MonoBehaviour
     [SerializeField]
     private SpinController _spinController;
 
-    private Animator Animation_1;
-    private Animator Animation_2;
+    private Animator _bigBallAnimator;
+    private Animator _bgAnimator;
 
     // Start is called before the first frame update
     void Start()
     {
-        Animation_1 = BigBall.GetComponent<Animator>();
-        Animation_2 = BG.GetComponent<Animator>();
+        _bigBallAnimator = BigBall.GetComponent<Animator>();
+        _bgAnimator = BG.GetComponent<Animator>();
     }
 
     private void OnMouseDown()
@@ -33,8 +33,8 @@ public class ShowPointStrikeWhiteBall : MonoBehaviour
             Constance.SpinControllerTouch = true;
             SoundManager.Instance.PlaySound(SoundManager.Instance.ShowPointStrike, 1f);
             _spinController.DoPointStrike = true;
-            Animation_1.Play("CueSpinFade");
-            Animation_2.Play("ChangeAlpha");
+            _bigBallAnimator.Play("CueSpinFade");
+            _bgAnimator.Play("ChangeAlpha");
         }
     }
 }
