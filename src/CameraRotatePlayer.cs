@@ -18,19 +18,19 @@ public class CameraRotatePlayer : MonoBehaviour
 
         // Only the rotation value is reused here. Its Euler angles are fully replaced, so the
         // source camera's current rotation has no effect.
-        var a = _cameraLeft.transform.rotation;
-        a.eulerAngles = new Vector3(0, 0, 0);
+        var playerRotation = _cameraLeft.transform.rotation;
+        playerRotation.eulerAngles = new Vector3(0, 0, 0);
         // Resets this object to zero local rotation, so the field-of-view mapping in
         // RotateCuePlayer starts from z = 0, which is the maximum field of view.
-        gameObject.transform.localRotation = a;
+        gameObject.transform.localRotation = playerRotation;
 
-        var b = _cameraRight.transform.rotation;
-        b.eulerAngles = new Vector3(0, 304, 90);
-        _cameraRight.transform.localRotation = b;
+        var rightCameraRotation = _cameraRight.transform.rotation;
+        rightCameraRotation.eulerAngles = new Vector3(0, 304, 90);
+        _cameraRight.transform.localRotation = rightCameraRotation;
 
-        var c = _cameraLeft.transform.rotation;
-        c.eulerAngles = new Vector3(0, 56, 270);
-        _cameraLeft.transform.localRotation = c;
+        var leftCameraRotation = _cameraLeft.transform.rotation;
+        leftCameraRotation.eulerAngles = new Vector3(0, 56, 270);
+        _cameraLeft.transform.localRotation = leftCameraRotation;
     }
 
     /// <summary>
