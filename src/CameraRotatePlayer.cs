@@ -80,16 +80,16 @@ public class CameraRotatePlayer : MonoBehaviour
     public void RotateCuePlayer()
     {
 
-            var eulerAngles = this.gameObject.transform.rotation;
-            float last = 0;
+            var rotation = this.gameObject.transform.rotation;
+            float dragX = 0;
             // Only drags that are mostly horizontal turn the view. Drags that are mostly vertical
             // are ignored.
             if (Mathf.Abs(Input.GetAxis("Mouse X")) > Mathf.Abs(Input.GetAxis("Mouse Y")))
             {
-                last = Input.GetAxis("Mouse X");
-                eulerAngles.eulerAngles = new Vector3(eulerAngles.eulerAngles.x, eulerAngles.eulerAngles.y,
-                     eulerAngles.eulerAngles.z + last);
-                this.gameObject.transform.rotation = eulerAngles;
+                dragX = Input.GetAxis("Mouse X");
+                rotation.eulerAngles = new Vector3(rotation.eulerAngles.x, rotation.eulerAngles.y,
+                     rotation.eulerAngles.z + dragX);
+                this.gameObject.transform.rotation = rotation;
                 // Each 0.1 degree is one step. With 3.5 of field of view spread over 900 steps, 90
                 // degrees covers the full 31.5 to 28 range.
                 var range = 90f / 900f;
