@@ -98,10 +98,10 @@ public class CameraRotatePlayer : MonoBehaviour
                 var differenceFOV = MaxFOV - MinFOV;
                 var stepForChange = differenceFOV / 900;
                 
-                float MaxFOVRight = 31.5f;
-                float MinFOVRight = 28f;
-                var differenceFOVRight = MaxFOVRight - MinFOVRight;
-                var stepForChangeRight = differenceFOVRight / 900;
+                float MaxFOVLeft = 31.5f;
+                float MinFOVLeft = 28f;
+                var differenceFOVLeft = MaxFOVLeft - MinFOVLeft;
+                var stepForChangeLeft = differenceFOVLeft / 900;
                 
                 // change fov Left IN A
                 if (_cameraLeft.gameObject.activeSelf)
@@ -111,26 +111,26 @@ public class CameraRotatePlayer : MonoBehaviour
                     // float values.
                     if (this.gameObject.transform.localRotation.eulerAngles.z == 0)
                     {
-                        _cameraLeft.fieldOfView = MaxFOVRight;
+                        _cameraLeft.fieldOfView = MaxFOVLeft;
                     }
                     else if (this.gameObject.transform.localRotation.eulerAngles.z == 90)
                     {
-                        _cameraLeft.fieldOfView = MinFOVRight;
+                        _cameraLeft.fieldOfView = MinFOVLeft;
                     }
                     else if (this.gameObject.transform.localRotation.eulerAngles.z == 180)
                     {
-                        _cameraLeft.fieldOfView = MaxFOVRight;
+                        _cameraLeft.fieldOfView = MaxFOVLeft;
                     }
                     else if (this.gameObject.transform.localRotation.eulerAngles.z == 270)
                     {
-                        _cameraLeft.fieldOfView = MinFOVRight;
+                        _cameraLeft.fieldOfView = MinFOVLeft;
                     }
                     else if (this.gameObject.transform.localRotation.eulerAngles.z > 0 && this.gameObject.transform.localRotation.eulerAngles.z < 90)
                     {
                         // For example, at z = 45 the count is 450 and the field of view is 31.5 -
                         // 450 * 3.5 / 900 = 29.75.
                         float count = this.gameObject.transform.localRotation.eulerAngles.z / range;
-                        float value = MaxFOVRight - stepForChangeRight * count;
+                        float value = MaxFOVLeft - stepForChangeLeft * count;
                         _cameraLeft.fieldOfView = value;
                     }
                     else if (this.gameObject.transform.localRotation.eulerAngles.z > 90 && this.gameObject.transform.localRotation.eulerAngles.z <= 180)
@@ -139,14 +139,14 @@ public class CameraRotatePlayer : MonoBehaviour
                         // 135 it is 28 + 1.75 = 29.75.
                         var positiveDifferenceRotation = Mathf.Abs(90 - this.gameObject.transform.localRotation.eulerAngles.z);
                         var countR = positiveDifferenceRotation / range;
-                        var value = MinFOVRight + stepForChangeRight * countR;
+                        var value = MinFOVLeft + stepForChangeLeft * countR;
                         _cameraLeft.fieldOfView = value;
                     }
                     else if (this.gameObject.transform.localRotation.eulerAngles.z > 180 && this.gameObject.transform.localRotation.eulerAngles.z < 270)
                     {
                         var positiveDifferenceRotation = Mathf.Abs(180 - this.gameObject.transform.localRotation.eulerAngles.z);
                         var countR = positiveDifferenceRotation / range;
-                        var value = MaxFOVRight - stepForChangeRight * countR;
+                        var value = MaxFOVLeft - stepForChangeLeft * countR;
                         _cameraLeft.fieldOfView = value;
                     }
                     else
@@ -159,7 +159,7 @@ public class CameraRotatePlayer : MonoBehaviour
                             var positiveDifferenceRotation = Mathf.Abs(270 -
                                 this.gameObject.transform.localRotation.eulerAngles.z);
                             var countR = positiveDifferenceRotation / range;
-                            var value = MinFOVRight + stepForChangeRight * countR;
+                            var value = MinFOVLeft + stepForChangeLeft * countR;
                             _cameraLeft.fieldOfView = value;
                         }
                     }
