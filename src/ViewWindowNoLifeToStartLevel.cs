@@ -82,14 +82,14 @@ public class ViewWindowNoLifeToStartLevel : MonoBehaviour
     /// </summary>
     private IEnumerator BlurAlphaMax()
     {
-        float Check = 0;
+        float stepCount = 0;
         while (true)
         {
             yield return new WaitForSeconds(0.2f);
             _heartBlur.transform.GetComponent<CanvasGroup>().alpha += 0.05f;
-            Check += 1;
-            // Check only holds whole numbers, so the float comparison with 4 is exact.
-            if(Check == 4)
+            stepCount += 1;
+            // stepCount only holds whole numbers, so the float comparison with 4 is exact.
+            if(stepCount == 4)
             {
                 StopCoroutine(MaxBlurAlphaCoroutine);
                 MinBlurAlphaCoroutine = StartCoroutine(BlurAlphaMin());
@@ -101,13 +101,13 @@ public class ViewWindowNoLifeToStartLevel : MonoBehaviour
     /// </summary>
     private IEnumerator BlurAlphaMin()
     {
-        float Check = 0;
+        float stepCount = 0;
         while (true)
         {
             yield return new WaitForSeconds(0.2f);
             _heartBlur.transform.GetComponent<CanvasGroup>().alpha -= 0.05f;
-            Check += 1;
-            if(Check == 4)
+            stepCount += 1;
+            if(stepCount == 4)
             {
                 StopCoroutine(MinBlurAlphaCoroutine);
                 MaxBlurAlphaCoroutine = StartCoroutine(BlurAlphaMax());
