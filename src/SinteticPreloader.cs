@@ -190,8 +190,8 @@ public class SinteticPreloader : MonoBehaviour
     IEnumerator STR()
     {
         // The new level is created right away, while the loading screen covers it.
-        GameObject _game = Instantiate(_prefabGame);
-        _game.SetActive(true);
+        GameObject newLevel = Instantiate(_prefabGame);
+        newLevel.SetActive(true);
 
         yield return new WaitForSeconds(4f);
 
@@ -216,8 +216,8 @@ public class SinteticPreloader : MonoBehaviour
         gameObject.transform.position = new Vector3(_cameraMenu.transform.position.x, _cameraMenu.transform.position.y, gameObject.transform.position.z);
         // Instantiate names copies "<prefab name>(Clone)", so this lookup finds the running level
         // only while the prefab keeps that name. If nothing is found, Destroy receives null.
-        GameObject _game = GameObject.Find("GameTrickShot(Clone)");
-        Destroy(_game);
+        GameObject runningLevel = GameObject.Find("GameTrickShot(Clone)");
+        Destroy(runningLevel);
         BackMenuCoroutine = StartCoroutine(Menu());
         _menu.SetActive(true);
     }
@@ -234,25 +234,25 @@ public class SinteticPreloader : MonoBehaviour
         gameObject.SetActive(true);
         // Destroy takes effect at the end of the frame, so the old level can still be found by
         // ResturtCoroutine in this same frame.
-        GameObject _game = GameObject.Find("GameTrickShot(Clone)");
-        Destroy(_game);
+        GameObject oldLevel = GameObject.Find("GameTrickShot(Clone)");
+        Destroy(oldLevel);
         StartGameLevelCoroutine = StartCoroutine(StartGameNew());
         StartCoroutine(ResturtCoroutine());
     }
     IEnumerator ResturtCoroutine()
     {
-        GameObject _game = GameObject.Find("GameTrickShot(Clone)");
-        if (_game != null)
+        GameObject oldLevel = GameObject.Find("GameTrickShot(Clone)");
+        if (oldLevel != null)
         {
-            Destroy(_game);
+            Destroy(oldLevel);
         }
         // Waits 1 s after destroying the old level before instantiating the new one, so the two
         // are not present at once. The new level stays inactive for another second.
         yield return new WaitForSeconds(1f);
-        GameObject _game2 = Instantiate(_prefabGame);
+        GameObject newLevel = Instantiate(_prefabGame);
         yield return new WaitForSeconds(1f);
 
-        _game2.SetActive(true);
+        newLevel.SetActive(true);
 
     }
 
