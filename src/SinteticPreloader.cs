@@ -184,10 +184,10 @@ public class SinteticPreloader : MonoBehaviour
         gameObject.SetActive(true);
         StartGameLevelCoroutine = StartCoroutine(StartGame());
 
-        StartCoroutine(STR());
+        StartCoroutine(CreateLevel());
 
     }
-    IEnumerator STR()
+    IEnumerator CreateLevel()
     {
         // The new level is created right away, while the loading screen covers it.
         GameObject newLevel = Instantiate(_prefabGame);
