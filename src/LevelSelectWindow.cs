@@ -325,10 +325,10 @@ public class LevelSelectWindow : MonoBehaviour
         IEnumerable<LevelsModel> levels = db.GetLevel(TrickUIController.Instance._currentLevel.NumberLevel);
         _countStar = 0;
         _currentResult = 0;
-        foreach (var b in levels)
+        foreach (var level in levels)
         {
-            _countStar = b.countStar;
-            _currentResult = b.currentResult;
+            _countStar = level.countStar;
+            _currentResult = level.currentResult;
         }
     }
 
