@@ -331,9 +331,9 @@ public class StrikePowerScriptTutorial : MonoBehaviour
                             }
                             else if (y < EndPosition.transform.position.y)
                             {
-                                Vector3 position2 = Cue.transform.position;
-                                position2.y = EndPosition.transform.position.y;
-                                Cue.transform.position = position2;
+                                Vector3 pinnedPosition = Cue.transform.position;
+                                pinnedPosition.y = EndPosition.transform.position.y;
+                                Cue.transform.position = pinnedPosition;
                             }
                         }
                         // The board cue travels toward the detector by half the pull distance.
@@ -366,9 +366,9 @@ public class StrikePowerScriptTutorial : MonoBehaviour
                             }
                             else if (y < EndPosition.transform.position.y)
                             {
-                                Vector3 position2 = Cue.transform.position;
-                                position2.y = EndPosition.transform.position.y;
-                                Cue.transform.position = position2;
+                                Vector3 pinnedPosition = Cue.transform.position;
+                                pinnedPosition.y = EndPosition.transform.position.y;
+                                Cue.transform.position = pinnedPosition;
                             }
                         }
                         CueInBoard.transform.position = Vector3.MoveTowards(InitialCuePosition, InitialCuePositionDetector, (InitialPosition.y - Cue.transform.position.y) / 2);
@@ -397,9 +397,9 @@ public class StrikePowerScriptTutorial : MonoBehaviour
                             }
                             else if (y < EndPosition.transform.position.y)
                             {
-                                Vector3 position2 = Cue.transform.position;
-                                position2.y = EndPosition.transform.position.y;
-                                Cue.transform.position = position2;
+                                Vector3 pinnedPosition = Cue.transform.position;
+                                pinnedPosition.y = EndPosition.transform.position.y;
+                                Cue.transform.position = pinnedPosition;
                             }
                         }
                         CueInBoard.transform.position = Vector3.MoveTowards(InitialCuePosition, InitialCuePositionDetector, (InitialPosition.y - Cue.transform.position.y) / 2);
@@ -428,9 +428,9 @@ public class StrikePowerScriptTutorial : MonoBehaviour
                             }
                             else if (y < EndPosition.transform.position.y)
                             {
-                                Vector3 position2 = Cue.transform.position;
-                                position2.y = EndPosition.transform.position.y;
-                                Cue.transform.position = position2;
+                                Vector3 pinnedPosition = Cue.transform.position;
+                                pinnedPosition.y = EndPosition.transform.position.y;
+                                Cue.transform.position = pinnedPosition;
                             }
                         }
                         CueInBoard.transform.position = Vector3.MoveTowards(InitialCuePosition, InitialCuePositionDetector, (InitialPosition.y - Cue.transform.position.y) / 2);
@@ -447,11 +447,11 @@ public class StrikePowerScriptTutorial : MonoBehaviour
         // unit. Example: a pull of 2 units gives (90 + 150) / 255, about 0.94. Past about 2.33
         // units the value goes over 1. Alpha is left unchanged, so whoever calls this controls
         // visibility.
-        float count = (Mathf.Abs(Cue.transform.position.y - InitialPosition.y) * 45 + 150) / 255;
+        float brightness = (Mathf.Abs(Cue.transform.position.y - InitialPosition.y) * 45 + 150) / 255;
         Color spriteRendererColor = ColorIndicatorImage.GetComponent<SpriteRenderer>().color;
-        spriteRendererColor.r = count;
-        spriteRendererColor.g = count;
-        spriteRendererColor.b = count;
+        spriteRendererColor.r = brightness;
+        spriteRendererColor.g = brightness;
+        spriteRendererColor.b = brightness;
         ColorIndicatorImage.GetComponent<SpriteRenderer>().color = spriteRendererColor;
     }
 
