@@ -31,9 +31,9 @@ public class GameControllerTutorial : MonoBehaviour
                     _shadowStage[i].SetActive(false);
                 }
                 _shadowStage[0].SetActive(true);
-                Quaternion Rotation = _shadowStage[0].transform.rotation;
-                Rotation.eulerAngles = new Vector3(0, 0, 180);
-                _shadowStage[0].transform.rotation = Rotation;
+                Quaternion shadowRotationStage_1 = _shadowStage[0].transform.rotation;
+                shadowRotationStage_1.eulerAngles = new Vector3(0, 0, 180);
+                _shadowStage[0].transform.rotation = shadowRotationStage_1;
 
                 GameObject ballStage_1 = Instantiate(_ballForTrickMode);
                 ballStage_1.transform.parent = transform.parent;
@@ -59,9 +59,9 @@ public class GameControllerTutorial : MonoBehaviour
                     _shadowStage[i].SetActive(false);
                 }
                 _shadowStage[0].SetActive(true);
-                Quaternion Rotation1 = _shadowStage[0].transform.rotation;
-                Rotation1.eulerAngles = new Vector3(180, 0, 0);
-                _shadowStage[0].transform.rotation = Rotation1;
+                Quaternion shadowRotationStage_2 = _shadowStage[0].transform.rotation;
+                shadowRotationStage_2.eulerAngles = new Vector3(180, 0, 0);
+                _shadowStage[0].transform.rotation = shadowRotationStage_2;
 
                 GameObject ballStage_2 = Instantiate(_ballForTrickMode);
                 ballStage_2.transform.parent = transform.parent;
@@ -86,9 +86,9 @@ public class GameControllerTutorial : MonoBehaviour
                     _shadowStage[i].SetActive(false);
                 }
                 _shadowStage[0].SetActive(true);
-                Quaternion Rotation2 = _shadowStage[0].transform.rotation;
-                Rotation2.eulerAngles = new Vector3(0, 0, 180);
-                _shadowStage[0].transform.rotation = Rotation2;
+                Quaternion shadowRotationStage_3 = _shadowStage[0].transform.rotation;
+                shadowRotationStage_3.eulerAngles = new Vector3(0, 0, 180);
+                _shadowStage[0].transform.rotation = shadowRotationStage_3;
 
                 GameObject ballStage_3 = Instantiate(_ballForTrickMode);
                 ballStage_3.transform.parent = transform.parent;
@@ -113,9 +113,9 @@ public class GameControllerTutorial : MonoBehaviour
                     _shadowStage[i].SetActive(false);
                 }
                 _shadowStage[0].SetActive(true);
-                Quaternion Rotation3 = _shadowStage[0].transform.rotation;
-                Rotation3.eulerAngles = new Vector3(0, 0, 0);
-                _shadowStage[0].transform.rotation = Rotation3;
+                Quaternion shadowRotationStage_4 = _shadowStage[0].transform.rotation;
+                shadowRotationStage_4.eulerAngles = new Vector3(0, 0, 0);
+                _shadowStage[0].transform.rotation = shadowRotationStage_4;
 
                 GameObject ballStage_4 = Instantiate(_ballForTrickMode);
                 ballStage_4.transform.parent = transform.parent;
