@@ -183,11 +183,11 @@ public class ViewTrickLevelWin : MonoBehaviour
     /// </summary>
     void GetInFormationAboutLevel(int NumberLevel)
     {
-        var _db = new DataService(Constance.NameDataBase);
+        var db = new DataService(Constance.NameDataBase);
 
-        IEnumerable<LevelsModel> _levels = _db.GetLevel(Constance.CurrentLevelTrick);
+        IEnumerable<LevelsModel> levels = db.GetLevel(Constance.CurrentLevelTrick);
 
-        foreach (var lvl in _levels)
+        foreach (var lvl in levels)
         {
             _countStar = lvl.countStar;
             _currentResult = lvl.currentResult;
