@@ -542,12 +542,12 @@ public class ViewTrickLevelWin : MonoBehaviour
     /// </summary>
     void OpenNextLevel()
     {
-        int CurrentLevelNumber = Constance.CurrentLevelTrick + 1;
-        if (ProfilePlayer.GetLastOpenLevel == CurrentLevelNumber - 1)
+        int nextLevelNumber = Constance.CurrentLevelTrick + 1;
+        if (ProfilePlayer.GetLastOpenLevel == nextLevelNumber - 1)
         {
-            ProfilePlayer.GetLastOpenLevel = CurrentLevelNumber;
+            ProfilePlayer.GetLastOpenLevel = nextLevelNumber;
             ProfilePlayer.UpdateLastOpenLevel();
-            ProfilePlayer.UpdateLevelDate(CurrentLevelNumber, 0, true, 0);
+            ProfilePlayer.UpdateLevelDate(nextLevelNumber, 0, true, 0);
         }
     }
 
