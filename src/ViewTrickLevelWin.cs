@@ -204,33 +204,33 @@ public class ViewTrickLevelWin : MonoBehaviour
         // если тип Balltime
         if (TrickUIController.Instance._currentLevel._eTargetType == eTarget.BallTime)
         {
-            // BallTime bands are derived from CountTime. For CountTime 130: midleValue 90,
-            // doubleMidldeValue 60, thridMidleValue 20. Results in (0,20) give 0, [20,60) give 1,
+            // BallTime bands are derived from CountTime. For CountTime 130: threeStarMin 90,
+            // twoStarMin 60, oneStarMin 20. Results in (0,20) give 0, [20,60) give 1,
             // [60,90) give 2 and [90,130) give 3, so a higher ResultWinsLevel earns more stars.
-            var midleValue = TrickUIController.Instance._currentLevel.CountTime - 40;
+            var threeStarMin = TrickUIController.Instance._currentLevel.CountTime - 40;
             
-            var doubleMidldeValue = midleValue * 2 / 3;
+            var twoStarMin = threeStarMin * 2 / 3;
             
-            var thridMidleValue = doubleMidldeValue / 3;
+            var oneStarMin = twoStarMin / 3;
             // A result of zero or less, or one at or above CountTime, matches no band. It then
             // falls through to the type checks below and ends as 0.
-            if (Constance.ResultWinsLevel > 0 & Constance.ResultWinsLevel < thridMidleValue)
+            if (Constance.ResultWinsLevel > 0 & Constance.ResultWinsLevel < oneStarMin)
             {
                 result = 0;
                 return result;
             }
-            if (Constance.ResultWinsLevel >= thridMidleValue & Constance.ResultWinsLevel < doubleMidldeValue)
+            if (Constance.ResultWinsLevel >= oneStarMin & Constance.ResultWinsLevel < twoStarMin)
             {
                 result = 1;
                 return result;
             }
            
-            if (Constance.ResultWinsLevel >= doubleMidldeValue & Constance.ResultWinsLevel < midleValue)
+            if (Constance.ResultWinsLevel >= twoStarMin & Constance.ResultWinsLevel < threeStarMin)
             {
                 result = 2;
                 return result;
             }
-            if (Constance.ResultWinsLevel >= midleValue & Constance.ResultWinsLevel < TrickUIController.Instance._currentLevel.CountTime)
+            if (Constance.ResultWinsLevel >= threeStarMin & Constance.ResultWinsLevel < TrickUIController.Instance._currentLevel.CountTime)
             {
                 result = 3;
                 return result;
