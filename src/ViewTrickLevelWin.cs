@@ -663,13 +663,13 @@ public class ViewTrickLevelWin : MonoBehaviour
     }
     /// <summary>
     /// Counts 2 to 12 light up list element count−2, so ListCountAmazing needs at least 11 entries.
-    /// A count of 1 or anything outside 1–12 shows nothing. StartPos and FinalPos are equal, so the
+    /// A count of 1 or anything outside 1–12 shows nothing. StartScale and FinalScale are equal, so the
     /// tween keeps the scale at 1.
     /// </summary>
     void ShowCountAmazing(int count)
     {
-               Vector3 StartPos = new Vector3(1, 1, 1);
-               Vector3 FinalPos = new Vector3(1, 1, 1);
+               Vector3 StartScale = new Vector3(1, 1, 1);
+               Vector3 FinalScale = new Vector3(1, 1, 1);
         
                float TimeScaleDown = 1.5f;
         
@@ -682,59 +682,59 @@ public class ViewTrickLevelWin : MonoBehaviour
                     break;
                 case 2:
                     ListCountAmazing[0].SetActive(true);
-                    ListCountAmazing[0].transform.localScale = StartPos;
-                    ListCountAmazing[0].transform.DOScale(FinalPos, TimeScaleDown);
+                    ListCountAmazing[0].transform.localScale = StartScale;
+                    ListCountAmazing[0].transform.DOScale(FinalScale, TimeScaleDown);
 
                     break;
                 case 3:
                     ListCountAmazing[1].SetActive(true);
-                    ListCountAmazing[1].transform.localScale = StartPos;
-                    ListCountAmazing[1].transform.DOScale(FinalPos, TimeScaleDown);
+                    ListCountAmazing[1].transform.localScale = StartScale;
+                    ListCountAmazing[1].transform.DOScale(FinalScale, TimeScaleDown);
                     break;
                 case 4:
                     ListCountAmazing[2].SetActive(true);
-                    ListCountAmazing[2].transform.localScale = StartPos;
-                    ListCountAmazing[2].transform.DOScale(FinalPos, TimeScaleDown);
+                    ListCountAmazing[2].transform.localScale = StartScale;
+                    ListCountAmazing[2].transform.DOScale(FinalScale, TimeScaleDown);
                     break;
                 case 5:
                     ListCountAmazing[3].SetActive(true);
-                    ListCountAmazing[3].transform.localScale = StartPos;
-                    ListCountAmazing[3].transform.DOScale(FinalPos, TimeScaleDown);
+                    ListCountAmazing[3].transform.localScale = StartScale;
+                    ListCountAmazing[3].transform.DOScale(FinalScale, TimeScaleDown);
                     break;
                 case 6:
                     ListCountAmazing[4].SetActive(true);
-                    ListCountAmazing[4].transform.localScale = StartPos;
-                    ListCountAmazing[4].transform.DOScale(FinalPos, TimeScaleDown);
+                    ListCountAmazing[4].transform.localScale = StartScale;
+                    ListCountAmazing[4].transform.DOScale(FinalScale, TimeScaleDown);
                     break;
                 case 7:
                     ListCountAmazing[5].SetActive(true);
-                    ListCountAmazing[5].transform.localScale = StartPos;
-                    ListCountAmazing[5].transform.DOScale(FinalPos, TimeScaleDown);
+                    ListCountAmazing[5].transform.localScale = StartScale;
+                    ListCountAmazing[5].transform.DOScale(FinalScale, TimeScaleDown);
                     break;
                 case 8:
                     ListCountAmazing[6].SetActive(true);
-                    ListCountAmazing[6].transform.localScale = StartPos;
-                    ListCountAmazing[6].transform.DOScale(FinalPos, TimeScaleDown);
+                    ListCountAmazing[6].transform.localScale = StartScale;
+                    ListCountAmazing[6].transform.DOScale(FinalScale, TimeScaleDown);
                     break;
                 case 9:
                     ListCountAmazing[7].SetActive(true);
-                    ListCountAmazing[7].transform.localScale = StartPos;
-                    ListCountAmazing[7].transform.DOScale(FinalPos, TimeScaleDown);
+                    ListCountAmazing[7].transform.localScale = StartScale;
+                    ListCountAmazing[7].transform.DOScale(FinalScale, TimeScaleDown);
                     break;
                 case 10:
                     ListCountAmazing[8].SetActive(true);
-                    ListCountAmazing[8].transform.localScale = StartPos;
-                    ListCountAmazing[8].transform.DOScale(FinalPos, TimeScaleDown);
+                    ListCountAmazing[8].transform.localScale = StartScale;
+                    ListCountAmazing[8].transform.DOScale(FinalScale, TimeScaleDown);
                     break;
                 case 11:
                     ListCountAmazing[9].SetActive(true);
-                    ListCountAmazing[9].transform.localScale = StartPos;
-                    ListCountAmazing[9].transform.DOScale(FinalPos, TimeScaleDown);
+                    ListCountAmazing[9].transform.localScale = StartScale;
+                    ListCountAmazing[9].transform.DOScale(FinalScale, TimeScaleDown);
                     break;
                 case 12:
                     ListCountAmazing[10].SetActive(true);
-                    ListCountAmazing[10].transform.localScale = StartPos;
-                    ListCountAmazing[10].transform.DOScale(FinalPos, TimeScaleDown);
+                    ListCountAmazing[10].transform.localScale = StartScale;
+                    ListCountAmazing[10].transform.DOScale(FinalScale, TimeScaleDown);
                     break;
             }
         }
@@ -745,8 +745,8 @@ public class ViewTrickLevelWin : MonoBehaviour
     /// </summary>
     void ShowCountTrickShot(int count)
     {
-               Vector3 StartPos = new Vector3(1, 1, 1);
-               Vector3 FinalPos = new Vector3(1, 1, 1);
+               Vector3 StartScale = new Vector3(1, 1, 1);
+               Vector3 FinalScale = new Vector3(1, 1, 1);
         
                float TimeScaleDown = 1.5f;
         
@@ -760,59 +760,59 @@ public class ViewTrickLevelWin : MonoBehaviour
                             break;
                         case 2:
                             ListCountTrickShot[0].SetActive(true);
-                            ListCountTrickShot[0].transform.localScale = StartPos;
-                            ListCountTrickShot[0].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountTrickShot[0].transform.localScale = StartScale;
+                            ListCountTrickShot[0].transform.DOScale(FinalScale, TimeScaleDown);
 
                             break;
                         case 3:
                             ListCountTrickShot[1].SetActive(true);
-                            ListCountTrickShot[1].transform.localScale = StartPos;
-                            ListCountTrickShot[1].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountTrickShot[1].transform.localScale = StartScale;
+                            ListCountTrickShot[1].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 4:
                             ListCountTrickShot[2].SetActive(true);
-                            ListCountTrickShot[2].transform.localScale = StartPos;
-                            ListCountTrickShot[2].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountTrickShot[2].transform.localScale = StartScale;
+                            ListCountTrickShot[2].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 5:
                             ListCountTrickShot[3].SetActive(true);
-                            ListCountTrickShot[3].transform.localScale = StartPos;
-                            ListCountTrickShot[3].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountTrickShot[3].transform.localScale = StartScale;
+                            ListCountTrickShot[3].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 6:
                             ListCountTrickShot[4].SetActive(true);
-                            ListCountTrickShot[4].transform.localScale = StartPos;
-                            ListCountTrickShot[4].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountTrickShot[4].transform.localScale = StartScale;
+                            ListCountTrickShot[4].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 7:
                             ListCountTrickShot[5].SetActive(true);
-                            ListCountTrickShot[5].transform.localScale = StartPos;
-                            ListCountTrickShot[5].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountTrickShot[5].transform.localScale = StartScale;
+                            ListCountTrickShot[5].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 8:
                             ListCountTrickShot[6].SetActive(true);
-                            ListCountTrickShot[6].transform.localScale = StartPos;
-                            ListCountTrickShot[6].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountTrickShot[6].transform.localScale = StartScale;
+                            ListCountTrickShot[6].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 9:
                             ListCountTrickShot[7].SetActive(true);
-                            ListCountTrickShot[7].transform.localScale = StartPos;
-                            ListCountTrickShot[7].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountTrickShot[7].transform.localScale = StartScale;
+                            ListCountTrickShot[7].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 10:
                             ListCountTrickShot[8].SetActive(true);
-                            ListCountTrickShot[8].transform.localScale = StartPos;
-                            ListCountTrickShot[8].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountTrickShot[8].transform.localScale = StartScale;
+                            ListCountTrickShot[8].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 11:
                             ListCountTrickShot[9].SetActive(true);
-                            ListCountTrickShot[9].transform.localScale = StartPos;
-                            ListCountTrickShot[9].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountTrickShot[9].transform.localScale = StartScale;
+                            ListCountTrickShot[9].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 12:
                             ListCountTrickShot[10].SetActive(true);
-                            ListCountTrickShot[10].transform.localScale = StartPos;
-                            ListCountTrickShot[10].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountTrickShot[10].transform.localScale = StartScale;
+                            ListCountTrickShot[10].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                     }
                 }
@@ -822,8 +822,8 @@ public class ViewTrickLevelWin : MonoBehaviour
     /// </summary>
     void ShowCountCombo( int count)
     {
-                Vector3 StartPos = new Vector3(1, 1, 1);
-                Vector3 FinalPos = new Vector3(1, 1, 1);
+                Vector3 StartScale = new Vector3(1, 1, 1);
+                Vector3 FinalScale = new Vector3(1, 1, 1);
 
                 float TimeScaleDown = 1.5f;
 
@@ -835,59 +835,59 @@ public class ViewTrickLevelWin : MonoBehaviour
                             break;
                         case 2:
                             ListCountCombo[0].SetActive(true);
-                            ListCountCombo[0].transform.localScale = StartPos;
-                            ListCountCombo[0].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountCombo[0].transform.localScale = StartScale;
+                            ListCountCombo[0].transform.DOScale(FinalScale, TimeScaleDown);
 
                             break;
                         case 3:
                             ListCountCombo[1].SetActive(true);
-                            ListCountCombo[1].transform.localScale = StartPos;
-                            ListCountCombo[1].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountCombo[1].transform.localScale = StartScale;
+                            ListCountCombo[1].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 4:
                             ListCountCombo[2].SetActive(true);
-                            ListCountCombo[2].transform.localScale = StartPos;
-                            ListCountCombo[2].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountCombo[2].transform.localScale = StartScale;
+                            ListCountCombo[2].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 5:
                             ListCountCombo[3].SetActive(true);
-                            ListCountCombo[3].transform.localScale = StartPos;
-                            ListCountCombo[3].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountCombo[3].transform.localScale = StartScale;
+                            ListCountCombo[3].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 6:
                             ListCountCombo[4].SetActive(true);
-                            ListCountCombo[4].transform.localScale = StartPos;
-                            ListCountCombo[4].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountCombo[4].transform.localScale = StartScale;
+                            ListCountCombo[4].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 7:
                             ListCountCombo[5].SetActive(true);
-                            ListCountCombo[5].transform.localScale = StartPos;
-                            ListCountCombo[5].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountCombo[5].transform.localScale = StartScale;
+                            ListCountCombo[5].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 8:
                             ListCountCombo[6].SetActive(true);
-                            ListCountCombo[6].transform.localScale = StartPos;
-                            ListCountCombo[6].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountCombo[6].transform.localScale = StartScale;
+                            ListCountCombo[6].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 9:
                             ListCountCombo[7].SetActive(true);
-                            ListCountCombo[7].transform.localScale = StartPos;
-                            ListCountCombo[7].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountCombo[7].transform.localScale = StartScale;
+                            ListCountCombo[7].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 10:
                             ListCountCombo[8].SetActive(true);
-                            ListCountCombo[8].transform.localScale = StartPos;
-                            ListCountCombo[8].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountCombo[8].transform.localScale = StartScale;
+                            ListCountCombo[8].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 11:
                             ListCountCombo[9].SetActive(true);
-                            ListCountCombo[9].transform.localScale = StartPos;
-                            ListCountCombo[9].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountCombo[9].transform.localScale = StartScale;
+                            ListCountCombo[9].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                         case 12:
                             ListCountCombo[10].SetActive(true);
-                            ListCountCombo[10].transform.localScale = StartPos;
-                            ListCountCombo[10].transform.DOScale(FinalPos, TimeScaleDown);
+                            ListCountCombo[10].transform.localScale = StartScale;
+                            ListCountCombo[10].transform.DOScale(FinalScale, TimeScaleDown);
                             break;
                     }
                 }
