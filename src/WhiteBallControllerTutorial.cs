@@ -70,9 +70,9 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 
 		// Moves the cue to the ball's x and y while keeping its own depth; each stage case below
 		// then overrides this with the stage position at depth -2.
-		Vector3 mm = transform.position;
-		mm.z = CueInBoard.transform.position.z;
-		CueInBoard.transform.position = mm;
+		Vector3 cuePosition = transform.position;
+		cuePosition.z = CueInBoard.transform.position.z;
+		CueInBoard.transform.position = cuePosition;
 
 		switch (ConstanseTutorial.StageTutorial)
 		{
