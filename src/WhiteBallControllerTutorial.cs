@@ -166,8 +166,7 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 			// Step 3 turns the cue toward the tapped point in one quarter-second tween. Lines are
 			// redrawn every frame while it rotates and once more when it finishes, at which point
 			// striking is enabled.
-			Vector3 aimDirection = position;
-			Vector3 distance = aimDirection - CueInBoard.transform.position;
+			Vector3 distance = position - CueInBoard.transform.position;
 			distance.z = 0;
 			DrawLineUpdate = true;
 			// The cue's resting direction is the world left axis, so the rotation maps that axis
