@@ -166,16 +166,16 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 			// Step 3 turns the cue toward the tapped point in one quarter-second tween. Lines are
 			// redrawn every frame while it rotates and once more when it finishes, at which point
 			// striking is enabled.
-			Vector3 distance = position - CueInBoard.transform.position;
-			distance.z = 0;
+			Vector3 tapDirection = position - CueInBoard.transform.position;
+			tapDirection.z = 0;
 			DrawLineUpdate = true;
 			// The cue's resting direction is the world left axis, so the rotation maps that axis
 			// onto the tap direction.
-			Quaternion rotation2 = Quaternion.FromToRotation(Vector3.left, distance);
+			Quaternion rotation = Quaternion.FromToRotation(Vector3.left, tapDirection);
 			DrawLineUpdate = true;
 			_tableControllerTutorialScene.StopHandStage_3();
 			
-			CueInBoard.transform.DORotate(rotation2.eulerAngles, 0.25F).OnComplete(() =>
+			CueInBoard.transform.DORotate(rotation.eulerAngles, 0.25F).OnComplete(() =>
 			{
 				DrawLineUpdate = false;
 				DrawDirectionLines();
