@@ -230,13 +230,13 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 		switch (ConstanseTutorial.StageTutorial)
 		{
 			case 1:
-				float z11 = localRotationEnd.eulerAngles.z + result;
+				float angleZStage1 = localRotationEnd.eulerAngles.z + result;
 				// Stage 1 limits the cue to 186 to 192.5 degrees; passing the upper bound snaps it
 				// to 193.4 and ends aiming by enabling the strike.
-				if (z11 <186)
+				if (angleZStage1 <186)
 				{
-					z11 = 186;
-					localRotationEnd.eulerAngles = new Vector3(localRotationEnd.eulerAngles.x, localRotationEnd.eulerAngles.y, z11);
+					angleZStage1 = 186;
+					localRotationEnd.eulerAngles = new Vector3(localRotationEnd.eulerAngles.x, localRotationEnd.eulerAngles.y, angleZStage1);
 					CueInBoard.transform.rotation = localRotationEnd;
 					
 					if (result != 0)
@@ -247,10 +247,10 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 					{
 					}
 				}
-				else if (z11 > 192.5F)
+				else if (angleZStage1 > 192.5F)
 				{
-					z11 = 193.4F;
-					localRotationEnd.eulerAngles = new Vector3(localRotationEnd.eulerAngles.x, localRotationEnd.eulerAngles.y, z11);
+					angleZStage1 = 193.4F;
+					localRotationEnd.eulerAngles = new Vector3(localRotationEnd.eulerAngles.x, localRotationEnd.eulerAngles.y, angleZStage1);
 					CueInBoard.transform.rotation = localRotationEnd;
 					
 					if (result != 0)
@@ -284,13 +284,13 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 				break;
 			
 			case 2:
-				float z2 = localRotationEnd.eulerAngles.z + result;
+				float angleZStage2 = localRotationEnd.eulerAngles.z + result;
 				// Stage 2 allows 180 to 337 degrees; reaching the upper end finishes aiming the
 				// same way.
-				if (z2 < 180)
+				if (angleZStage2 < 180)
 				{
-					z2 = 180;
-					localRotationEnd.eulerAngles = new Vector3(localRotationEnd.eulerAngles.x, localRotationEnd.eulerAngles.y, z2);
+					angleZStage2 = 180;
+					localRotationEnd.eulerAngles = new Vector3(localRotationEnd.eulerAngles.x, localRotationEnd.eulerAngles.y, angleZStage2);
 					CueInBoard.transform.rotation = localRotationEnd;
 					
 					if (result != 0)
@@ -301,10 +301,10 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 					{
 					}
 				}
-				else if (z2 > 337)
+				else if (angleZStage2 > 337)
 				{
-					z2 = 337.8F;
-					localRotationEnd.eulerAngles = new Vector3(localRotationEnd.eulerAngles.x, localRotationEnd.eulerAngles.y, z2);
+					angleZStage2 = 337.8F;
+					localRotationEnd.eulerAngles = new Vector3(localRotationEnd.eulerAngles.x, localRotationEnd.eulerAngles.y, angleZStage2);
 					CueInBoard.transform.rotation = localRotationEnd;
 					
 					if (result != 0)
