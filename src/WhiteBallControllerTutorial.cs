@@ -126,7 +126,7 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 	{
 		_clickCircle.transform.localScale = new Vector3(0.3F, 0.3F, 0.3F);
 
-		Color32 color = new Color32((byte) 0, (byte) 255, (byte) 0, (byte) 255);
+		Color32 color = new Color32(0, 255, 0, 255);
 		_clickCircle.transform.GetComponent<SpriteRenderer>().color = new Color32(color.r, color.g, color.b, 255);
 
 		_clickCircle.SetActive(true);
@@ -140,7 +140,7 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 		});
 
 		_click_one.transform.localScale = new Vector3(0.3F, 0.3F, 0.3F);
-		Color32 color2 = new Color32((byte)0, (byte)255, (byte)0, (byte)255);
+		Color32 color2 = new Color32(0, 255, 0, 255);
 		_click_one.transform.GetComponent<SpriteRenderer>().color = new Color32(color2.r, color2.g, color2.b, 120);
 
 		_click_one.SetActive(true);
@@ -422,7 +422,7 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 		// first touch something, not where its centre line meets it. When nothing is hit within
 		// 3000 units, the lines keep their previous positions.
 		if (Physics.SphereCast(ray, Radius, out HitInfo,
-			3000, (int) layerMask))
+			3000, layerMask))
 		{
 			// EndPosition is the cue ball's centre at the moment of contact, forced onto the line
 			// drawing depth of -3.
