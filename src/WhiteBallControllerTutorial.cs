@@ -438,8 +438,8 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 
 				// Assumes every collider tagged with "Ball" carries a Ball component; otherwise
 				// this throws.
-				Ball taskObjectType = HitInfo.collider.GetComponent<Ball>();
-				TextureOnLineRenderer = taskObjectType.TextureOnBall;
+				Ball hitBall = HitInfo.collider.GetComponent<Ball>();
+				TextureOnLineRenderer = hitBall.TextureOnBall;
 				_targetLine.SetActive(true);
 				DrawOtherLine(position);
 			}
