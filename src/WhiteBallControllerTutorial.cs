@@ -460,8 +460,8 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 	/// </summary>
 	public void DrawOtherLine(Vector3 linePos)
 	{
-		Color32 Colls = GetColorLongLine(TextureOnLineRenderer);
-		LineDirectionBallAfterStrike.SetColors(new Color32(Colls.r, Colls.g, Colls.b, 250),new Color32(Colls.r, Colls.g, Colls.b, 0));
+		Color32 lineColor = GetColorLongLine(TextureOnLineRenderer);
+		LineDirectionBallAfterStrike.SetColors(new Color32(lineColor.r, lineColor.g, lineColor.b, 250),new Color32(lineColor.r, lineColor.g, lineColor.b, 0));
 
 		WhiteCircle.GetComponent<LineRenderer>().enabled = true;
 
@@ -473,72 +473,72 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 		Ray rayBall = new Ray(endPos, direction);
 		// The rebound line starts 0.47 of the contact-to-centre vector beyond the target ball
 		// centre, so its length scales with that vector rather than being a fixed offset.
-		Vector3 startPos2 = rayBall.origin + 0.47F * direction;
-		LineDirectionBallAfterStrike.SetPosition(0, startPos2);
-		LineDirectionBallAfterStrikeWhite.SetPosition(0, startPos2);
+		Vector3 reboundLineStart = rayBall.origin + 0.47F * direction;
+		LineDirectionBallAfterStrike.SetPosition(0, reboundLineStart);
+		LineDirectionBallAfterStrikeWhite.SetPosition(0, reboundLineStart);
 
 		Vector3 direction2 = endPos - EndPosition;
 		Ray rayBall2 = new Ray(endPos, direction2);
 		// A far point along the same direction, used only to measure the cut angle between the
 		// incoming aim line and the target ball's path.
-		Vector3 startPos10 = rayBall2.origin + 13.5F * direction2;
-		startPos10.z = -3;
+		Vector3 farPoint = rayBall2.origin + 13.5F * direction2;
+		farPoint.z = -3;
 		LineDirectionWhiteBallAfterStrike.SetPosition(0, EndPosition);
 
-		float angle = AngleBetweenThreePoints(linePos, EndPosition, startPos10);
+		float angle = AngleBetweenThreePoints(linePos, EndPosition, farPoint);
 
 		// Exact 90, 180 and 270 are checked first because the general branches below divide by the
 		// distance from 180; at exactly 180 that would be a division by zero.
 		if (angle == 90)
 		{
-			Vector3 startPos = rayBall2.origin + Constance.MinLongLineAfterStrikeBall * direction2 * 1.2F * Constance.CoefColorLongLine;
-			LineDirectionBallAfterStrike.SetPosition(1, startPos);
-			LineDirectionBallAfterStrikeWhite.SetPosition(1, startPos);
+			Vector3 reboundLineEnd = rayBall2.origin + Constance.MinLongLineAfterStrikeBall * direction2 * 1.2F * Constance.CoefColorLongLine;
+			LineDirectionBallAfterStrike.SetPosition(1, reboundLineEnd);
+			LineDirectionBallAfterStrikeWhite.SetPosition(1, reboundLineEnd);
 		}
 		else if (angle == 180)
 		{
-			Vector3 startPos = rayBall2.origin + Constance.MaxLongLineAfterStrike * direction2 * 1.2F * Constance.CoefColorLongLine;
-			LineDirectionBallAfterStrike.SetPosition(1, startPos);
-			LineDirectionBallAfterStrikeWhite.SetPosition(1, startPos);
+			Vector3 reboundLineEnd = rayBall2.origin + Constance.MaxLongLineAfterStrike * direction2 * 1.2F * Constance.CoefColorLongLine;
+			LineDirectionBallAfterStrike.SetPosition(1, reboundLineEnd);
+			LineDirectionBallAfterStrikeWhite.SetPosition(1, reboundLineEnd);
 		}
 
 		else if (angle == 270)
 		{
-			Vector3 startPos = rayBall2.origin + Constance.MinLongLineAfterStrikeBall * direction2 * 1.2F * Constance.CoefColorLongLine;
-			LineDirectionBallAfterStrike.SetPosition(1, startPos);
-			LineDirectionBallAfterStrikeWhite.SetPosition(1, startPos);
+			Vector3 reboundLineEnd = rayBall2.origin + Constance.MinLongLineAfterStrikeBall * direction2 * 1.2F * Constance.CoefColorLongLine;
+			LineDirectionBallAfterStrike.SetPosition(1, reboundLineEnd);
+			LineDirectionBallAfterStrikeWhite.SetPosition(1, reboundLineEnd);
 		}
 		else if (angle >= 90 & angle < 180)
 		{
-			float angle1 = 180 - angle;
-			// Line length grows as the cut gets straighter: with angle 150, angle1 is 30 and
+			float cutAngle = 180 - angle;
+			// Line length grows as the cut gets straighter: with angle 150, cutAngle is 30 and
 			// length is 3 times the minimum, capped at the maximum.
-			float z = (Constance.MinLongLineAfterStrikeBall * 90) / angle1;
+			float lineLength = (Constance.MinLongLineAfterStrikeBall * 90) / cutAngle;
 
-			if (z >= Constance.MaxLongLineAfterStrike)
+			if (lineLength >= Constance.MaxLongLineAfterStrike)
 			{
-				z = Constance.MaxLongLineAfterStrike;
+				lineLength = Constance.MaxLongLineAfterStrike;
 			}
 			
-			Vector3 startPos = rayBall2.origin + z * direction2 * 1.2F * Constance.CoefColorLongLine;
-			LineDirectionBallAfterStrike.SetPosition(1, startPos);
-			LineDirectionBallAfterStrikeWhite.SetPosition(1, startPos);
+			Vector3 reboundLineEnd = rayBall2.origin + lineLength * direction2 * 1.2F * Constance.CoefColorLongLine;
+			LineDirectionBallAfterStrike.SetPosition(1, reboundLineEnd);
+			LineDirectionBallAfterStrikeWhite.SetPosition(1, reboundLineEnd);
 
 		}
 		else if (angle > 180 & angle < 270)
 		{
-			float angle1 = Mathf.Abs(angle - 180);
-			float z = (Constance.MinLongLineAfterStrikeBall * 90) / angle1;
+			float cutAngle = Mathf.Abs(angle - 180);
+			float lineLength = (Constance.MinLongLineAfterStrikeBall * 90) / cutAngle;
 
 
-			if (z >= Constance.MaxLongLineAfterStrike)
+			if (lineLength >= Constance.MaxLongLineAfterStrike)
 			{
-				z = Constance.MaxLongLineAfterStrike;
+				lineLength = Constance.MaxLongLineAfterStrike;
 			}
 
-			Vector3 startPos = rayBall2.origin + z * direction2 * 1.2F * Constance.CoefColorLongLine;
-			LineDirectionBallAfterStrike.SetPosition(1, startPos);
-			LineDirectionBallAfterStrikeWhite.SetPosition(1, startPos);
+			Vector3 reboundLineEnd = rayBall2.origin + lineLength * direction2 * 1.2F * Constance.CoefColorLongLine;
+			LineDirectionBallAfterStrike.SetPosition(1, reboundLineEnd);
+			LineDirectionBallAfterStrikeWhite.SetPosition(1, reboundLineEnd);
 
 		}
 
@@ -546,49 +546,49 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 		// The cue ball's deflection line is perpendicular to the target ball's path, the tangent
 		// line of a ball-to-ball contact; the side is chosen from the angle measured to this
 		// rotated test point.
-		Vector3 udLine = Constance.MinLongLineAfterStrikeWhiteBallAfterStrike * direction2;
-		udLine = Quaternion.Euler(0, 0, -90) * udLine;
-		udLine += EndPosition;
-		udLine.z = -3;
+		Vector3 tangentTestPoint = Constance.MinLongLineAfterStrikeWhiteBallAfterStrike * direction2;
+		tangentTestPoint = Quaternion.Euler(0, 0, -90) * tangentTestPoint;
+		tangentTestPoint += EndPosition;
+		tangentTestPoint.z = -3;
 		LineDirectionWhiteBallAfterStrike.SetPosition(0, EndPosition);
 
-		float angle2 = AngleBetweenThreePoints(linePos, EndPosition, udLine);
+		float angle2 = AngleBetweenThreePoints(linePos, EndPosition, tangentTestPoint);
 		
 		if (angle2 <= 90 || angle2 >= 270)
 		{
 			if (angle2 <= 90)
 			{
-				float angle1 = Mathf.Abs(angle - 180);
+				float cutAngle = Mathf.Abs(angle - 180);
 				// The cue ball's deflection length is proportional to how far the cut is from
-				// straight: angle1 of 90 gives 1, a full-ball hit gives 0.
-				float z = (1 * angle1) / 90;
+				// straight: cutAngle of 90 gives 1, a full-ball hit gives 0.
+				float lineLength = (1 * cutAngle) / 90;
 
-				if (z >= Constance.MaxLongLineAfterStrike)
+				if (lineLength >= Constance.MaxLongLineAfterStrike)
 				{
-					z = Constance.MaxLongLineAfterStrike;
+					lineLength = Constance.MaxLongLineAfterStrike;
 				}
 
-				Vector3 startPosd = z * direction2 * 1.2F * Constance.CoefLineWhiteBall;
-				startPosd = Quaternion.Euler(0, 0, 90) * startPosd;
-				startPosd += EndPosition;
-				startPosd.z = -3;
-				LineDirectionWhiteBallAfterStrike.SetPosition(1, startPosd);
+				Vector3 cueBallLineEnd = lineLength * direction2 * 1.2F * Constance.CoefLineWhiteBall;
+				cueBallLineEnd = Quaternion.Euler(0, 0, 90) * cueBallLineEnd;
+				cueBallLineEnd += EndPosition;
+				cueBallLineEnd.z = -3;
+				LineDirectionWhiteBallAfterStrike.SetPosition(1, cueBallLineEnd);
 			}
 			else if (angle2 >= 270 && angle2 <= 340)
 			{
-				float angle1 = Mathf.Abs(angle - 180);
-				float z = (1 * angle1) / 90;
+				float cutAngle = Mathf.Abs(angle - 180);
+				float lineLength = (1 * cutAngle) / 90;
 
-				if (z >= Constance.MaxLongLineAfterStrike)
+				if (lineLength >= Constance.MaxLongLineAfterStrike)
 				{
-					z = Constance.MaxLongLineAfterStrike;
+					lineLength = Constance.MaxLongLineAfterStrike;
 				}
 
-				Vector3 startPosd = z * direction2 * 1.2F * Constance.CoefLineWhiteBall;
-				startPosd = Quaternion.Euler(0, 0, 90) * startPosd;
-				startPosd += EndPosition;
-				startPosd.z = -3;
-				LineDirectionWhiteBallAfterStrike.SetPosition(1, startPosd);
+				Vector3 cueBallLineEnd = lineLength * direction2 * 1.2F * Constance.CoefLineWhiteBall;
+				cueBallLineEnd = Quaternion.Euler(0, 0, 90) * cueBallLineEnd;
+				cueBallLineEnd += EndPosition;
+				cueBallLineEnd.z = -3;
+				LineDirectionWhiteBallAfterStrike.SetPosition(1, cueBallLineEnd);
 			}
 
 			else if (angle2 > 340)
@@ -598,37 +598,37 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 		}
 		else if (angle2 > 90 && angle2 < 180)
 		{
-			float angle1 = Mathf.Abs(angle - 180);
-			float z = (1 * angle1) / 90;
+			float cutAngle = Mathf.Abs(angle - 180);
+			float lineLength = (1 * cutAngle) / 90;
 
-			if (z >= Constance.MaxLongLineAfterStrike)
+			if (lineLength >= Constance.MaxLongLineAfterStrike)
 			{
-				z = Constance.MaxLongLineAfterStrike;
+				lineLength = Constance.MaxLongLineAfterStrike;
 			}
 
 			// The negated length flips the tangent line to the other side of the contact point.
-			Vector3 startPosd = -z * direction2 * 1.2F * Constance.CoefLineWhiteBall;
-			startPosd = Quaternion.Euler(0, 0, 90) * startPosd;
-			startPosd += EndPosition;
-			startPosd.z = -3;
-			LineDirectionWhiteBallAfterStrike.SetPosition(1, startPosd);
+			Vector3 cueBallLineEnd = -lineLength * direction2 * 1.2F * Constance.CoefLineWhiteBall;
+			cueBallLineEnd = Quaternion.Euler(0, 0, 90) * cueBallLineEnd;
+			cueBallLineEnd += EndPosition;
+			cueBallLineEnd.z = -3;
+			LineDirectionWhiteBallAfterStrike.SetPosition(1, cueBallLineEnd);
 
 		}
 		else if (angle2 >= 180 && angle2 < 270)
 		{
-			float angle1 = Mathf.Abs(angle - 180);
-			float z = (1 * angle1) / 90;
+			float cutAngle = Mathf.Abs(angle - 180);
+			float lineLength = (1 * cutAngle) / 90;
 
-			if (z >= Constance.MaxLongLineAfterStrike)
+			if (lineLength >= Constance.MaxLongLineAfterStrike)
 			{
-				z = Constance.MaxLongLineAfterStrike;
+				lineLength = Constance.MaxLongLineAfterStrike;
 			}
 
-			Vector3 startPosd = -z * direction2 * 1.2F * Constance.CoefLineWhiteBall;
-			startPosd = Quaternion.Euler(0, 0, 90) * startPosd;
-			startPosd += EndPosition;
-			startPosd.z = -3;
-			LineDirectionWhiteBallAfterStrike.SetPosition(1, startPosd);
+			Vector3 cueBallLineEnd = -lineLength * direction2 * 1.2F * Constance.CoefLineWhiteBall;
+			cueBallLineEnd = Quaternion.Euler(0, 0, 90) * cueBallLineEnd;
+			cueBallLineEnd += EndPosition;
+			cueBallLineEnd.z = -3;
+			LineDirectionWhiteBallAfterStrike.SetPosition(1, cueBallLineEnd);
 		}
 
 		LineDirectionWhiteBallAfterStrike.enabled = true;
