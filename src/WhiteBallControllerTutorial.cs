@@ -641,58 +641,40 @@ public class WhiteBallControllerTutorial : MonoBehaviour
 	/// </summary>
 	private Color32 GetColorLongLine(eTextureOnBall texture)
 	{
-		Color32 returnColor = new Color32(255, 255, 255, 255);
-
 		switch (texture)
 		{
 			case eTextureOnBall.Texture_0:
-				returnColor = new Color32(255, 255, 0, 255);
-				return returnColor;
+				return new Color32(255, 255, 0, 255);
 			case eTextureOnBall.Texture_1:
-				returnColor = new Color32(0, 63, 255, 255);
-				return returnColor;
+				return new Color32(0, 63, 255, 255);
 			case eTextureOnBall.Texture_2:
-				returnColor = new Color32(255, 0, 0, 255);
-
-				return returnColor;
+				return new Color32(255, 0, 0, 255);
 			case eTextureOnBall.Texture_3:
-				returnColor = new Color32(255, 0, 255, 255);
-				return returnColor;
+				return new Color32(255, 0, 255, 255);
 			case eTextureOnBall.Texture_4:
-				returnColor = new Color32(255, 71, 0, 255);
-				return returnColor;
+				return new Color32(255, 71, 0, 255);
 			case eTextureOnBall.Texture_5:
-				returnColor = new Color32(43, 184, 43, 255);
-				return returnColor;
+				return new Color32(43, 184, 43, 255);
 			case eTextureOnBall.Texture_6:
-				returnColor = new Color32(124, 0, 0, 255);
-				return returnColor;
+				return new Color32(124, 0, 0, 255);
 			case eTextureOnBall.Texture_7:
-				returnColor = new Color32(0, 0, 0, 255);
-				return returnColor;
+				return new Color32(0, 0, 0, 255);
 			case eTextureOnBall.Texture_8:
-				returnColor = new Color32(255, 255, 0, 255);
-				return returnColor;
+				return new Color32(255, 255, 0, 255);
 			case eTextureOnBall.Texture_9:
-				returnColor = new Color32(0, 63, 255, 255);
-				return returnColor;
+				return new Color32(0, 63, 255, 255);
 			case eTextureOnBall.Texture_10:
-				returnColor = new Color32(255, 0, 0, 255);
-				return returnColor;
+				return new Color32(255, 0, 0, 255);
 			case eTextureOnBall.Texture_11:
-				returnColor = new Color32(255, 0, 255, 255);
-				return returnColor;
+				return new Color32(255, 0, 255, 255);
 			case eTextureOnBall.Texture_12:
-				returnColor = new Color32(255, 71, 0, 255);
-				return returnColor;
+				return new Color32(255, 71, 0, 255);
 			case eTextureOnBall.Texture_13:
-				returnColor = new Color32(43, 184, 43, 255);
-				return returnColor;
+				return new Color32(43, 184, 43, 255);
 			case eTextureOnBall.Texture_14:
-				returnColor = new Color32(124, 0, 0, 255);
-				return returnColor;
+				return new Color32(124, 0, 0, 255);
 			default:
-				return returnColor;
+				return new Color32(255, 255, 255, 255);
 		}
 	}
 
