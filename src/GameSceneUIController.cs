@@ -290,24 +290,24 @@ public class GameSceneUIController : MonoBehaviour
     /// </summary>
     public bool CheckMinusLife()
     {
-        bool trick = false;
+        bool hasLivesLeft = false;
         if (MinusCountLife == true)
         {
             MinusLife();
             if (CountLife >= 0)
             {
-                trick = true;
+                hasLivesLeft = true;
             }
             else if (CountLife < 0)
             {
-                trick = false;
+                hasLivesLeft = false;
             }
         }
         else
         {
-            trick = true;
+            hasLivesLeft = true;
         }
-        return trick;
+        return hasLivesLeft;
     }
 
     public void AddPottedBall()
