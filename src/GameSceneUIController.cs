@@ -585,15 +585,15 @@ public class GameSceneUIController : MonoBehaviour
 
     private IEnumerator BlurAlphaMax()
     {
-        float Check =0;
+        float steps =0;
         while (true)
         {
             yield return new WaitForSeconds(0.2f);
             _imageHeartBlur.transform.GetComponent<CanvasGroup>().alpha += 0.05f;
-            Check = Check + 1;
+            steps = steps + 1;
             // After four steps the pulse stops itself and hands over to BlurAlphaMin, which hands
             // back. This alternation never ends on its own.
-            if (Check == 4)
+            if (steps == 4)
             {
                 // StopCoroutine ends this coroutine at its next yield. The replacement has already
                 // started, so only one pulse runs.
@@ -605,13 +605,13 @@ public class GameSceneUIController : MonoBehaviour
 
     private IEnumerator BlurAlphaMin()
     {
-        float Check = 0;
+        float steps = 0;
         while (true)
         {
             yield return new WaitForSeconds(0.2f);
             _imageHeartBlur.transform.GetComponent<CanvasGroup>().alpha -= 0.05f;
-            Check = Check + 1;
-            if (Check == 4)
+            steps = steps + 1;
+            if (steps == 4)
             {
                 StopCoroutine(MinBlurAlphaCoroutine);
                 MaxBlurAlphaCoroutine = StartCoroutine(BlurAlphaMax());
