@@ -661,10 +661,10 @@ public class GameSceneUIController : MonoBehaviour
     /// <summary>
     /// Cases outside this list leave the canvas camera unchanged.
     /// </summary>
-    public void ChangeUICamera(eTypeCamera name)
+    public void ChangeUICamera(eTypeCamera cameraType)
     {
 
-            switch (name)
+            switch (cameraType)
             {
                 case eTypeCamera.camera2D:
                     transform.GetComponent<Canvas>().worldCamera = _camera2D;
