@@ -330,46 +330,46 @@ public class TrickCoinsObjectController : MonoBehaviour
     /// sector plays it once. Leaving all sectors does not clear CurerntSector, so going back into
     /// the same sector stays silent.
     /// </summary>
-    private void MusicSector(string NameSectorWin)
+    private void MusicSector(string sectorName)
     {
-        if(NameSectorWin == "50" && CurerntSector != "50")
+        if(sectorName == "50" && CurerntSector != "50")
         {
             CurerntSector = "50";
             SoundManager.Instance.PlaySound(SoundManager.Instance.Coins_50, 1f);
         }
-        if (NameSectorWin == "100" && CurerntSector != "100")
+        if (sectorName == "100" && CurerntSector != "100")
         {
             CurerntSector = "100";
             SoundManager.Instance.PlaySound(SoundManager.Instance.Coins_100, 1f);
         }
-        if (NameSectorWin == "150" && CurerntSector != "150")
+        if (sectorName == "150" && CurerntSector != "150")
         {
             CurerntSector = "150";
             SoundManager.Instance.PlaySound(SoundManager.Instance.Coins_150, 1f);
         }
-        if (NameSectorWin == "250" && CurerntSector != "250")
+        if (sectorName == "250" && CurerntSector != "250")
         {
             CurerntSector = "250";
             SoundManager.Instance.PlaySound(SoundManager.Instance.Coins_250, 1f);
         }
-        if (NameSectorWin == "450" && CurerntSector != "450")
+        if (sectorName == "450" && CurerntSector != "450")
         {
             CurerntSector = "450";
             SoundManager.Instance.PlaySound(SoundManager.Instance.Coins_450, 1f);
         }
-        if (NameSectorWin == "1500" && CurerntSector != "1500")
+        if (sectorName == "1500" && CurerntSector != "1500")
         {
             CurerntSector = "1500";
             SoundManager.Instance.PlaySound(SoundManager.Instance.Coins_1500, 1f);
         }
         // Both 1000 sectors share one clip, but they have separate names, so moving between them
         // still plays it again.
-        if (NameSectorWin == "1000Up" && CurerntSector != "1000Up")
+        if (sectorName == "1000Up" && CurerntSector != "1000Up")
         {
             CurerntSector = "1000Up";
             SoundManager.Instance.PlaySound(SoundManager.Instance.Coins_1000, 1f);
         }
-        if (NameSectorWin == "1000Down" && CurerntSector != "1000Down")
+        if (sectorName == "1000Down" && CurerntSector != "1000Down")
         {
             CurerntSector = "1000Down";
             SoundManager.Instance.PlaySound(SoundManager.Instance.Coins_1000, 1f);
