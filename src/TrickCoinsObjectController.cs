@@ -230,7 +230,6 @@ public class TrickCoinsObjectController : MonoBehaviour
     /// </summary>
     private int GetCountCoin(string name)
     {
-        int CountCoins = 0;
         switch (name)
         {
             case "50":
@@ -242,8 +241,7 @@ public class TrickCoinsObjectController : MonoBehaviour
                 YellowMoney[5].SetActive(false);
                 YellowMoney[6].SetActive(false);
                 YellowMoney[7].SetActive(false);
-                CountCoins = 50;
-                return CountCoins;
+                return 50;
             case "100":
                 YellowMoney[0].SetActive(false);
                 YellowMoney[1].SetActive(true);
@@ -253,8 +251,7 @@ public class TrickCoinsObjectController : MonoBehaviour
                 YellowMoney[5].SetActive(false);
                 YellowMoney[6].SetActive(false);
                 YellowMoney[7].SetActive(false);
-                CountCoins = 100;
-                return CountCoins;
+                return 100;
             case "150":
                 YellowMoney[0].SetActive(false);
                 YellowMoney[1].SetActive(false);
@@ -264,8 +261,7 @@ public class TrickCoinsObjectController : MonoBehaviour
                 YellowMoney[5].SetActive(false);
                 YellowMoney[6].SetActive(false);
                 YellowMoney[7].SetActive(false);
-                CountCoins = 150;
-                return CountCoins;
+                return 150;
             case "250":
                 YellowMoney[0].SetActive(false);
                 YellowMoney[1].SetActive(false);
@@ -275,8 +271,7 @@ public class TrickCoinsObjectController : MonoBehaviour
                 YellowMoney[5].SetActive(false);
                 YellowMoney[6].SetActive(false);
                 YellowMoney[7].SetActive(false);
-                CountCoins = 250;
-                return CountCoins;
+                return 250;
             case "450":
                 YellowMoney[0].SetActive(false);
                 YellowMoney[1].SetActive(false);
@@ -286,8 +281,7 @@ public class TrickCoinsObjectController : MonoBehaviour
                 YellowMoney[5].SetActive(false);
                 YellowMoney[6].SetActive(false);
                 YellowMoney[7].SetActive(false);
-                CountCoins = 450;
-                return CountCoins;
+                return 450;
             case "1000Up":
                 YellowMoney[0].SetActive(false);
                 YellowMoney[1].SetActive(false);
@@ -297,8 +291,7 @@ public class TrickCoinsObjectController : MonoBehaviour
                 YellowMoney[5].SetActive(true);
                 YellowMoney[6].SetActive(false);
                 YellowMoney[7].SetActive(false);
-                CountCoins = 1000;
-                return CountCoins;
+                return 1000;
             case "1500":
                 YellowMoney[0].SetActive(false);
                 YellowMoney[1].SetActive(false);
@@ -308,8 +301,7 @@ public class TrickCoinsObjectController : MonoBehaviour
                 YellowMoney[5].SetActive(false);
                 YellowMoney[6].SetActive(true);
                 YellowMoney[7].SetActive(false);
-                CountCoins = 1500;
-                return CountCoins;
+                return 1500;
             case "1000Down":
                 YellowMoney[0].SetActive(false);
                 YellowMoney[1].SetActive(false);
@@ -319,10 +311,9 @@ public class TrickCoinsObjectController : MonoBehaviour
                 YellowMoney[5].SetActive(false);
                 YellowMoney[6].SetActive(false);
                 YellowMoney[7].SetActive(true);
-                CountCoins = 1000;
-                return CountCoins;
+                return 1000;
         }
-        return CountCoins;
+        return 0;
     }
 
     /// <summary>
