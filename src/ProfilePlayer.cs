@@ -23,14 +23,14 @@ public static class ProfilePlayer
     static ProfilePlayer()//Обращаемся к базе данных
     {
         DataService ds = new DataService(Constance.NameDataBase);//Инициализируем базу данных по названию
-        var x = ds.GetCountMoney(1);//Забираем данные из таблице
+        var profiles = ds.GetCountMoney(1);//Забираем данные из таблице
         //Устанавливаем статические переменные
-        foreach (var i in x)
+        foreach (var profile in profiles)
         {
            
-            _last_open_level = i.last_open_level;
+            _last_open_level = profile.last_open_level;
             GetLastOpenLevel = _last_open_level;
-            _first_start = i.first_start;
+            _first_start = profile.first_start;
             GetFirstStart = _first_start;
         }
     }
@@ -39,24 +39,24 @@ public static class ProfilePlayer
     public static void GetInformation()
     {
         DataService ds = new DataService(Constance.NameDataBase);//Инициализируем базу данных по названию
-        var x = ds.GetCountMoney(1);//Забираем данные из таблице
-        foreach (var i in x)
+        var profiles = ds.GetCountMoney(1);//Забираем данные из таблице
+        foreach (var profile in profiles)
         {
            
-            _last_open_level = i.last_open_level;
+            _last_open_level = profile.last_open_level;
             GetLastOpenLevel = _last_open_level;
             GetLastOpenLevel = _last_open_level;
-            _first_start = i.first_start;
+            _first_start = profile.first_start;
             GetFirstStart = _first_start;
         }
         
         // The test values come from a separate database file.
-        DataService ds1 = new DataService(Constance.NameDataBaseTest);//Инициализируем базу данных по названию
-        var x1 = ds1.GetInfo(1);//Забираем данные из таблице
-        foreach (var i in x1)
+        DataService testDs = new DataService(Constance.NameDataBaseTest);//Инициализируем базу данных по названию
+        var testRows = testDs.GetInfo(1);//Забираем данные из таблице
+        foreach (var testRow in testRows)
         {
-            GetWasClearLevel = i.was_clear_level;
-            GetQuality = i.quality;
+            GetWasClearLevel = testRow.was_clear_level;
+            GetQuality = testRow.quality;
         }
     }
 
@@ -114,15 +114,15 @@ public static class ProfilePlayer
     public static void GetInFormationAboutLevel(int NumberLevel)//Получить информацию из базы данных по какому уровню обращаемся
     {
         DataService ds = new DataService(Constance.NameDataBase);//Инициализируем базу данных по названию
-        var x = ds.GetLevel(NumberLevel);//Забираем данные из таблице
+        var levels = ds.GetLevel(NumberLevel);//Забираем данные из таблице
         //Устанавливаем статические переменные
-        foreach (var i in x)
+        foreach (var level in levels)
         {
            
-            _open = i.open;
-            _countStar = i.countStar;
+            _open = level.open;
+            _countStar = level.countStar;
             GetCountStar = _countStar;
-            _currentResult = i.currentResult;
+            _currentResult = level.currentResult;
             GetCurrentResult = _currentResult;
         }
     }
