@@ -232,11 +232,11 @@ public class MenuController : MonoBehaviour
         // Scrolling is turned off again here because the coroutine may be started independently of
         // OnEnable.
         ScrollZoomCamera.Instance.CanScroll = false;
-        // Despite its name, currentCountStar holds the last open level number, not a star count.
-        var currentCountStar = ProfilePlayer.GetLastOpenLevel;
+        // lastOpenLevel is the newest unlocked level number.
+        var lastOpenLevel = ProfilePlayer.GetLastOpenLevel;
         //показываем межстраничную рекламу рекламу после 5-ти пройденных уровней
-        if (currentCountStar == 6 | currentCountStar == 12 | currentCountStar == 18 | currentCountStar == 24 | currentCountStar == 30 | currentCountStar == 36 | currentCountStar == 42 | currentCountStar == 48 | currentCountStar == 54 | currentCountStar == 60
-            | currentCountStar == 66 | currentCountStar == 72 | currentCountStar == 78 | currentCountStar == 84 | currentCountStar == 90 | currentCountStar == 96 | currentCountStar == 102 | currentCountStar == 108 | currentCountStar == 114 | currentCountStar == 120)
+        if (lastOpenLevel == 6 | lastOpenLevel == 12 | lastOpenLevel == 18 | lastOpenLevel == 24 | lastOpenLevel == 30 | lastOpenLevel == 36 | lastOpenLevel == 42 | lastOpenLevel == 48 | lastOpenLevel == 54 | lastOpenLevel == 60
+            | lastOpenLevel == 66 | lastOpenLevel == 72 | lastOpenLevel == 78 | lastOpenLevel == 84 | lastOpenLevel == 90 | lastOpenLevel == 96 | lastOpenLevel == 102 | lastOpenLevel == 108 | lastOpenLevel == 114 | lastOpenLevel == 120)
         {
             // The ad call does not wait, so the 5 s of delays below run while the interstitial may
             // be on screen.
