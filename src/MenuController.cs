@@ -59,10 +59,10 @@ public class MenuController : MonoBehaviour
                 bool open = false;
 
                 // A new DataService is created on every iteration, one per level button.
-                DataService dataServiceGetLastOpenLevel = new DataService(Constance.NameDataBase);
-                IEnumerable<LevelsModel> levelsModelGetLastOpenLevel = dataServiceGetLastOpenLevel.GetLevel(level.transform.GetComponent<EachLevel>().NumberLevel);
+                DataService levelDataService = new DataService(Constance.NameDataBase);
+                IEnumerable<LevelsModel> levelRows = levelDataService.GetLevel(level.transform.GetComponent<EachLevel>().NumberLevel);
                 // If several rows come back for one level number, the last row's open value wins.
-                foreach (LevelsModel item in levelsModelGetLastOpenLevel)
+                foreach (LevelsModel item in levelRows)
                 {   //получаем open
                     open = item.open;
                 }
@@ -170,8 +170,8 @@ public class MenuController : MonoBehaviour
 
                     //открыли новый уровень
                     //данные о переходе
-                    int numberStr = ProfilePlayer.GetLastOpenLevel - 1;
-                    GoogleAnalyticsV3.instance.LogEvent("Last_Completed_Level_01.03", $"With_Number_{numberStr}", $"With_Count_Star_{_countStar}", 1);
+                    int completedLevel = ProfilePlayer.GetLastOpenLevel - 1;
+                    GoogleAnalyticsV3.instance.LogEvent("Last_Completed_Level_01.03", $"With_Number_{completedLevel}", $"With_Count_Star_{_countStar}", 1);
                 }
                 else//некоторые разы ошибка не встает на место скорее всего уровень прошел был но не открылся следующий
                 {
