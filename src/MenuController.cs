@@ -295,132 +295,132 @@ public class MenuController : MonoBehaviour
     //позиции по уровням для камеры
     public Vector3 SetPositionCamera(int level)
     {
-        Vector3 k = new Vector3(0, 0, 0);
+        Vector3 cameraPosition = new Vector3(0, 0, 0);
 
         //start first islend
         if (level >= 1 & level <= 24)
         {
             if (level == 1)
             {
-                k = new Vector3(-1.52f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(-1.52f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 2)
             {
-                k = new Vector3(0f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(0f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 3)
             {
-                k = new Vector3(1.44f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(1.44f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 4)
             {
-                k = new Vector3(2.76f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(2.76f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 5)
             {
-                k = new Vector3(4.13f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(4.13f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 6)
             {
-                k = new Vector3(5.68f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(5.68f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 7)
             {
-                k = new Vector3(6.16f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(6.16f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 8)
             {
-                k = new Vector3(6.44f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(6.44f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 9)
             {
-                k = new Vector3(8.03f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(8.03f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 10)
             {
-                k = new Vector3(9.27f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(9.27f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 11)
             {
-                k = new Vector3(10.68f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(10.68f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 12)
             {
-                k = new Vector3(11.85f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(11.85f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 13)
             {
-                k = new Vector3(13.51f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(13.51f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 14)
             {
-                k = new Vector3(14.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(14.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 15)
             {
-                k = new Vector3(15.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(15.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 16)
             {
-                k = new Vector3(15.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(15.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 17)
             {
-                k = new Vector3(16.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(16.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 18)
             {
-                k = new Vector3(17.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(17.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 19)
             {
-                k = new Vector3(18.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(18.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 20)
             {
-                k = new Vector3(19.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(19.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 21)
             {
-                k = new Vector3(20.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(20.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 22)
             {
-                k = new Vector3(20.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(20.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 23)
             {
-                k = new Vector3(23.0f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(23.0f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             else if (level == 24)
             {
                 // Neighbouring levels may share an x value, as 23 and 24 do here, so the camera
                 // does not move between them.
-                k = new Vector3(23.0f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(23.0f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
         }
         //second islend
@@ -428,140 +428,140 @@ public class MenuController : MonoBehaviour
         {
             if (level == 25)
             {
-                k = new Vector3(41.40f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(41.40f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 26)
             {
-                k = new Vector3(41.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(41.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 27)
             {
-                k = new Vector3(43.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(43.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 28)
             {
-                k = new Vector3(44.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(44.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 29)
             {
-                k = new Vector3(46.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(46.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 30)
             {
                 // The x values are not monotonic; level 30 sits left of level 29, so a pan between
                 // them moves the camera backwards.
-                k = new Vector3(45.80f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(45.80f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 31)
             {
-                k = new Vector3(47.4f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(47.4f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 32)
             {
-                k = new Vector3(50.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(50.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 33)
             {
-                k = new Vector3(50.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(50.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 34)
             {
-                k = new Vector3(51.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(51.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 35)
             {
-                k = new Vector3(52.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(52.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 36)
             {
-                k = new Vector3(55f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(55f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 37)
             {
-                k = new Vector3(57.4f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(57.4f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 38)
             {
-                k = new Vector3(59.0f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(59.0f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 39)
             {
-                k = new Vector3(58.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(58.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 40)
             {
-                k = new Vector3(60.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(60.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 41)
             {
-                k = new Vector3(62.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(62.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 42)
             {
-                k = new Vector3(64.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(64.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 43)
             {
-                k = new Vector3(65.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(65.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 44)
             {
-                k = new Vector3(66.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(66.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 45)
             {
-                k = new Vector3(68.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(68.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 46)
             {
-                k = new Vector3(70.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(70.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 47)
             {
-                k = new Vector3(71.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(71.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 48)
             {
-                k = new Vector3(72.4f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(72.4f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 49)
             {
-                k = new Vector3(73.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(73.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 50)
             {
-                k = new Vector3(73.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(73.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 51)
             {
-                k = new Vector3(73.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(73.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
         }
         //third islend
@@ -569,128 +569,128 @@ public class MenuController : MonoBehaviour
         {
             if (level == 52)
             {
-                k = new Vector3(85.31f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(85.31f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 53)
             {
-                k = new Vector3(86.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(86.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 54)
             {
-                k = new Vector3(87.0f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(87.0f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 55)
             {
-                k = new Vector3(87.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(87.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 56)
             {
-                k = new Vector3(88.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(88.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 57)
             {
-                k = new Vector3(89.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(89.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 58)
             {
-                k = new Vector3(91.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(91.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 59)
             {
-                k = new Vector3(93.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(93.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 60)
             {
-                k = new Vector3(94.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(94.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 61)
             {
-                k = new Vector3(94.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(94.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 62)
             {
-                k = new Vector3(95.4f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(95.4f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 63)
             {
-                k = new Vector3(97.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(97.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 64)
             {
-                k = new Vector3(98.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(98.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 65)
             {
-                k = new Vector3(98.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(98.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 66)
             {
-                k = new Vector3(99.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(99.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 67)
             {
-                k = new Vector3(101.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(101.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 68)
             {
-                k = new Vector3(103.4f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(103.4f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 69)
             {
-                k = new Vector3(104.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(104.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 70)
             {
-                k = new Vector3(105.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(105.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 71)
             {
-                k = new Vector3(105.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(105.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 72)
             {
-                k = new Vector3(107f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(107f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 73)
             {
-                k = new Vector3(108.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(108.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 74)
             {
-                k = new Vector3(110.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(110.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 75)
             {
-                k = new Vector3(112.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(112.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 76)
             {
-                k = new Vector3(113.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(113.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
         }
         //fourth islend
@@ -698,239 +698,239 @@ public class MenuController : MonoBehaviour
         {
             if (level == 77)
             {
-                k = new Vector3(123.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(123.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 78)
             {
-                k = new Vector3(123.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(123.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 79)
             {
-                k = new Vector3(124.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(124.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 80)
             {
-                k = new Vector3(126.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(126.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 81)
             {
-                k = new Vector3(129.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(129.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 82)
             {
-                k = new Vector3(129.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(129.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 83)
             {
-                k = new Vector3(130.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(130.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 84)
             {
-                k = new Vector3(131.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(131.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 85)
             {
-                k = new Vector3(134.4f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(134.4f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 86)
             {
-                k = new Vector3(135.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(135.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 87)
             {
-                k = new Vector3(136.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(136.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 88)
             {
-                k = new Vector3(137.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(137.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 89)
             {
-                k = new Vector3(139.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(139.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 90)
             {
-                k = new Vector3(141.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(141.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 91)
             {
-                k = new Vector3(141.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(141.6f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 92)
             {
-                k = new Vector3(140.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(140.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 93)
             {
-                k = new Vector3(143.0f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(143.0f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 94)
             {
-                k = new Vector3(145.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(145.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 95)
             {
-                k = new Vector3(147f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(147f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 96)
             {
-                k = new Vector3(147.4f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(147.4f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 97)
             {
-                k = new Vector3(149.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(149.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 98)
             {
-                k = new Vector3(151.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(151.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 99)
             {
-                k = new Vector3(153f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(153f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 100)
             {
-                k = new Vector3(153.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(153.8f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 101)
             {
-                k = new Vector3(153.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(153.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 102)
             {
-                k = new Vector3(156.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(156.2f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 103)
             {
-                k = new Vector3(158.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(158.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 104)
             {
-                k = new Vector3(159.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(159.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 105)
             {
-                k = new Vector3(158.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(158.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 106)
             {
-                k = new Vector3(160.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(160.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 107)
             {
-                k = new Vector3(162.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(162.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 108)
             {
-                k = new Vector3(164.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(164.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 109)
             {
-                k = new Vector3(165.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(165.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 110)
             {
-                k = new Vector3(166.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(166.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 111)
             {
-                k = new Vector3(167.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(167.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 112)
             {
-                k = new Vector3(169.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(169.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 113)
             {
-                k = new Vector3(170.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(170.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 114)
             {
-                k = new Vector3(170.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(170.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 115)
             {
-                k = new Vector3(173.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(173.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 116)
             {
-                k = new Vector3(175.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(175.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 117)
             {
-                k = new Vector3(175.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(175.7f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 118)
             {
-                k = new Vector3(176.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(176.5f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 119)
             {
-                k = new Vector3(178.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(178.1f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 120)
             {
-                k = new Vector3(181.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(181.3f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
             if (level == 121)
             {
-                k = new Vector3(182.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-                return k;
+                cameraPosition = new Vector3(182.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                return cameraPosition;
             }
         }
         else
         {
-            k = new Vector3(182.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
-            return k;
+            cameraPosition = new Vector3(182.9f, m_Camera.transform.position.y, m_Camera.transform.position.z);
+            return cameraPosition;
         }
 
         // Every integer is covered by one of the branches above, so this fallback is never
         // reached.
-        return k;
+        return cameraPosition;
     }
 
     private void ClickOnButtonBackToMenu()
