@@ -656,9 +656,7 @@ public static class Constance
 
     public static Sprite GetIcon(string Number)
     {
-        Sprite _SpriteIcon = Resources.Load<Sprite>("ResultAwatar/" + Number);
-
-        return _SpriteIcon;
+        return Resources.Load<Sprite>("ResultAwatar/" + Number);
     }
 
     /// <summary>
