@@ -273,55 +273,55 @@ public static class Constance
     /// </summary>
     public static float GetTimePlayerInCard()
     {
-        float count = 0;
+        float turnTime = 0;
 
         if (GetGameMode == "Bot")
         {
             switch (CurrentBet)
             {
                 case 100:
-                    count = 20;
+                    turnTime = 20;
                     break;
 
                 case 400:
-                    count = 20;
+                    turnTime = 20;
                     break;
 
 
                 case 1200:
-                    count = 21;
+                    turnTime = 21;
                     break;
 
 
                 case 3600:
-                    count = 22;
+                    turnTime = 22;
                     break;
 
 
                 case 12000:
-                    count = 20;
+                    turnTime = 20;
                     break;
 
 
                 case 35000:
-                    count = 20;
+                    turnTime = 20;
                     break;
 
                 case 150000:
-                    count = 20;
+                    turnTime = 20;
                     break;
 
 
                 case 500000:
-                    count = 22;
+                    turnTime = 22;
                     break;
 
                 case 1000000:
-                    count = 24;
+                    turnTime = 24;
                     break;
 
                 case 2000000:
-                    count = 25;
+                    turnTime = 25;
                     break;
             }
         }
@@ -331,31 +331,31 @@ public static class Constance
             switch (CurrentBet)
             {
                 case 1200:
-                    count = 20;
+                    turnTime = 20;
                     break;
 
                 case 5000:
-                    count = 21;
+                    turnTime = 21;
                     break;
 
                 case 12000:
-                    count = 21;
+                    turnTime = 21;
                     break;
 
                 case 25000:
-                    count = 21;
+                    turnTime = 21;
                     break;
 
 
                 case 50000:
-                    count = 22;
+                    turnTime = 22;
                     break;
 
             }
         }
 
 
-        return count;
+        return turnTime;
     }
 
 
@@ -364,55 +364,55 @@ public static class Constance
     /// </summary>
     public static float GetAccuracy()
     {
-        float count = 0;
+        float accuracy = 0;
 
         if (GetGameMode == "Bot")
         {
             switch (CurrentBet)
             {
                 case 100:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
 
                 case 400:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
 
 
                 case 1200:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
 
 
                 case 3600:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
 
 
                 case 12000:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
 
 
                 case 35000:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
 
                 case 150000:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
 
 
                 case 500000:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
 
                 case 1000000:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
 
                 case 2000000:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
             }
         }
@@ -422,31 +422,31 @@ public static class Constance
             switch (CurrentBet)
             {
                 case 1200:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
 
                 case 5000:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
 
                 case 12000:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
 
                 case 25000:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
 
 
                 case 50000:
-                    count = 0.265f;
+                    accuracy = 0.265f;
                     break;
 
             }
         }
 
 
-        return count;
+        return accuracy;
     }
 
     public static eTypeErrorBot GetTypeErrorBot { get; set; }
