@@ -141,18 +141,18 @@ public class StarController : MonoBehaviour
         }
     }
     /// <summary>
-    /// a selects which step of the ball-time countdown to show: 1 drains to 0.55 and dims star 2
-    /// and 3, 2 drains to 0.75 and dims star 3, 3 empties the bar and dims all. Other values do
-    /// nothing.
+    /// countdownStep selects which step of the ball-time countdown to show: 1 drains to 0.55 and
+    /// dims star 2 and 3, 2 drains to 0.75 and dims star 3, 3 empties the bar and dims all. Other
+    /// values do nothing.
     /// </summary>
-    public void CheckStarForBallTimeMode(int a)
+    public void CheckStarForBallTimeMode(int countdownStep)
     {
         float AnimTime = 2;
         float MaxScale = 1.5f;
         float TimeMaxScale = 0.3f;
         float ResultScale = 0.8f;
         float TimeResultScale = 0.4f;
-        switch (a)
+        switch (countdownStep)
         {
             case 1:
                 SoundManager.Instance.PlaySound(SoundManager.Instance.StarProgressVniz, 1);
@@ -261,9 +261,9 @@ public class StarController : MonoBehaviour
         int currentCountStrike = GameSceneUIController.Instance.CountCurrentStrike;
         float result = 0;    
         result = currentCountStrike * 0.5f;
-        double temp = (double)(result) / (double)(maximumStrikeCount);
-        temp = System.Math.Round(temp, 2);
-        float fillAmount = (float)temp;
+        double ratio = (double)(result) / (double)(maximumStrikeCount);
+        ratio = System.Math.Round(ratio, 2);
+        float fillAmount = (float)ratio;
         SoundManager.Instance.PlaySound(SoundManager.Instance.StarProgressVverx, 1);
         _imageStarProgress.DOFillAmount(fillAmount, AnimTime).OnComplete(() => {
             CheckTrueStar();
@@ -277,9 +277,9 @@ public class StarController : MonoBehaviour
     /// </summary>
     public void EditFillAmounitCoins(int CurrentCountCoins)
     {
-        double a = ((double)CurrentCountCoins)/MaxCountCoins;
-        a = System.Math.Round(a, 2);
-        _imageStarProgress.fillAmount = (float)a;        
+        double fill = ((double)CurrentCountCoins)/MaxCountCoins;
+        fill = System.Math.Round(fill, 2);
+        _imageStarProgress.fillAmount = (float)fill;        
     }
     /// <summary>
     /// Reconciles star sprites with the current fill; call it after the fill has settled, as the
