@@ -261,7 +261,7 @@ public class StarController : MonoBehaviour
         int currentCountStrike = GameSceneUIController.Instance.CountCurrentStrike;
         float result = 0;    
         result = currentCountStrike * 0.5f;
-        double ratio = (double)(result) / (double)(maximumStrikeCount);
+        double ratio = (double)(result) / maximumStrikeCount;
         ratio = System.Math.Round(ratio, 2);
         float fillAmount = (float)ratio;
         SoundManager.Instance.PlaySound(SoundManager.Instance.StarProgressVverx, 1);
