@@ -83,9 +83,9 @@ public class TableControllerTutorialScene : MonoBehaviour
                 _handMoveToDirectionStage_2.SetActive(false);
                 CanMoveCue = false;
                 _handStage_3.SetActive(true);
-                Quaternion GG = _handStage_3.transform.rotation;
-                GG.eulerAngles = new Vector3(0, 0, 0);
-                _handStage_3.transform.rotation = GG;
+                Quaternion rotation = _handStage_3.transform.rotation;
+                rotation.eulerAngles = new Vector3(0, 0, 0);
+                _handStage_3.transform.rotation = rotation;
                 HandStage_2Bool = false;
                 HandStage_3Coroutine = StartCoroutine(HandStage_3());
                 _yellowLineDirectionStage_3.SetActive(false);
@@ -338,8 +338,8 @@ public class TableControllerTutorialScene : MonoBehaviour
             {
                 if (HandStage_3Coroutine != null)
                     StopCoroutine(HandStage_3Coroutine);
-                Quaternion GG = _handStage_3.transform.rotation;
-                GG.eulerAngles = new Vector3(0, 0, 0);
+                Quaternion rotation = _handStage_3.transform.rotation;
+                rotation.eulerAngles = new Vector3(0, 0, 0);
                 _handStage_3.transform.DORotate(new Vector3(0, 0, 0),1).OnComplete(() =>
                 {
                     HandStage_2Bool = false;
@@ -350,8 +350,8 @@ public class TableControllerTutorialScene : MonoBehaviour
             {
                 if (HandStage_3Coroutine != null)
                     StopCoroutine(HandStage_3Coroutine);
-                Quaternion GG = _handStage_3.transform.rotation;
-                GG.eulerAngles = new Vector3(-28, 0, 0);
+                Quaternion rotation = _handStage_3.transform.rotation;
+                rotation.eulerAngles = new Vector3(-28, 0, 0);
                 _handStage_3.transform.DORotate(new Vector3(-28, 0, 0), 1).OnComplete(() =>
                 {
                     HandStage_2Bool = true;
