@@ -20,7 +20,7 @@ public class TableControllerTutorialScene : MonoBehaviour
     /// Tells HandStage_3 which way to turn the hand next: true means it is tilted and should go
     /// back to 0.
     /// </summary>
-    bool HandStage_2Bool { get; set; }
+    bool HandStage_3Tilted { get; set; }
     [SerializeField] GameObject _cueInBoard;
     [SerializeField] GameObject _handMoveToDirectionStage_1;
     [SerializeField] GameObject _handMoveToDirectionStage_2;
@@ -86,7 +86,7 @@ public class TableControllerTutorialScene : MonoBehaviour
                 Quaternion rotation = _handStage_3.transform.rotation;
                 rotation.eulerAngles = new Vector3(0, 0, 0);
                 _handStage_3.transform.rotation = rotation;
-                HandStage_2Bool = false;
+                HandStage_3Tilted = false;
                 HandStage_3Coroutine = StartCoroutine(HandStage_3());
                 _yellowLineDirectionStage_3.SetActive(false);
                 _yellowLineDirectionStage_3.SetActive(true);
@@ -334,7 +334,7 @@ public class TableControllerTutorialScene : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(1);
-            if (HandStage_2Bool)
+            if (HandStage_3Tilted)
             {
                 if (HandStage_3Coroutine != null)
                     StopCoroutine(HandStage_3Coroutine);
@@ -342,7 +342,7 @@ public class TableControllerTutorialScene : MonoBehaviour
                 rotation.eulerAngles = new Vector3(0, 0, 0);
                 _handStage_3.transform.DORotate(new Vector3(0, 0, 0),1).OnComplete(() =>
                 {
-                    HandStage_2Bool = false;
+                    HandStage_3Tilted = false;
                     HandStage_3Coroutine = StartCoroutine(HandStage_3());
                 });
             }
@@ -354,7 +354,7 @@ public class TableControllerTutorialScene : MonoBehaviour
                 rotation.eulerAngles = new Vector3(-28, 0, 0);
                 _handStage_3.transform.DORotate(new Vector3(-28, 0, 0), 1).OnComplete(() =>
                 {
-                    HandStage_2Bool = true;
+                    HandStage_3Tilted = true;
                     HandStage_3Coroutine = StartCoroutine(HandStage_3());
                 });
             }
