@@ -124,9 +124,9 @@ public class PocketController : MonoBehaviour
             // (1, 0, 0.5).
             if (collision.gameObject.transform.GetComponent<Rigidbody>().velocity.sqrMagnitude >= 0.15f)
             {
-                var newVElocity = collision.gameObject.transform.GetComponent<Rigidbody>().velocity;
-                var giveVelocity = new Vector3(newVElocity.x / 2, newVElocity.y / 2, newVElocity.z / 2);
-                collision.gameObject.GetComponent<Rigidbody>().velocity = giveVelocity;
+                var currentVelocity = collision.gameObject.transform.GetComponent<Rigidbody>().velocity;
+                var halvedVelocity = new Vector3(currentVelocity.x / 2, currentVelocity.y / 2, currentVelocity.z / 2);
+                collision.gameObject.GetComponent<Rigidbody>().velocity = halvedVelocity;
             }
 
             var velocityWhiteBall = collision.gameObject.GetComponent<Rigidbody>().velocity;
