@@ -191,9 +191,9 @@ public class PocketController : MonoBehaviour
     /// <summary>
     /// The center pockets never switch their camera, whatever value is passed.
     /// </summary>
-    public void ActiveCamera(bool yes)
+    public void ActiveCamera(bool active)
     {
-        if (yes)
+        if (active)
         {
             if (_eNamePocket != eNamePocketBot.DownCenter && _eNamePocket != eNamePocketBot.UpCenter)
             {
