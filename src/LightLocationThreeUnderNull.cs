@@ -71,23 +71,17 @@ public class LightLocationThreeUnderNull : MonoBehaviour
     {
         yield return new WaitForSeconds(_car_1_Front_Time);
         // Each car object must carry an Animator, or this line throws and the sequence ends.
-        Animator active = _car_1_Front.GetComponent<Animator>();
-        active.enabled = true;
+        _car_1_Front.GetComponent<Animator>().enabled = true;
         yield return new WaitForSeconds(_car_2_Front_Time);
-        Animator active_2 = _car_2_Front.GetComponent<Animator>();
-        active_2.enabled = true;
+        _car_2_Front.GetComponent<Animator>().enabled = true;
         yield return new WaitForSeconds(_car_3_Front_Time);
-        Animator active_3 = _car_3_Front.GetComponent<Animator>();
-        active_3.enabled = true;
+        _car_3_Front.GetComponent<Animator>().enabled = true;
         yield return new WaitForSeconds(_car_4_Front_Time);
-        Animator active_4 = _car_4_Front.GetComponent<Animator>();
-        active_4.enabled = true;
+        _car_4_Front.GetComponent<Animator>().enabled = true;
         yield return new WaitForSeconds(_car_5_Front_Time);
-        Animator active_5 = _car_5_Front.GetComponent<Animator>();
-        active_5.enabled = true;
+        _car_5_Front.GetComponent<Animator>().enabled = true;
         yield return new WaitForSeconds(_car_6_Front_Time);
-        Animator active_6 = _car_6_Front.GetComponent<Animator>();
-        active_6.enabled = true;
+        _car_6_Front.GetComponent<Animator>().enabled = true;
         // This 15 s pause is fixed and gives the last car time to finish before the reset. One
         // front loop lasts 72 + 15 = 87 s at the defaults.
         yield return new WaitForSeconds(15f);
@@ -105,28 +99,22 @@ public class LightLocationThreeUnderNull : MonoBehaviour
     void ActiveFront()
     {
         _car_1_Front.SetActive(false);
-        Animator _1 = _car_1_Front.GetComponent<Animator>();
-        _1.enabled = false;
+        _car_1_Front.GetComponent<Animator>().enabled = false;
         _car_1_Front.SetActive(true);
         _car_2_Front.SetActive(false);
-        Animator _2 = _car_2_Front.GetComponent<Animator>();
-        _2.enabled = false;
+        _car_2_Front.GetComponent<Animator>().enabled = false;
         _car_2_Front.SetActive(true);
         _car_3_Front.SetActive(false);
-        Animator _3 = _car_3_Front.GetComponent<Animator>();
-        _3.enabled = false;
+        _car_3_Front.GetComponent<Animator>().enabled = false;
         _car_3_Front.SetActive(true);
         _car_4_Front.SetActive(false);
-        Animator _4 = _car_4_Front.GetComponent<Animator>();
-        _4.enabled = false;
+        _car_4_Front.GetComponent<Animator>().enabled = false;
         _car_4_Front.SetActive(true);
         _car_5_Front.SetActive(false);
-        Animator _5 = _car_5_Front.GetComponent<Animator>();
-        _5.enabled = false;
+        _car_5_Front.GetComponent<Animator>().enabled = false;
         _car_5_Front.SetActive(true);
         _car_6_Front.SetActive(false);
-        Animator _6 = _car_6_Front.GetComponent<Animator>();
-        _6.enabled = false;
+        _car_6_Front.GetComponent<Animator>().enabled = false;
         _car_6_Front.SetActive(true);
         // Replaces the handle, so OnEnable's else branch always sees the current run.
         DriveCoroutineFront = StartCoroutine(Front());
@@ -138,23 +126,17 @@ public class LightLocationThreeUnderNull : MonoBehaviour
     IEnumerator Rear()
     {
         yield return new WaitForSeconds(_car_1_Rear_Time);
-        Animator active = _car_1_Rear.GetComponent<Animator>();
-        active.enabled = true;
+        _car_1_Rear.GetComponent<Animator>().enabled = true;
         yield return new WaitForSeconds(_car_2_Rear_Time);
-        Animator active_2 = _car_2_Rear.GetComponent<Animator>();
-        active_2.enabled = true;
+        _car_2_Rear.GetComponent<Animator>().enabled = true;
         yield return new WaitForSeconds(_car_3_Rear_Time);
-        Animator active_3 = _car_3_Rear.GetComponent<Animator>();
-        active_3.enabled = true;
+        _car_3_Rear.GetComponent<Animator>().enabled = true;
         yield return new WaitForSeconds(_car_4_Rear_Time);
-        Animator active_4 = _car_4_Rear.GetComponent<Animator>();
-        active_4.enabled = true;
+        _car_4_Rear.GetComponent<Animator>().enabled = true;
         yield return new WaitForSeconds(_car_5_Rear_Time);
-        Animator active_5 = _car_5_Rear.GetComponent<Animator>();
-        active_5.enabled = true;
+        _car_5_Rear.GetComponent<Animator>().enabled = true;
         yield return new WaitForSeconds(_car_6_Rear_Time);
-        Animator active_6 = _car_6_Rear.GetComponent<Animator>();
-        active_6.enabled = true;
+        _car_6_Rear.GetComponent<Animator>().enabled = true;
         // This 15 s pause is fixed, like the one in Front.
         yield return new WaitForSeconds(15f);
         StopCoroutine(DriveCoroutineRear);
@@ -164,28 +146,22 @@ public class LightLocationThreeUnderNull : MonoBehaviour
     void ActiveRear()
     {
         _car_1_Rear.SetActive(false);
-        Animator _1 = _car_1_Rear.GetComponent<Animator>();
-        _1.enabled = false;
+        _car_1_Rear.GetComponent<Animator>().enabled = false;
         _car_1_Rear.SetActive(true);
         _car_2_Rear.SetActive(false);
-        Animator _2 = _car_2_Rear.GetComponent<Animator>();
-        _2.enabled = false;
+        _car_2_Rear.GetComponent<Animator>().enabled = false;
         _car_2_Rear.SetActive(true);
         _car_3_Rear.SetActive(false);
-        Animator _3 = _car_3_Rear.GetComponent<Animator>();
-        _3.enabled = false;
+        _car_3_Rear.GetComponent<Animator>().enabled = false;
         _car_3_Rear.SetActive(true);
         _car_4_Rear.SetActive(false);
-        Animator _4 = _car_4_Rear.GetComponent<Animator>();
-        _4.enabled = false;
+        _car_4_Rear.GetComponent<Animator>().enabled = false;
         _car_4_Rear.SetActive(true);
         _car_5_Rear.SetActive(false);
-        Animator _5 = _car_5_Rear.GetComponent<Animator>();
-        _5.enabled = false;
+        _car_5_Rear.GetComponent<Animator>().enabled = false;
         _car_5_Rear.SetActive(true);
         _car_6_Rear.SetActive(false);
-        Animator _6 = _car_6_Rear.GetComponent<Animator>();
-        _6.enabled = false;
+        _car_6_Rear.GetComponent<Animator>().enabled = false;
         _car_6_Rear.SetActive(true);
         // The rear line restarts on its own schedule, separate from the front.
         DriveCoroutineRear = StartCoroutine(Rear());
