@@ -99,24 +99,24 @@ public class StrikePower_3D : MonoBehaviour
     {
         if (mouseDown & CanStrike)
         {
-            Vector3 a = Cue.transform.position;
+            Vector3 cuePosition = Cue.transform.position;
             // Cue moves by the mouse's vertical travel since the press and is clamped between
             // InitialPosition and EndPosition.
-            float b = InitialPosition.y + (_Camera.ScreenToWorldPoint(Input.mousePosition).y - InitialPositionY);
-            if (b < InitialPosition.y && b > EndPosition.transform.position.y)
+            float targetY = InitialPosition.y + (_Camera.ScreenToWorldPoint(Input.mousePosition).y - InitialPositionY);
+            if (targetY < InitialPosition.y && targetY > EndPosition.transform.position.y)
             {
-                a.y = b;
-                Cue.transform.position = a;
+                cuePosition.y = targetY;
+                Cue.transform.position = cuePosition;
             }
-            else if (b > InitialPosition.y)
+            else if (targetY > InitialPosition.y)
             {
                 Cue.transform.position = InitialPosition;
             }
-            else if (b < EndPosition.transform.position.y)
+            else if (targetY < EndPosition.transform.position.y)
             {
-                Vector3 d = Cue.transform.position;
-                d.y = EndPosition.transform.position.y;
-                Cue.transform.position = d;
+                Vector3 cueAtEnd = Cue.transform.position;
+                cueAtEnd.y = EndPosition.transform.position.y;
+                Cue.transform.position = cueAtEnd;
             }
 
             // Board cue moves a tenth of the pull distance toward the detector.
