@@ -129,11 +129,11 @@ public class StrikePower_3D : MonoBehaviour
     {
         // Brightness grows with pull: 150/255 at rest; a 1 unit pull gives 195/255, and 2.33 units
         // reaches full white.
-        float ImageColor_01 = (Mathf.Abs(Cue.transform.position.y - InitialPosition.y) * 45 + 150) / 255;
+        float brightness = (Mathf.Abs(Cue.transform.position.y - InitialPosition.y) * 45 + 150) / 255;
         Color newColor = ColorIndicatorImage.GetComponent<SpriteRenderer>().color;
-        newColor.r = ImageColor_01;
-        newColor.g = ImageColor_01;
-        newColor.b = ImageColor_01;
+        newColor.r = brightness;
+        newColor.g = brightness;
+        newColor.b = brightness;
         ColorIndicatorImage.GetComponent<SpriteRenderer>().color = newColor;
     }
 }
