@@ -94,8 +94,7 @@ public static class Constance
 
 
     /// <summary>
-    /// Table-level z for resting balls; Ball.Update uses the same -0.197 when it lifts a ball that
-    /// sank too far.
+    /// Table-level z for resting balls; Ball.Update puts a ball that sank too far back at this z.
     /// </summary>
     public static float PositionZBallsInTable
     {
