@@ -386,7 +386,7 @@ public class Ball :  MonoBehaviour
 
 
 
-    public void dgsdfgdfg()
+    public void WhiteBallInPocket()
     {
         // Marks the cue ball as potted and moves its shadow to z 2, which Update then holds at z
         // 1.

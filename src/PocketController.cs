@@ -112,7 +112,7 @@ public class PocketController : MonoBehaviour
             _gameController.WhiteBallInPocket = true;
 
             // Cue-ball branch adds no score; it flags the scratch for GameController.
-            collision.gameObject.GetComponent<Ball>().dgsdfgdfg();
+            collision.gameObject.GetComponent<Ball>().WhiteBallInPocket();
 
             var newCollisionMaterial = Resources.Load("BallPotedMaterial", typeof(PhysicMaterial)) as PhysicMaterial;
 
