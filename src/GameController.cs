@@ -645,7 +645,7 @@ public class GameController : MonoBehaviour
                                             // This is the fixed restart spot for a potted cue
                                             // ball. The same vector is used in every respawn path,
                                             // so change them all together.
-                                            WhiteBallController.Instance.GetPositionWhiteBall = new Vector3(-2.9f,-0.35f,Constance.PositionZBallsInTable);
+                                            WhiteBallController.Instance.PositionWhiteBall = new Vector3(-2.9f,-0.35f,Constance.PositionZBallsInTable);
                                             WhiteBallController.Instance.StopMovingWhiteBalls(false);
                                             WhiteBallController.Instance.ChangeStateFromCurrentPosition();   
                                         }
@@ -695,7 +695,7 @@ public class GameController : MonoBehaviour
                                     else if(WhiteBallInPocket)
                                     {
                                         Constance.CountCombo = 0;
-                                        WhiteBallController.Instance.GetPositionWhiteBall = new Vector3(-2.9f,-0.35f,Constance.PositionZBallsInTable);
+                                        WhiteBallController.Instance.PositionWhiteBall = new Vector3(-2.9f,-0.35f,Constance.PositionZBallsInTable);
                                         WhiteBallController.Instance.StopMovingWhiteBalls(false);
                                         WhiteBallController.Instance.ChangeStateFromCurrentPosition();   
                                     }
@@ -769,7 +769,7 @@ public class GameController : MonoBehaviour
                                         GameSceneUIController.Instance.MinusLife();
                                         if(GameSceneUIController.Instance.CheckMinusLife())
                                         {
-                                            WhiteBallController.Instance.GetPositionWhiteBall = new Vector3(-2.9f,-0.35f,Constance.PositionZBallsInTable);
+                                            WhiteBallController.Instance.PositionWhiteBall = new Vector3(-2.9f,-0.35f,Constance.PositionZBallsInTable);
                                             WhiteBallController.Instance.StopMovingWhiteBalls(false);
                                             WhiteBallController.Instance.ChangeStateFromCurrentPosition();   
                                         }
@@ -816,7 +816,7 @@ public class GameController : MonoBehaviour
                                     else if(WhiteBallInPocket)
                                     {
                                         Constance.CountCombo = 0;
-                                        WhiteBallController.Instance.GetPositionWhiteBall = new Vector3(-2.9f,-0.35f,Constance.PositionZBallsInTable);
+                                        WhiteBallController.Instance.PositionWhiteBall = new Vector3(-2.9f,-0.35f,Constance.PositionZBallsInTable);
                                         WhiteBallController.Instance.StopMovingWhiteBalls(false);
                                         WhiteBallController.Instance.ChangeStateFromCurrentPosition();   
                                     }
@@ -850,7 +850,7 @@ public class GameController : MonoBehaviour
         {
             if(WhiteBallInPocket)
             {
-                WhiteBallController.Instance.GetPositionWhiteBall = new Vector3(-2.9f,-0.35f,Constance.PositionZBallsInTable);
+                WhiteBallController.Instance.PositionWhiteBall = new Vector3(-2.9f,-0.35f,Constance.PositionZBallsInTable);
                 WhiteBallController.Instance.StopMovingWhiteBalls(false);
             }
             WhiteBallController.Instance.ChangeStateFromCurrentPosition();
@@ -860,7 +860,7 @@ public class GameController : MonoBehaviour
             Debug.Log("ContinueGameIfWatchVideo");
             if(WhiteBallInPocket)
             {
-                WhiteBallController.Instance.GetPositionWhiteBall = new Vector3(-2.9f,-0.35f,Constance.PositionZBallsInTable);
+                WhiteBallController.Instance.PositionWhiteBall = new Vector3(-2.9f,-0.35f,Constance.PositionZBallsInTable);
                 WhiteBallController.Instance.StopMovingWhiteBalls(false);
             }
             WhiteBallController.Instance.ChangeStateFromCurrentPosition();

@@ -77,11 +77,11 @@ public class WhiteBallController : MonoBehaviour
    
 
     /// <summary>
-    /// Despite the name, this is a set-only setter. It puts the ball back on the table, clears
-    /// WhiteInPocket, and reapplies the material and texture for the current quality: levels 2 and
-    /// 3 get the hard material, others the simple one.
+    /// A set-only property. It puts the ball back on the table, clears WhiteInPocket, and reapplies
+    /// the material and texture for the current quality: levels 2 and 3 get the hard material,
+    /// others the simple one.
     /// </summary>
-    public Vector3 GetPositionWhiteBall {
+    public Vector3 PositionWhiteBall {
         set {
             gameObject.GetComponent<Ball>().WhiteInPocket = false;
             gameObject.transform.position = value;
