@@ -56,7 +56,7 @@ public class DataService
     /// <summary>
     /// The parameter is a profile row id.
     /// </summary>
-    public IEnumerable<ProfileModel> GetCountMoney(int id) =>
+    public IEnumerable<ProfileModel> GetProfile(int id) =>
         _connection.Table<ProfileModel>().Where(x => x.id == id);
 
     public ProfileModel UpdateProfileModel(int id, int lastOpenLevel, bool firstStart)

@@ -23,7 +23,7 @@ public static class ProfilePlayer
     static ProfilePlayer()//Обращаемся к базе данных
     {
         DataService ds = new DataService(Constance.NameDataBase);//Инициализируем базу данных по названию
-        var profiles = ds.GetCountMoney(1);//Забираем данные из таблице
+        var profiles = ds.GetProfile(1);//Забираем данные из таблице
         //Устанавливаем статические переменные
         foreach (var profile in profiles)
         {
@@ -39,7 +39,7 @@ public static class ProfilePlayer
     public static void GetInformation()
     {
         DataService ds = new DataService(Constance.NameDataBase);//Инициализируем базу данных по названию
-        var profiles = ds.GetCountMoney(1);//Забираем данные из таблице
+        var profiles = ds.GetProfile(1);//Забираем данные из таблице
         foreach (var profile in profiles)
         {
            
