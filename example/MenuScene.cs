@@ -109,7 +109,7 @@ namespace Host
                 int number = i + 1;
                 MonoBehaviour region = regions[number <= 24 ? 0 : number <= 51 ? 1 : number <= 76 ? 2 : 3];
                 GameObject marker = Wire.Make("Level_" + number, region.transform);
-                marker.transform.position = new Vector3(scene.MenuController.SetPositionCamera(number).x, -1f, 0f);
+                marker.transform.position = new Vector3(scene.MenuController.GetPositionCamera(number).x, -1f, 0f);
                 marker.AddComponent<SpriteRenderer>();
                 EachLevel level = marker.AddComponent<EachLevel>();
                 level.NumberLevel = number;

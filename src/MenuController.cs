@@ -184,10 +184,10 @@ public class MenuController : MonoBehaviour
                     // Profile data is refreshed before GetLastOpenLevel is read for the camera
                     // position.
                     ProfilePlayer.GetInformation();
-                    // SetPositionCamera is called three times with the same level and returns the
+                    // GetPositionCamera is called three times with the same level and returns the
                     // same vector each time, so the camera lands on that level's x and keeps its y
                     // and z.
-                    m_Camera.transform.position = new Vector3(SetPositionCamera(ProfilePlayer.GetLastOpenLevel).x, SetPositionCamera(ProfilePlayer.GetLastOpenLevel).y, SetPositionCamera(ProfilePlayer.GetLastOpenLevel).z);
+                    m_Camera.transform.position = new Vector3(GetPositionCamera(ProfilePlayer.GetLastOpenLevel).x, GetPositionCamera(ProfilePlayer.GetLastOpenLevel).y, GetPositionCamera(ProfilePlayer.GetLastOpenLevel).z);
                 }
             }
             else//покупка или затрата энергии без победы
@@ -199,7 +199,7 @@ public class MenuController : MonoBehaviour
                     ScrollZoomCamera.Instance.CanScroll = true;
 
                     ProfilePlayer.GetInformation();
-                    m_Camera.transform.position = new Vector3(SetPositionCamera(ProfilePlayer.GetLastOpenLevel).x, SetPositionCamera(ProfilePlayer.GetLastOpenLevel).y, SetPositionCamera(ProfilePlayer.GetLastOpenLevel).z);
+                    m_Camera.transform.position = new Vector3(GetPositionCamera(ProfilePlayer.GetLastOpenLevel).x, GetPositionCamera(ProfilePlayer.GetLastOpenLevel).y, GetPositionCamera(ProfilePlayer.GetLastOpenLevel).z);
             }
         }
     }
@@ -248,7 +248,7 @@ public class MenuController : MonoBehaviour
         yield return new WaitForSeconds(4f);
 
         yield return new WaitForSeconds(1f);
-        Vector3 newPosition = new Vector3(SetPositionCamera(ProfilePlayer.GetLastOpenLevel).x, SetPositionCamera(ProfilePlayer.GetLastOpenLevel).y, SetPositionCamera(ProfilePlayer.GetLastOpenLevel).z);
+        Vector3 newPosition = new Vector3(GetPositionCamera(ProfilePlayer.GetLastOpenLevel).x, GetPositionCamera(ProfilePlayer.GetLastOpenLevel).y, GetPositionCamera(ProfilePlayer.GetLastOpenLevel).z);
 
         m_Camera.transform.DOMove(newPosition, 2f).OnComplete(() =>
         {
@@ -293,7 +293,7 @@ public class MenuController : MonoBehaviour
     }
 
     //позиции по уровням для камеры
-    public Vector3 SetPositionCamera(int level)
+    public Vector3 GetPositionCamera(int level)
     {
         Vector3 cameraPosition = new Vector3(0, 0, 0);
 

@@ -275,9 +275,9 @@ public class ScrollZoomCamera : MonoBehaviour {
         }
         // Stops scrolling past the position MenuController gives for the last opened level, so
         // locked areas stay out of view.
-        if (m_Camera.transform.position.x >= MenuController.Instance.SetPositionCamera(ProfilePlayer.GetLastOpenLevel).x) {
+        if (m_Camera.transform.position.x >= MenuController.Instance.GetPositionCamera(ProfilePlayer.GetLastOpenLevel).x) {
             m_Camera.transform.position = new Vector3(
-                MenuController.Instance.SetPositionCamera(ProfilePlayer.GetLastOpenLevel).x, m_Camera.transform.position.y, m_Camera.transform.position.z);
+                MenuController.Instance.GetPositionCamera(ProfilePlayer.GetLastOpenLevel).x, m_Camera.transform.position.y, m_Camera.transform.position.z);
         }
     }
 }

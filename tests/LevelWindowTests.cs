@@ -52,7 +52,7 @@ namespace Game.Tests
                 // The map pans to the new level and opens its window; its Start builds that level.
                 MenuScene menu = Scenes.Menu;
                 FrameLoop.Run(7.5f);
-                Assert.Equal(menu.MenuController.SetPositionCamera(level + 1).x, menu.Camera.transform.position.x, 3);
+                Assert.Equal(menu.MenuController.GetPositionCamera(level + 1).x, menu.Camera.transform.position.x, 3);
                 Assert.True(menu.LevelWindow.gameObject.activeSelf);
                 Wire.Get<Button>(menu.LevelWindow, "_buttonStartLevel").Click();
                 FrameLoop.Run(6f);

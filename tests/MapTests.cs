@@ -65,14 +65,14 @@ namespace Game.Tests
             Assert.True(Wire.Get<GameObject>(menu.Markers[1], "_currentLight").activeSelf);
             Assert.True(Wire.Get<GameObject>(menu.Markers[0], "_greenLight").activeSelf);
             Assert.False(menu.Markers[2].GetComponent<SpriteRenderer>().enabled);
-            Assert.Equal(menu.MenuController.SetPositionCamera(2).x, menu.Camera.transform.position.x, 3);
+            Assert.Equal(menu.MenuController.GetPositionCamera(2).x, menu.Camera.transform.position.x, 3);
 
             ReturningPlayer(30);
             menu = BootToMenu();
             Assert.True(menu.Location2.gameObject.activeSelf);
             Assert.False(menu.Location3.gameObject.activeSelf);
             Assert.Equal("TrickLevelMap/AllBlock/night_09", Wire.Get<GameObject>(menu.Location2, "_block_1").GetComponent<SpriteRenderer>().sprite.name);
-            Assert.Equal(menu.MenuController.SetPositionCamera(30).x, menu.Camera.transform.position.x, 3);
+            Assert.Equal(menu.MenuController.GetPositionCamera(30).x, menu.Camera.transform.position.x, 3);
         }
 
         private static void Touch(float x, TouchPhase phase)
@@ -113,12 +113,12 @@ namespace Game.Tests
 
             Drag(1500f, 100f);
             FrameLoop.Run(5f);
-            Assert.Equal(menu.MenuController.SetPositionCamera(3).x, camera.position.x, 3);
+            Assert.Equal(menu.MenuController.GetPositionCamera(3).x, camera.position.x, 3);
 
             Constance.SomeWindowWasOpen = true;
             Drag(800f, 1200f);
             FrameLoop.Run(2f);
-            Assert.Equal(menu.MenuController.SetPositionCamera(3).x, camera.position.x, 3);
+            Assert.Equal(menu.MenuController.GetPositionCamera(3).x, camera.position.x, 3);
         }
 
         [Fact]
@@ -127,12 +127,12 @@ namespace Game.Tests
             ReturningPlayer(60);
             MenuScene menu = BootToMenu();
             Transform camera = menu.Camera.transform;
-            Assert.Equal(menu.MenuController.SetPositionCamera(60).x, camera.position.x, 3);
+            Assert.Equal(menu.MenuController.GetPositionCamera(60).x, camera.position.x, 3);
 
             Drag(800f, 1200f);
             FrameLoop.Run(9f);
             float rest = camera.position.x;
-            Assert.InRange(rest, 30f, menu.MenuController.SetPositionCamera(60).x - 1f);
+            Assert.InRange(rest, 30f, menu.MenuController.GetPositionCamera(60).x - 1f);
             FrameLoop.Run(1f);
             Assert.Equal(rest, camera.position.x, 2);
         }
@@ -190,7 +190,7 @@ namespace Game.Tests
             MenuScene menu = BackFromAWin(2);
             Assert.False(menu.Scroll.CanScroll);
             FrameLoop.Run(7.2f);
-            Assert.Equal(menu.MenuController.SetPositionCamera(2).x, menu.Camera.transform.position.x, 3);
+            Assert.Equal(menu.MenuController.GetPositionCamera(2).x, menu.Camera.transform.position.x, 3);
             Assert.True(Wire.Get<GameObject>(menu.Markers[1], "_currentLight").activeSelf);
             FrameLoop.Run(0.5f);
             Assert.True(menu.LevelWindow.gameObject.activeSelf);
