@@ -69,11 +69,11 @@ public class ScrollZoomCamera : MonoBehaviour {
         // Compares width-fit against height-fit. The larger size in pixels becomes the limit,
         // halved and converted to units for the orthographic size. Example: 40.96 units gives a
         // size of 20.48.
-        float verticalScale = m_MaxScrollWightUnit * PIXEL_PER_UNIT / Screen.width;
-        float horizontalScale = m_MaxScrollHeightUnit * PIXEL_PER_UNIT / Screen.height;
+        float widthScale = m_MaxScrollWightUnit * PIXEL_PER_UNIT / Screen.width;
+        float heightScale = m_MaxScrollHeightUnit * PIXEL_PER_UNIT / Screen.height;
         float scale;
 
-        if (verticalScale >= horizontalScale)
+        if (widthScale >= heightScale)
             scale = m_MaxScrollHeightUnit * PIXEL_PER_UNIT;
         else
             scale = Mathf.RoundToInt(m_MaxScrollWightUnit * PIXEL_PER_UNIT / Screen.width * Screen.height);
