@@ -25,7 +25,7 @@ public class SlowAim : MonoBehaviour
 
     private float ThreeElementPositionY;
 
-    private float CameraY;
+    private float PointerY;
 
     private float Min;
 
@@ -77,15 +77,15 @@ public class SlowAim : MonoBehaviour
 
             if (Constance.TrickShotGameMode == "3D")
             {
-                CameraY = _camera3D.ScreenToWorldPoint(Input.mousePosition).y;
-                // CameraY tracks the drag per frame, while StartMousePosition is the anchor for
+                PointerY = _camera3D.ScreenToWorldPoint(Input.mousePosition).y;
+                // PointerY tracks the drag per frame, while StartMousePosition is the anchor for
                 // the tick sound.
                 StartMousePosition = _camera3D.ScreenToWorldPoint(Input.mousePosition).y;
             }
 
             if (Constance.TrickShotGameMode == "2D")
             {
-                CameraY = _camera2D.ScreenToWorldPoint(Input.mousePosition).y;
+                PointerY = _camera2D.ScreenToWorldPoint(Input.mousePosition).y;
                 StartMousePosition = _camera2D.ScreenToWorldPoint(Input.mousePosition).y;
             }
         }
@@ -105,11 +105,11 @@ public class SlowAim : MonoBehaviour
                 var rotateAngle = 0f;
                 if (Constance.TrickShotGameMode == "3D")
                 {
-                    difference = _camera3D.ScreenToWorldPoint(Input.mousePosition).y - CameraY;
+                    difference = _camera3D.ScreenToWorldPoint(Input.mousePosition).y - PointerY;
                 }
                 if (Constance.TrickShotGameMode == "2D")
                 {
-                    difference = _camera2D.ScreenToWorldPoint(Input.mousePosition).y - CameraY;
+                    difference = _camera2D.ScreenToWorldPoint(Input.mousePosition).y - PointerY;
                 }
 
                 var DifferenceSlowAIm = 0f;
@@ -170,11 +170,11 @@ public class SlowAim : MonoBehaviour
                 if (Constance.TrickShotGameMode == "3D")
                 {
                     // Updated after rotating so the next frame only uses the new delta.
-                    CameraY = _camera3D.ScreenToWorldPoint(Input.mousePosition).y;
+                    PointerY = _camera3D.ScreenToWorldPoint(Input.mousePosition).y;
                 }
                 if (Constance.TrickShotGameMode == "2D")
                 {
-                    CameraY = _camera2D.ScreenToWorldPoint(Input.mousePosition).y;
+                    PointerY = _camera2D.ScreenToWorldPoint(Input.mousePosition).y;
                 }
 
 

@@ -59,7 +59,7 @@ public class SlowAimTutorial : MonoBehaviour {
     private float TwoElementPositionY;
     private float ThreeElementPositionY;
 
-    private float CameraY;
+    private float PointerY;
 
     private float Min;
     private float Max;
@@ -94,8 +94,8 @@ public class SlowAimTutorial : MonoBehaviour {
     private void OnMouseDown() {
         // Stores the press point in world units so the drag can be measured from the previous
         // frame rather than from the start.
-        CameraY = Camera.main.ScreenToWorldPoint(Input.mousePosition).y;
-        CurrentPositionY = CameraY;
+        PointerY = Camera.main.ScreenToWorldPoint(Input.mousePosition).y;
+        CurrentPositionY = PointerY;
         EnableArrow(false);
     }
 
@@ -103,7 +103,7 @@ public class SlowAimTutorial : MonoBehaviour {
         if(WhiteBallControllerTutorial.Instance.CanSlowRotate) {
             float DeltaYpos = 0;
             float DeltaMaxAngleForElements = 0;
-            DeltaYpos = Camera.main.ScreenToWorldPoint(Input.mousePosition).y - CameraY;
+            DeltaYpos = Camera.main.ScreenToWorldPoint(Input.mousePosition).y - PointerY;
             // Any movement since the previous frame counts, up or down, wherever the press was.
             if((DeltaYpos) != 0) {
                 // Cue angle is twice the drag in world units: a drag of 0.1 turns the cue by 0.2.
@@ -117,7 +117,7 @@ public class SlowAimTutorial : MonoBehaviour {
                 }
 
                 // Resets the reference point so each frame only measures the new movement.
-                CameraY = Camera.main.ScreenToWorldPoint(Input.mousePosition).y;
+                PointerY = Camera.main.ScreenToWorldPoint(Input.mousePosition).y;
             foreach(var element in _elements) {
                 // An element past either edge jumps to the opposite end's start position, so the
                 // strip wraps around instead of running out.
