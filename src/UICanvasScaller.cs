@@ -11,18 +11,18 @@ public class UICanvasScaller : MonoBehaviour
     private void Awake()
     {
         Instance = this;
-        var canvas = GetComponent<CanvasScaler>();
-        canvas.referenceResolution = new Vector2(TARGET_WIDTH, TARGET_HEIGHT);
-        canvas.referencePixelsPerUnit = PIXEL_PER_UNIT;
+        var canvasScaler = GetComponent<CanvasScaler>();
+        canvasScaler.referenceResolution = new Vector2(TARGET_WIDTH, TARGET_HEIGHT);
+        canvasScaler.referencePixelsPerUnit = PIXEL_PER_UNIT;
         // Matches the axis whose reference-to-screen ratio is smaller. On a 1920x1080 screen,
         // 2732/1920 is about 1.42 and 1710/1080 about 1.58, so width is matched.
         if ((TARGET_WIDTH / Screen.width) <= (TARGET_HEIGHT / Screen.height))
         {
-            canvas.matchWidthOrHeight = 0;
+            canvasScaler.matchWidthOrHeight = 0;
         }
         else
         {
-            canvas.matchWidthOrHeight = 1;
+            canvasScaler.matchWidthOrHeight = 1;
         }
     }
 
