@@ -874,9 +874,9 @@ public class WhiteBallController : MonoBehaviour
                     var hitBall = HitInfo.collider.GetComponent<Ball>();
                     // Target coordinates are rounded to 2 decimals through decimal. Tiny physics
                     // jitter in the ball position then does not shake the predicted lines.
-                    var test_x_Pos = (float)System.Math.Round((decimal)hitBall.transform.position.x, 2);
-                    var test_y_Pos = (float)System.Math.Round((decimal)hitBall.transform.position.y, 2);
-                    EndPos_Test = new Vector3(test_x_Pos, test_y_Pos, EndPos_Test.z);
+                    var roundedX = (float)System.Math.Round((decimal)hitBall.transform.position.x, 2);
+                    var roundedY = (float)System.Math.Round((decimal)hitBall.transform.position.y, 2);
+                    EndPos_Test = new Vector3(roundedX, roundedY, EndPos_Test.z);
                     TextureOnLineRenderer = hitBall.TextureOnBall;
                     _targetLine.SetActive(true);
                     DrawOtherLine(LinePosition);
@@ -918,9 +918,9 @@ public class WhiteBallController : MonoBehaviour
                     _gameController._ballNumberAim = HitInfo.collider.GetComponent<Ball>().BallNumber;
                     var hitBall = HitInfo.collider.GetComponent<Ball>();
 
-                    var test_x_Pos = (float)System.Math.Round((decimal)hitBall.transform.position.x, 2);
-                    var test_y_Pos = (float)System.Math.Round((decimal)hitBall.transform.position.y, 2);
-                    EndPos_Test = new Vector3(test_x_Pos, test_y_Pos, EndPos_Test.z);
+                    var roundedX = (float)System.Math.Round((decimal)hitBall.transform.position.x, 2);
+                    var roundedY = (float)System.Math.Round((decimal)hitBall.transform.position.y, 2);
+                    EndPos_Test = new Vector3(roundedX, roundedY, EndPos_Test.z);
                     // Balls already pocketed are ignored, so the sweep keeps turning until it
                     // finds a ball still on the table.
                     if (hitBall.BallInPocket == eInPocket.None) {
@@ -985,9 +985,9 @@ public class WhiteBallController : MonoBehaviour
                     _gameController._ballNumberAim = HitInfo.collider.GetComponent<Ball>().BallNumber;
                     var hitBall = HitInfo.collider.GetComponent<Ball>();
 
-                    var test_x_Pos = (float)System.Math.Round((decimal)hitBall.transform.position.x, 2);
-                    var test_y_Pos = (float)System.Math.Round((decimal)hitBall.transform.position.y, 2);
-                    EndPos_Test = new Vector3(test_x_Pos, test_y_Pos, EndPos_Test.z);
+                    var roundedX = (float)System.Math.Round((decimal)hitBall.transform.position.x, 2);
+                    var roundedY = (float)System.Math.Round((decimal)hitBall.transform.position.y, 2);
+                    EndPos_Test = new Vector3(roundedX, roundedY, EndPos_Test.z);
                     if (hitBall.BallInPocket == eInPocket.None) {
 
                         TextureOnLineRenderer = hitBall.TextureOnBall;
