@@ -263,7 +263,7 @@ public class GameSceneUIController : MonoBehaviour
         if (CountLife == 0)
         {
             // At zero the counter turns red. AddLife resets it to white.
-            _textCountLife.text = 0.ToString();
+            _textCountLife.text = "0";
             _textCountLife.color = new Color(255f, 0, 0);
             MinusCountLife = false;
             CrashHeart();
